@@ -106,13 +106,43 @@ namespace PowerAmpDemoNS
         }
         public void closeEtArb()
         {
+            if (!useEtArb) return;
+
+            if (useM9330)
+            {
+            }
+            else if (use33522B)
+            {
+                arbIo.WriteString("OUTP1 0", true);
+                arbIo.WriteString("OUTP2 0", true);
+                arbIo.WriteString("SYSTEM:ERROR?", true);
+                string errMsg = arbIo.ReadString();
+                if (!errMsg.ToUpper().Contains("NO ERROR")) throw (new Exception("33522B Error:\n" + errMsg));
+            }
+        }
+
+        /// <summary>
+        /// Clears the ARB's volatile waveform memory and the list of loaded ET ARB files
+        /// </summary>
+        public void clearAwgMemory()
+        {
+            if (!useEtArb) return;
+            etArbFiles = new ArbInfo[0];
+
+            if (useM9330)
+            {
+            }
+            else if (use33522B)
+            {
+                arbIo.WriteString("DATA:VOLatile:CLEar", true);
+            }
         }
 
         /// <summary>
         /// Load a waveform into the open ET ARB
         /// Must call initEtArb() first
         /// </summary>
-        public void loadAwgWaveform(string filePath, string fileName, string refName, bool useShortWaveform = false, double shortTime = 0.0)
+        public void loadAwgWaveform(string filePath, string fileName, string refName, double vRef, double etpsGain, bool useShortWaveform = false, double shortTime = 0.0)
         {
             // Add a new file to the final array
             if (!useEtArb) return;
@@ -133,7 +163,7 @@ namespace PowerAmpDemoNS
                 if (fileName.Contains(".csv"))  // Got matlab csv
                 {
                     // Read file from disk, extract waveform points
-                    FileStream csvFile = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                    FileStream csvFile = new FileStream(filePath + fileName, FileMode.Open, FileAccess.Read);
                     TextReader tr = new StreamReader(csvFile);
                     string csvString = tr.ReadToEnd();
                     // Lines are split on LF only, so any trailing CR stays on each line; the comma
@@ -181,8 +211,8 @@ namespace PowerAmpDemoNS
                     if (useShortWaveform) Array.Resize<float>(ref csvData, (int)Math.Round(shortTime*pointsPerSecond));
 
                     // Scale to 33522B range
-                    float min = 2.5f * 11f / 10f;
-                    float gain = 4f;
+                    float min = (float)vRef;
+                    float gain = (float)etpsGain;
                     for (i = 0; i < csvData.Length; i++)
                     {
                         // Point to voltage

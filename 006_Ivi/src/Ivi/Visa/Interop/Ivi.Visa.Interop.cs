@@ -29,7 +29,7 @@ namespace Ivi.Visa.Interop
     [System.Runtime.InteropServices.GuidAttribute("DB8CBF1A-D6D3-11D4-AA51-00A024EE30BD")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    public interface IFormattedIO488
+    public partial interface IFormattedIO488
     {
       IMessage IO {
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -75,7 +75,7 @@ namespace Ivi.Visa.Interop
     [System.Runtime.InteropServices.GuidAttribute("DB8CBF05-D6D3-11D4-AA51-00A024EE30BD")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    public interface IMessage : IBaseMessage, IVisaSession
+    public partial interface IMessage : IBaseMessage, IVisaSession
     {
       /// <summary>
       /// In milliseconds.

@@ -282,22 +282,9 @@ namespace Agilent.AgM9391.Interop
     /// <summary>
     /// <para>Extends utility functions and settings from AgM9391.</para>
     /// </summary>
-    [ComImport, TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("E1FB47D9-A89D-4FA3-BE1C-44F7C96DA687")]
-    public interface IAgM9391Ex : IAgM9391, Ivi.Driver.Interop.IIviDriver
+    public partial interface IAgM9391Ex : IAgM9391, Ivi.Driver.Interop.IIviDriver
     {
-        /// <summary>
-        /// <para>Utility method that shadows OK and Apply buttons.</para>
-        /// </summary>
-        void Apply();
 
-        /// <summary>
-        /// <para>Arm readies the measurement system for the next measurement and
-        /// clears any data that was acquired. Once called, call WaitForData or
-        /// check the HardwareStatus bit for DATA_READY to determine when data is
-        /// available. If HardwareStatus bit DATA_READY becomes set to Yes, the ReadXXX methods
-        /// are available for use until Arm is called again.</para>
-        /// </summary>
-        void Arm();
 
         /// <summary>
         /// <para>WaitForData determines if the measurement has completed. WaitForData
@@ -314,47 +301,19 @@ namespace Agilent.AgM9391.Interop
         /// </returns>
         bool WaitForData([In] int Timeout);
 
-        /// <summary>
-        /// <para>RF provides access to settings that control the RF input of the instrument.</para>
-        /// </summary>
-        IAgM9391RF RF { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        /// <summary>
-        /// <para>AcquisitionMode provides a convenient way to select power, spectrum, or IQ measurements.</para>
-        /// </summary>
-        AgM9391AcquisitionModeEnum AcquisitionMode { get; [param: In] set; }
 
-        /// <summary>
-        /// <para>IQAcquisition provides access to configuration of an IQ acquisition (analyzer and baseband).</para>
-        /// </summary>
-        IAgM9391IQAcquisition IQAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        /// <summary>
-        /// <para>PowerAcquisition provides access to configuration of a power measurement (analyzer).</para>
-        /// </summary>
-        IAgM9391PowerAcquisition PowerAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        /// <summary>
-        /// <para>SpectrumAcquisition provides access to configuration of a spectrum measurement (analyzer).</para>
-        /// </summary>
-        IAgM9391SpectrumAcquisition SpectrumAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        /// <summary>
-        /// <para>This interface provides access to the external triggering.</para>
-        /// </summary>
-        IAgM9391Triggers Triggers { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        /// <summary>
-        /// <para>FFTAcquisition provides access to configuration of an FFTAcquisition (analyzer).</para>
-        /// </summary>
-        IAgM9391ExFFTAcquisition FFTAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
     /// <summary>
     /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
     /// </summary>
     [ComImport, Guid("C75675BF-7956-4113-B6C1-9306EE766AE3"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9391ExFFTAcquisition
+    public partial interface IAgM9391ExFFTAcquisition
     {
         /// <summary>
         /// <para>AgM9391ExFFTAcquisition.Configure is a convenient way to configure 
@@ -393,7 +352,7 @@ namespace Agilent.AgM9391.Interop
     /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
     /// </summary>
     [ComImport, Guid("E7B3C451-8155-425D-96D9-B1F0805F770E"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeIdentifier]
-    public interface IAgM9391IQAcquisition
+    public partial interface IAgM9391IQAcquisition
     {
         /// <summary>
         /// <para>IAgM9391IQAcquisition.ReadIQData returns the last captured IQ data in the set defined by Samples and with gain/skew and other corrections applied.</para>
@@ -420,7 +379,7 @@ namespace Agilent.AgM9391.Interop
     /// <para>IAgM9391IQAcquisitionChannelFilter provides access the user channel filter that is applied to IQ baseband data before it is returned to the user.</para>
     /// </summary>
     [ComImport, Guid("23520660-E84A-4A4E-8A69-6C2807FB2785"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9391IQAcquisitionChannelFilter
+    public partial interface IAgM9391IQAcquisitionChannelFilter
     {
         /// <summary>
         /// <para>Alpha defines the alpha value for the RoofRaisedCosine filter shape.</para>
@@ -443,7 +402,7 @@ namespace Agilent.AgM9391.Interop
     /// configure power acquisition parameters.</para>
     /// </summary>
     [ComImport, Guid("E94EC7E4-EF5C-4824-B6FF-37904767B4E9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeIdentifier]
-    public interface IAgM9391PowerAcquisition
+    public partial interface IAgM9391PowerAcquisition
     {
         /// <summary>
         /// <para>IAgM9391PowerAcquisition.ReadPower takes a power reading and returns
@@ -483,7 +442,7 @@ namespace Agilent.AgM9391.Interop
     /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
     /// </summary>
     [ComImport, Guid("EDB4CE9F-2586-48B0-B3F5-525F334C96CC"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9391PowerAcquisitionChannelFilter
+    public partial interface IAgM9391PowerAcquisitionChannelFilter
     {
         /// <summary>
         /// <para>Alpha defines the alpha value for the RoofRaisedCosine filter shape.</para>
@@ -500,40 +459,13 @@ namespace Agilent.AgM9391.Interop
         /// </summary>
         AgM9391ChannelFilterShapeEnum Shape { get; [param: In] set; }
     }
-
-    /// <summary>
-    /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
-    /// </summary>
-    [ComImport, Guid("DC4240C7-1EA5-4F6F-BD77-C3BC10BF0C7B"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeIdentifier]
-    public interface IAgM9391RF
-    {
-        /// <summary>
-        /// <para>Frequency sets the RF center frequency in hertz.</para>
-        /// </summary>
-        double Frequency { get; [param: In] set; }
-
-        /// <summary>
-        /// <para>Conversion selects the RF conversion path taken in the instrument.</para>
-        /// </summary>
-        AgM9391ConversionEnum Conversion { get; [param: In] set; }
-
-        /// <summary>
-        /// <para>Power defines the expected input power in dBm. This value is used to adjust the RF attenuator and/or input preamp to provide optimum performance.</para>
-        /// </summary>
-        double Power { get; [param: In] set; }
-
-        /// <summary>
-        /// <para>IFBandwidth defines the IF bandwidth corresponding to the RF analyzer IF path filter bandwidth.</para>
-        /// </summary>
-        double IFBandwidth { get; [param: In] set; }
-    }
     
     /// <summary>
     /// <para>IAgM9391SpectrumAcquisition is used to read spectral measurements
     /// and configure spectrum acquisition parameters.</para>
     /// </summary>
     [ComImport, Guid("FF9B76D9-85CA-4975-A9C3-CF9212A975FD"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeIdentifier]
-    public interface IAgM9391SpectrumAcquisition
+    public partial interface IAgM9391SpectrumAcquisition
     {
         /// <summary>
         /// <para>IAgM9391SpectrumAcquisition.ReadPowerSpectrum takes a power reading and returns
@@ -585,7 +517,7 @@ namespace Agilent.AgM9391.Interop
     /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
     /// </summary>
     [ComImport, Guid("82752500-3B48-4DE9-9389-D799CEB5D8DA"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]    
-    public interface IAgM9391SpectrumAcquisitionAveraging
+    public partial interface IAgM9391SpectrumAcquisitionAveraging
     {
         /// <summary>
         /// <para>Count is the number of spectrum measurements that are averaged
@@ -627,35 +559,5 @@ namespace Agilent.AgM9391.Interop
         /// acquisition.</para>
         /// </summary>
         AgM9391SpectrumAveragingEnum Mode { get; [param: In] set; }
-    }
-
-    /// <summary>
-    /// <para>IAgM9391Triggers provides access to the external trigger system.</para>
-    /// </summary>
-    [ComImport, Guid("FAD25FA6-49D4-4DCC-BAAE-0553A96D2569"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9391Triggers
-    {
-        /// <summary>
-        /// <para>AcquisitionTrigger provides access to the acquisition trigger settings.</para>
-        /// </summary>
-        IAgM9391TriggersAcquisitionTrigger AcquisitionTrigger { [return: MarshalAs(UnmanagedType.Interface)] get; }
-    }
-
-    /// <summary>
-    /// <para>Defines a class that is compatible with the VSA Programming View. All properties and/or methods supported by this driver are listed.</para>
-    /// </summary>
-    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), TypeIdentifier, Guid("43CF3686-3013-4833-BEB0-DFCA85DD46B7")]    
-    public interface IAgM9391TriggersAcquisitionTrigger
-    {
-        /// <summary>
-        /// <para>Mode is the trigger mode set for acquisitions. Setting this to a value other than Scheduler disables the premeasurement delay.</para>
-        /// </summary>
-        AgM9391AcquisitionTriggerModeEnum Mode { get; [param: In] set; }
-        
-        /// <summary>
-        /// <para>Delay is the amount of time in seconds between the external edge and the
-        /// beginning acquisition. Setting this property to any value will also set Mode to External.</para>
-        /// </summary>
-        double Delay { get; [param: In] set; }
     }
 }

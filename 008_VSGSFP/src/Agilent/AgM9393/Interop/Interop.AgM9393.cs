@@ -12,41 +12,13 @@ namespace Agilent.AgM9393.Interop
     [TypeIdentifier]
     [Guid("65AFBA28-4777-4581-964C-5B783A222E08")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393 : IIviDriver
+    public partial interface IAgM9393 : IIviDriver
     {
-        /// <summary>
-        /// Members are declared in vtable order for an IUnknown interface, so adding, removing or
-        /// reordering any member here calls the wrong slot at run time.
-        /// </summary>
-        void Apply();
         /// <summary>
         /// Timeout is passed as an int; the return value is the only signal of whether data
         /// arrived, so callers must check it before reading.
         /// </summary>
         bool WaitForData([In] int Timeout);
-        void Arm();
-
-        /// <summary>
-        /// Each property accessor takes one vtable slot, so a get-only property adds one slot and a
-        /// get/set property adds two.
-        /// </summary>
-        IAgM9393RF RF { [return: MarshalAs(UnmanagedType.Interface)] get; }
-
-        IAgM9393Modules Modules { [return: MarshalAs(UnmanagedType.Interface)] get; }
-
-        AgM9393AcquisitionModeEnum AcquisitionMode { get; [param: In] set; }
-        
-        AgM9393MemoryModeEnum MemoryMode { get; [param: In] set; }
-        
-        IAgM9393IQAcquisition IQAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
-        
-        IAgM9393PowerAcquisition PowerAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
-        
-        IAgM9393SpectrumAcquisition SpectrumAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
-        
-        IAgM9393Triggers2 Triggers { [return: MarshalAs(UnmanagedType.Interface)] get; }
-        
-        IAgM9393FFTAcquisition FFTAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
 
@@ -57,7 +29,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("82B1B46C-1BB9-4C86-B1E0-11893924C0BF")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393DownconverterAttenuator {
+    public partial interface IAgM9393DownconverterAttenuator {
         
         /// <summary>
         /// The attenuator name crosses as a BSTR in both directions, so the marshaller converts the
@@ -77,7 +49,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("D69D1D8A-2F91-4BBD-B7DF-DC718A2184C4")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393FFTAcquisition {
+    public partial interface IAgM9393FFTAcquisition {
         /// <summary>
         /// The array is a SAFEARRAY of VT_R8 passed by reference, so the driver can replace it with
         /// one of a different length; callers should size buffers from the returned array, not from
@@ -100,7 +72,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("B854E872-6656-4433-A469-EC60B8DB3BAB")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393IQAcquisition {
+    public partial interface IAgM9393IQAcquisition {
         /// <summary>
         /// StartSample and Samples pick a window of the capture; Units controls how the doubles in
         /// Data are scaled.
@@ -118,7 +90,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("8EE815B0-4217-4E31-9C5A-28DDA874A443")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393IQAcquisitionChannelFilter {
+    public partial interface IAgM9393IQAcquisitionChannelFilter {
         double Alpha{get;[param: In]set;}
         
         double Bandwidth{get;[param: In]set;}
@@ -130,7 +102,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("16B76CB2-7C33-4902-B09B-F85FDE03ACB2")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393Modules {
+    public partial interface IAgM9393Modules {
         IAgM9393ModulesDownconverter Downconverter{[return: MarshalAs(UnmanagedType.Interface)] get;}
     }
     
@@ -138,7 +110,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("04303B32-F8D9-4392-8995-002AD13EA3A1")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393ModulesDownconverter {
+    public partial interface IAgM9393ModulesDownconverter {
         IAgM9393DownconverterAttenuator Attenuator{[return: MarshalAs(UnmanagedType.Interface)] get;}
     }
     
@@ -146,7 +118,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("819A7B79-F277-4119-ADFA-D7CEEDC68C7F")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393PowerAcquisition {
+    public partial interface IAgM9393PowerAcquisition {
         /// <summary>
         /// Power and Overload are in/out by reference, so callers pass initialised locals and read
         /// the results after the call.
@@ -166,7 +138,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("BA923439-1837-4A25-A95B-890D4CFAA7DD")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393PowerAcquisitionChannelFilter {
+    public partial interface IAgM9393PowerAcquisitionChannelFilter {
         double Alpha{get;[param: In]set;}
         
         double Bandwidth{get;[param: In]set;}
@@ -178,21 +150,14 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("92A03BA9-660D-4B1C-8853-25D10FE4337C")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393RF {
-        double Frequency{get;[param: In]set;}
-        
-        double Power{get;[param: In]set;}
-        
-        AgM9393ConversionEnum Conversion{get;[param: In]set;}
-        
-        double IFBandwidth{get;[param: In]set;}
+    public partial interface IAgM9393RF {
     }
     
     
     [ComImport, TypeIdentifier]
     [Guid("D3EF53A7-3C54-4CB6-9CB1-84700339149F")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393SpectrumAcquisition {
+    public partial interface IAgM9393SpectrumAcquisition {
         /// <summary>
         /// Fstart and Fdelta come back with the spectrum; bin i lies at Fstart + i * Fdelta, so
         /// with Fstart 1e9 and Fdelta 1e3, bin 10 is at 1.00001e9.
@@ -216,7 +181,7 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("629C972B-F6D8-4DB0-A45D-E269D44F1C4A")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393SpectrumAcquisitionAveraging {
+    public partial interface IAgM9393SpectrumAcquisitionAveraging {
         int Count{get;[param: In]set;}
         
         double Duration{get;[param: In]set;}
@@ -229,20 +194,12 @@ namespace Agilent.AgM9393.Interop
     [ComImport, TypeIdentifier]
     [Guid("26B97F54-F886-48F4-B1A4-D5201F4AC607")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393Triggers2 {
-        /// <summary>
-        /// The trigger is reached through an extra level of nesting, so holding the returned object
-        /// keeps its own COM reference alive.
-        /// </summary>
-        IAgM9393TriggersAcquisitionTrigger AcquisitionTrigger{[return: MarshalAs(UnmanagedType.Interface)] get;}
+    public partial interface IAgM9393Triggers2 {
     }
     
     [ComImport, TypeIdentifier]
     [Guid("90252D33-6DAE-41CC-A77A-E31DC3DD6B65")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    public interface IAgM9393TriggersAcquisitionTrigger {
-        double Delay{get;[param: In]set;}
-        
-        AgM9393AcquisitionTriggerModeEnum Mode{get;[param: In]set;}
+    public partial interface IAgM9393TriggersAcquisitionTrigger {
     }
 }

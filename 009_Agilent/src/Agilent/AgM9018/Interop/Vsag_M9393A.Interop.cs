@@ -629,7 +629,7 @@ namespace Agilent.AgM938x.Interop {
     [System.Runtime.InteropServices.GuidAttribute("CF959ABA-89A1-467A-B45C-DC46FC038E6A")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImport()]
-    public interface IAgM938xALC {
+    public partial interface IAgM938xALC {
         
         /// <summary>
         /// Enables and disables the Automatic Level Control (ALC) feature.When enabled, the power level of the
@@ -725,7 +725,7 @@ namespace Agilent.AgM938x.Interop {
     [System.Runtime.InteropServices.TypeIdentifier()]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImport()]
-    public interface IAgM938xEx : Agilent.AgM938x.Interop.IAgM938x, Ivi.Driver.Interop.IIviDriver {
+    public partial interface IAgM938xEx : Agilent.AgM938x.Interop.IAgM938x, Ivi.Driver.Interop.IIviDriver {
         
         /// <summary>
         /// Provides access to the utility methods shared among all IVI drivers.
@@ -905,7 +905,7 @@ namespace Agilent.AgM938x.Interop {
     [System.Runtime.InteropServices.GuidAttribute("65FE5E25-FE45-438A-B453-347A8CD9F3B6")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImport()]
-    public interface IAgM938xModulation {
+    public partial interface IAgM938xModulation {
         
         /// <summary>
         /// Stops any current modulation playback.
@@ -999,7 +999,7 @@ namespace Agilent.AgM938x.Interop {
     [System.Runtime.InteropServices.GuidAttribute("50BB3E53-7FDE-4F58-AA6E-42BF813694C2")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImport()]
-    public interface IAgM938xModulation2 : Agilent.AgM938x.Interop.IAgM938xModulation {
+    public partial interface IAgM938xModulation2 : Agilent.AgM938x.Interop.IAgM938xModulation {
         
         /// <summary>
         /// Plays a subset of an arb waveform.
@@ -1076,7 +1076,7 @@ namespace Agilent.AgM938x.Interop {
     [System.Runtime.InteropServices.GuidAttribute("7440D778-DAA1-43CF-8947-DE6B129B72EC")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImport()]
-    public interface IAgM938xRF {
+    public partial interface IAgM938xRF {
         
         /// <summary>
         /// Holds off any further action until the RF source is finished being adjusted.
@@ -1232,95 +1232,5 @@ namespace Agilent.AgM938x.Interop {
         /// The trigger lines to drive.
         /// </param>
         void SetDestinationList([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.SafeArray, SafeArraySubType = System.Runtime.InteropServices.VarEnum.VT_I4)] ref Agilent.AgM938x.Interop.AgM938xTriggerEnum[] Destination);
-    }
-}
-namespace Agilent.AgM9393.Interop {
-    
-    
-    /// <summary>
-    /// Defines the acquisition modes.
-    /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("8E22FEE1-02B9-48E9-9857-6072C2F7206F", "Agilent.AgM9393.Interop.AgM9393AcquisitionModeEnum")]
-    [System.Runtime.InteropServices.GuidAttribute("0D7A3136-62EE-4D2F-BF87-33BB6B7A78D3")]
-    public enum AgM9393AcquisitionModeEnum {
-        
-        /// <summary>
-        /// Defines the IQ acquisition mode.
-        /// </summary>
-        AgM9393AcquisitionModeIQ = 0,
-        
-        /// <summary>
-        /// Defines the spectrum acquisition mode.
-        /// </summary>
-        AgM9393AcquisitionModeSpectrum = 1,
-        
-        /// <summary>
-        /// Defines the power acquisition mode.
-        /// </summary>
-        AgM9393AcquisitionModePower = 2,
-        
-        /// <summary>
-        /// Defines the FFT acquisition mode.
-        /// </summary>
-        AgM9393AcquisitionModeFFT = 3,
-        
-        /// <summary>
-        /// Defines the spectrum stepping acquisition mode. The IAgM9393AcquisitionSweep.Limits property should
-        /// also be set when using stepped spectrum mode.
-        /// </summary>
-        AgM9393AcquisitionModeSteppedSpectrum = 4,
-    }
-    
-    /// <summary>
-    /// Defines the acquisition trigger modes.
-    /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("8E22FEE1-02B9-48E9-9857-6072C2F7206F", "Agilent.AgM9393.Interop.AgM9393AcquisitionTriggerModeEnum")]
-    [System.Runtime.InteropServices.GuidAttribute("F12A58FA-64A9-4602-B489-7CB3E272148E")]
-    public enum AgM9393AcquisitionTriggerModeEnum {
-        
-        /// <summary>
-        /// Specifies that the ADC data acquisition starts immediately after the acquisition start function (such
-        /// as AgM9393AcquisitionBase.Start or AgM9393AcquisitionBase.Initiate) is called.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeImmediate = 0,
-        
-        /// <summary>
-        /// Specifies that the ADC data acquisition is triggered on one of the eight possible external triggers:
-        /// TRIG1-TRIG8. Polarity can be set on these triggers.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeExternal = 1,
-        
-        /// <summary>
-        /// Specifies the trigger event as the qualified software trigger. The IAgM9393AcquisitionTrigger.MagnitudeLevel
-        /// and IAgM9393AcquisitionTrigger.MagnitudePeriod properties should be set when using magnitude-qualified
-        /// software trigger. When this trigger mode is used, the module takes periodic magnitude measurements
-        /// and triggers the ADC acquisition when the configured levels are met.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeMagnitude = 2,
-        
-        /// <summary>
-        /// Specifies that the module has the WidebandMagnitude option (121E), that performs a magnitude measurement
-        /// using wideband ADC and can trigger the ADC data collection when the configured levels are met.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeWidebandMagnitude = 3,
-        
-        /// <summary>
-        /// Specifies that the ADC data capture is triggered by a software trigger command.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeSoftware = 4,
-        
-        /// <summary>
-        /// Specifies that the ADC is started by the chassis scheduler. Using this mode, the 96210A/96211A applications
-        /// can schedule a start from the PC when multiple modules. are synchronized together in a PXIe system
-        /// chassis. This mode has a lower latency between subsequent trigger events and a lower latency between
-        /// triggering ADC events on multiple synchronized modules.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeScheduler = 5,
-        
-        /// <summary>
-        /// Specifies that the module has WidebandBurst option (122E), which triggers the ADC data collection
-        /// when a wideband burst is detected above a configurable threshold.
-        /// </summary>
-        AgM9393AcquisitionTriggerModeWidebandBurst = 6,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the SCPI instruments the program reaches through VISA sessions: the DC supply
 // (N6700), the envelope-tracking ARB (33522B), the RFFE digital I/O box and the power meter.
 // One Instrument per resource name keeps the state each command sets and queues a reply to each
-// query, computed from that state.
+// query, computed from that state and from the simulated bench (Bench.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -112,6 +112,9 @@ namespace SimBench
                     rffeReadKey = rr[0] + " " + rr[1];
                     replies.Enqueue("OK");
                     break;
+                case "FETC?":
+                    replies.Enqueue(Math.Max(Bench.source - Bench.inputLoss, -70).ToString("0.000", CultureInfo.InvariantCulture));
+                    return;
                 case "READ":
                     int data;
                     rffeRegisters.TryGetValue(rffeReadKey, out data);
@@ -123,13 +126,15 @@ namespace SimBench
             settings[header] = args;
         }
 
-        // Current drawn by one supply channel: its quiescent load while the output is on
+        // Current drawn by one supply channel while its output is on: its quiescent load, and on
+        // channel 1, which supplies the amplifier, the power it delivers at 40 % efficiency
         public double current(int channel)
         {
             bool on;
             double volts;
             if (!channelOn.TryGetValue(channel, out on) || !on || !channelVolts.TryGetValue(channel, out volts)) return 0;
-            return volts / loadOhms;
+            double rf = (channel == 1 && Bench.dutInPath) ? Math.Pow(10, (Bench.amplifierOutput - 30) / 10) / (0.4 * volts) : 0;
+            return volts / loadOhms + rf;
         }
 
         private static IEnumerable<int> channelList(string args)

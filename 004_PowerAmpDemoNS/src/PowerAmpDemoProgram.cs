@@ -1,7 +1,7 @@
 using System;
 using NSM9393A;
 using NSM9391A;
-using vsag_SFP;
+using VSG_SFP;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;

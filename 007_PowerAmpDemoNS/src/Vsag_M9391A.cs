@@ -12,14 +12,15 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Ivi.Visa.Interop;
 using Ivi.ConfigServer.Interop;
+using PowerAmpDemoNS;
 
 
-namespace PowerAmpDemoNS
+namespace NSM9391A
 {
     /// <summary>
     /// Wrapper for a Vsa and a Vsg with additional routines that use the driver calls to perform some useful tasks.
     /// </summary>
-    public class Vsag_M9391A
+    public class Vsag_M9391A : IVsag
     {
         private const string ResourcePluginType = "AgM9391.Ivi";
         public IAgM9391Ex Vsa;
@@ -38,20 +39,22 @@ namespace PowerAmpDemoNS
         double fDelta = 0;
         bool firstCgsm = true;
         // Set Constants for System Configuration
-        public bool simulateHardware = false;
-        public string M9391resource = "M9391A";  // IVI.NET Driver Session alias
-        public string M9381resource = "M9381A";
-        public string M9018resource = "PXI15::0::0::INSTR";
-        public bool useM9300 = true;
+        public bool simulateHardware { get; set; } = false;
+        public string VsaResource { get; set; } = "M9391A";  // IVI.NET Driver Session alias
+        public string VsgResource { get; set; } = "M9381A";
+        public string M9018resource { get; set; } = "PXI15::0::0::INSTR";
+        public bool useM9300 { get; set; } = true;
         public double[] inputCalFreqs;  // x values
         public double[,] inputCalValues; // y values for number of paths
         public double[] outputCalFreqs;  // x values
         public double[,] outputCalValues; // y values for number of paths
-        public bool showM90xaDisplay = true;
-        public bool fftServo = true;
-        public bool fftAcpr = true;
-        public bool alignVsg = false;
-        public bool alignVsa = false;
+        public bool showM90xaDisplay { get; set; } = true;
+        public bool fftServo { get; set; } = true;
+        public bool fftAcpr { get; set; } = true;
+        public bool alignVsg { get; set; } = false;
+        public bool alignVsa { get; set; } = false;
+        private VSG_SFP.vsgMonitor myVsgMonitor;
+        private VSG_SFP.vsaMonitor_M9391A myVsaMonitor;
 
         public Vsag_M9391A(int numTests, DataLog parentDataLog)
         {
@@ -489,6 +492,30 @@ namespace PowerAmpDemoNS
             }
         }
 
+        public void showVsaMonitor()
+        {
+            myVsaMonitor = new VSG_SFP.vsaMonitor_M9391A(Vsa);
+            myVsaMonitor.Show();
+        }
+
+        public void showVsgMonitor()
+        {
+            myVsgMonitor = new VSG_SFP.vsgMonitor(Vsg);
+            myVsgMonitor.Show();
+        }
+
+        public void stopVsaMonitor()
+        {
+            myVsaMonitor.Dispose();
+            myVsaMonitor = null;
+        }
+
+        public void stopVsgMonitor()
+        {
+            myVsgMonitor.Dispose();
+            myVsgMonitor = null;
+        }
+
         private int rm = 0;
         private string M90XAresource = "TCPIP0::127.0.0.1::hislip0::INSTR";
 
@@ -511,7 +538,7 @@ namespace PowerAmpDemoNS
                 // Asynchronously initialize the Vsg while the Vsa is initializing
                 Task WaitForVsg = Task.Factory.StartNew(() =>
                 {
-                    Vsg.Initialize(M9381resource, idquery, reset, M9381options);
+                    Vsg.Initialize(VsgResource, idquery, reset, M9381options);
 
                     // Errors are drained until the query reports 0. Each one is only printed, not
                     // thrown.
@@ -543,7 +570,7 @@ namespace PowerAmpDemoNS
                     string pluginType = ResourcePluginType.Replace(".Ivi", "");
                     foreach (IviDriverSession ds in configStore.DriverSessions)
                     {
-                        if (ds.SoftwareModuleName.Equals(pluginType, StringComparison.CurrentCultureIgnoreCase) && ds.Name.Equals(M9391resource, StringComparison.CurrentCultureIgnoreCase))
+                        if (ds.SoftwareModuleName.Equals(pluginType, StringComparison.CurrentCultureIgnoreCase) && ds.Name.Equals(VsaResource, StringComparison.CurrentCultureIgnoreCase))
                         {
                             resourceOk = true;
                             break;
@@ -552,14 +579,14 @@ namespace PowerAmpDemoNS
 
                     if (!resourceOk)
                     {
-                      Exception en = new Exception("M9391A Resource must be IVI Configuration Store Alias\nUse M9391A SFP to create Saved Connection named " + M9391resource);
+                      Exception en = new Exception("M9391A Resource must be IVI Configuration Store Alias\nUse M9391A SFP to create Saved Connection named " + VsaResource);
                       throw en;
                     }
 
                     M9000 = Agilent.M9000.SessionFactory.OpenM9000Session();
-                    // _key is filled here and later used by loadXapps and lockM9391 to check the
+                    // _key is filled here and later used by loadXapps and lockVsa to check the
                     // Vsa out. With useM9300, Vsa stays null until loadXapps runs.
-                    ResourceManagerResult result = M9000.OpenSharableResource(ResourcePluginType, M9391resource, ref _key, simulateHardware, null, null);
+                    ResourceManagerResult result = M9000.OpenSharableResource(ResourcePluginType, VsaResource, ref _key, simulateHardware, null, null);
                     if (result != ResourceManagerResult.Success)
                     {
                         Exception en = new Exception("Could not create sharable IVI driver session.");
@@ -569,7 +596,7 @@ namespace PowerAmpDemoNS
                 else
                 {
                     Vsa = new Agilent.AgM9391.Interop.AgM9391();
-                    Vsa.Initialize(M9391resource, idquery, reset, M9391options);
+                    Vsa.Initialize(VsaResource, idquery, reset, M9391options);
 
                     do
                     {
@@ -621,7 +648,7 @@ namespace PowerAmpDemoNS
                     // The VISA session to the X app is closed and the Vsa checked back in before
                     // the X app driver is closed.
                     AgVisa32.viClose(xApp);
-                    unlockM9391();
+                    unlockVsa();
                     M90XA.Close();
                     M90XA = null;
                 }
@@ -811,7 +838,7 @@ namespace PowerAmpDemoNS
                 {
                     // The Vsa is checked in before the X app is unlocked and set sweeping, handing
                     // control of the hardware to the X app.
-                    unlockM9391();
+                    unlockVsa();
                     M90XA.Visible = true;
                     AgVisa32.viPrintf(xApp, ":SYSTem:KLOCk 0;\n");
                     AgVisa32.viPrintf(xApp, "DISP:ENAB ON\n");
@@ -825,9 +852,9 @@ namespace PowerAmpDemoNS
                         AgVisa32.viPrintf(xApp, "DISP:ENAB OFF\n");
                     M90XA.Visible = showM90xaDisplay;
                     AgVisa32.viPrintf(xApp, "INIT:CONT 0\n");
-                    // lockM9391 restores the driver's default properties. The trigger is set here
+                    // lockVsa restores the driver's default properties. The trigger is set here
                     // after that, and any earlier Vsa set-up must be re-applied by the caller.
-                    lockM9391();
+                    lockVsa();
                     Vsa.Triggers.AcquisitionTrigger.Configure(AgM9391AcquisitionTriggerModeEnum.AgM9391AcquisitionTriggerModeImmediate, 1e-4, 0, 
                         AgM9391TriggerTimeoutModeEnum.AgM9391TriggerTimeoutModeAutoTriggerOnTimeout, 200, AgM9391TriggerSlopeEnum.AgM9391TriggerSlopePositive, 0, 0);
                 }
@@ -1684,7 +1711,7 @@ namespace PowerAmpDemoNS
             return 0;
         }
 
-        public void lockM9391()
+        public void lockVsa()
         {
             if (!useM9300)
                 return;
@@ -1699,7 +1726,7 @@ namespace PowerAmpDemoNS
             Vsa.RestoreDefaultProperties();
         }
 
-        public void unlockM9391()
+        public void unlockVsa()
         {
             if (!useM9300)
                 return;

@@ -236,6 +236,18 @@ namespace NSM9393A
             myVsgMonitor = null;
         }
 
+        public void showVsaMonitor()
+        {
+            myVsaMonitor = new VSG_SFP.vsaMonitor_M9393A(Vsa);
+            myVsaMonitor.Show();
+        }
+
+        public void showVsgMonitor()
+        {
+            myVsgMonitor = new VSG_SFP.vsgMonitor(Vsg);
+            myVsgMonitor.Show();
+        }
+
         #endregion
 
         #region Instrument Control
@@ -680,7 +692,7 @@ namespace NSM9393A
             try
             {
                 //Initialize VSG
-                Vsg = (AgM938x)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("96A2A608-82D5-486D-8264-DC0CD117D49E")));
+                Vsg = new AgM938x();
                 // Driver errors left after initialization are printed and drained, not treated as
                 // failures. The output is set active with ALC off and modulation on before any
                 // waveform is played.
@@ -713,8 +725,7 @@ namespace NSM9393A
                 if (useM9300)
                 {
                     //M9300 Check for existance of Resource Manager Alias Name
-                    Ivi.ConfigServer.Interop.IviConfigStore MyStore = (Ivi.ConfigServer.Interop.IviConfigStore)
-                        Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("EBC90D48-10D2-4E40-AE35-C993E127B815")));
+                    Ivi.ConfigServer.Interop.IviConfigStore MyStore = new Ivi.ConfigServer.Interop.IviConfigStore();
                     MyStore.Deserialize(MyStore.MasterLocation);
                     bool FoundAliasName = false;
                     // Compared against the configuration store's software module name, without the
@@ -754,7 +765,7 @@ namespace NSM9393A
                 else
                 {
                     //Initialize VSA
-                    Vsa = (AgM9393)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("AC7CB8F1-4FB3-4436-819D-CD434F6633EF")));
+                    Vsa = new AgM9393();
                     Vsa.Initialize(VsaResource, idquery, reset, M9381options);
                     // check for any initial driver errors
                     do
@@ -843,7 +854,7 @@ namespace NSM9393A
             try
             {
                 //Setup Synchronization Trigger on M9381
-                IAgM9018 M9018 = (IAgM9018)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("16FE97D2-5AB0-4104-A38F-BA585E96B067")));
+                IAgM9018 M9018 = new AgM9018();
                 M9018.Initialize(M9018resource, IdQuery, Reset, M9381options);
                 // Joins the chassis trigger bus segments so the PXI trigger used below reaches
                 // both modules.
@@ -918,7 +929,7 @@ namespace NSM9393A
             {
                 return;
             }
-            M90XA = (AgM90XA)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("8DA76212-76C1-4C99-B0B3-F6549DC705A0")));
+            M90XA = new AgM90XA();
             M90XA.Initialize(_key, false, false, "QueryInstrStatus=True, Simulate=True, DriverSetup= ");
             //visa32.dll low-level commands
             M90XAresource = M90XA.HiSLIPVisaAddress;

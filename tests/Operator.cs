@@ -6,14 +6,17 @@ using System.Windows.Forms;
 
 namespace PowerAmpDemo.Tests
 {
-    // Answers the message boxes the program shows while a test runs on this thread, as an
-    // operator would: Yes to a question, OK to a note, and any step that asks for a cable change
-    // is done on the bench first. Every message is kept.
+    // Answers the message boxes and file dialogs the program shows while a test runs on this
+    // thread, as an operator would: Yes to a question, OK to a note, the file set in file to a
+    // file dialog; onMessage does what a message asks of the bench first. Every message is kept.
     public class Operator : IDisposable
     {
         public readonly List<string> messages = new List<string>();
         public Action<string> onMessage = text => { };
+        public string file;
+        public Action onIdle = () => { };
         private readonly Timer timer = new Timer { Interval = 20 };
+        private readonly HashSet<Form> answered = new HashSet<Form>();
 
         public Operator()
         {
@@ -23,14 +26,31 @@ namespace PowerAmpDemo.Tests
 
         private void answer()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            onIdle();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)).ToArray())
             {
-                if (!form.GetType().Name.Contains("MessageBox") || !form.Visible) continue;
-                FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                string text = field == null ? form.Text : (string)field.GetValue(form);
-                messages.Add(text);
-                onMessage(text);
-                form.DialogResult = text.EndsWith("?") ? DialogResult.Yes : DialogResult.OK;
+                FieldInfo owner = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+                FileDialog dialog = owner == null ? null : owner.GetValue(form) as FileDialog;
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (dialog != null)
+                {
+                    ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    name.Text = file;
+                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    continue;
+                }
+                else if (text != null)
+                {
+                    string message = (string)text.GetValue(form);
+                    messages.Add(message);
+                    onMessage(message);
+                    form.DialogResult = message.EndsWith("?") ? DialogResult.Yes : DialogResult.OK;
+                }
+                else
+                {
+                    continue;
+                }
+                answered.Add(form);
             }
         }
 

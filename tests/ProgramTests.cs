@@ -147,6 +147,25 @@ namespace PowerAmpDemo.Tests
         }
 
         [Fact]
+        public void etAcprSweepRunsForEachSelectedLteBandwidth()
+        {
+            PowerAmpDemoProgram program = initialized("M9393A");
+            try
+            {
+                program.iqRange = 2e-9;
+                Log log = run(program, new[] { "LTE 5 MHz", "WCDMA", "LTE 20 MHz" }, new[] { "ET ACPR Sweep" });
+                assertOnTarget(log, 6);
+                Assert.Contains("IQ Delay = 211ns", program.dataLog.resultsString);
+                Assert.Contains("IQ Delay = 174ns", program.dataLog.resultsString);
+                Assert.Equal(10, log["ACPR1L"].Length);
+            }
+            finally
+            {
+                program.closeInstruments();
+            }
+        }
+
+        [Fact]
         public void runsWithoutXApps()
         {
             PowerAmpDemoProgram program = initialized("M9393A", false);

@@ -38,7 +38,7 @@ namespace PowerAmpDemoNS
         bool abortTest;
         /// <summary>
         /// Holds the file name only, not the folder. It stays null until a logged run starts in
-        /// this session. openDataLogButton adds C:\Temp\ to it.
+        /// this session. openDataLogButton adds the system's temporary folder to it.
         /// </summary>
         string lastDataLog;
 
@@ -248,7 +248,7 @@ namespace PowerAmpDemoNS
 
             // The object made from this CLSID is cast to IviConfigStore. Deserialize on
             // MasterLocation loads the master store before DriverSessions is read.
-            IviConfigStore configStore = (IviConfigStore)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("EBC90D48-10D2-4E40-AE35-C993E127B815")));
+            IviConfigStore configStore = new IviConfigStore();
             configStore.Deserialize(configStore.MasterLocation);
             // This only records whether any alias was added. If none was, the form still opens
             // with an empty VSA list.
@@ -289,7 +289,7 @@ namespace PowerAmpDemoNS
             // Validate VSA Resource is an IVI Config Services alias to an M9391A or M9393A
             try
             {
-                IviConfigStore configStore = (IviConfigStore)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("EBC90D48-10D2-4E40-AE35-C993E127B815")));
+                IviConfigStore configStore = new IviConfigStore();
                 configStore.Deserialize(configStore.MasterLocation);
                 bool foundSends = false;
                 foreach (IviDriverSession aSession in configStore.DriverSessions)
@@ -785,7 +785,7 @@ namespace PowerAmpDemoNS
                 // logFileyyyyMMddHHmmss.csv. It is kept in lastDataLog so Open Data Log can find
                 // it.
                 lastDataLog = "logFile" + DateTime.Now.ToString("yyyyMMddHHmmss")+".csv";
-                TestProgram.dataLog.openDataLog(@"C:\Temp\", lastDataLog);
+                TestProgram.dataLog.openDataLog(Path.GetTempPath(), lastDataLog);
             }
             this.testStatusLabel.Text = "Running Selected Tests " + this.repeatCount.Value.ToString() + " Times...";
             Cursor.Current = Cursors.WaitCursor;
@@ -968,7 +968,7 @@ namespace PowerAmpDemoNS
                 return;
             }
             // Must match the folder passed to openDataLog in runSelectedTests_Click.
-            string fileName = @"C:\Temp\" + lastDataLog;
+            string fileName = Path.Combine(Path.GetTempPath(), lastDataLog);
             FileInfo fileInfo = new FileInfo(fileName);
             // The file can be gone even when a name was recorded, for example after it was deleted
             // outside the program.
@@ -1424,7 +1424,7 @@ namespace PowerAmpDemoNS
             // 
             // closeButton
             // 
-            this.closeButton.Location = new System.Drawing.Point(733, 36);
+            this.closeButton.Location = new System.Drawing.Point(592, 27);
             this.closeButton.Name = "closeButton";
             this.closeButton.Size = new System.Drawing.Size(56, 23);
             this.closeButton.TabIndex = 7;

@@ -518,14 +518,17 @@ namespace PowerAmpDemoNS
                     if (test == "LTE 5 MHz")
                     {
                         lteTest("B5M");
+                        if (testEtSweep) lteEtTest("B5M");
                     }
                     if (test == "LTE 10 MHz")
                     {
                         lteTest("B10M");
+                        if (testEtSweep) lteEtTest("B10M");
                     }
                     if (test == "LTE 20 MHz")
                     {
                         lteTest("B20M");
+                        if (testEtSweep) lteEtTest("B20M");
                     }
                     if (test == "LTE-TDD 5 MHz")
                     {

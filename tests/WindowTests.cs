@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PowerAmpDemoNS;
+using SimBench;
+using Xunit;
+
+namespace PowerAmpDemo.Tests
+{
+    // The main window's jobs, through its own controls
+    public class WindowTests
+    {
+        private static readonly string lastState = Path.Combine(Application.StartupPath, "lastState.xml");
+
+        private static T find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        // Clicks a button as a user does, first bringing up the tab pages it sits on
+        private static void click(Control form, string name)
+        {
+            Button button = find<Button>(form, name);
+            for (Control c = button; c != null; c = c.Parent)
+            {
+                TabPage page = c as TabPage;
+                if (page != null) ((TabControl)page.Parent).SelectedTab = page;
+            }
+            Application.DoEvents();
+            button.PerformClick();
+        }
+
+        private static void select(ListBox box, params string[] items)
+        {
+            box.ClearSelected();
+            foreach (string item in items) box.SetSelected(box.Items.IndexOf(item), true);
+        }
+
+        private static PowerAmpDemoGUI open()
+        {
+            Environment.CurrentDirectory = Application.StartupPath;
+            File.Delete(lastState);
+            PowerAmpDemoGUI gui = new PowerAmpDemoGUI();
+            gui.Show();
+            Application.DoEvents();
+            return gui;
+        }
+
+        private static void close(PowerAmpDemoGUI gui)
+        {
+            gui.Close();
+            File.Delete(lastState);
+        }
+
+        private static void init(PowerAmpDemoGUI gui, string model)
+        {
+            find<ComboBox>(gui, "vsaResourceCBox").SelectedItem = model;
+            select(find<ListBox>(gui, "xAppListBox"), "WCDMA", "LTE");
+            click(gui, "initButton");
+        }
+
+        [Fact]
+        public void windowOpensWithTheAliasesListsFrequenciesAndLastState()
+        {
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                find<NumericUpDown>(gui, "pOutUpDown").Value = 8;
+                gui.Close();
+                Assert.True(File.Exists(lastState));
+
+                gui = new PowerAmpDemoGUI();
+                gui.Show();
+                Assert.Equal(new object[] { "M9393A", "M9391A" }, find<ComboBox>(gui, "vsaResourceCBox").Items.Cast<object>());
+                Assert.Equal(17, find<ListBox>(gui, "testListBox").Items.Count);
+                Assert.Equal(8, find<ListBox>(gui, "measListBox").Items.Count);
+                Assert.Equal(8, find<ListBox>(gui, "xAppListBox").Items.Count);
+                Assert.Equal(8, find<NumericUpDown>(gui, "pOutUpDown").Value);
+                Assert.Equal((1.7e9).ToString("N0"), find<DataGridView>(gui, "testFreqGrid").Rows[0].Cells[0].Value);
+                Assert.Equal((5.8e9).ToString("N0"), find<DataGridView>(gui, "testFreqGrid").Rows[2].Cells[1].Value);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
+        }
+
+        [Theory]
+        [InlineData("M9393A")]
+        [InlineData("M9391A")]
+        public void initRunAbortAndCloseFromTheWindow(string model)
+        {
+            using (Operator op = new Operator())
+            {
+                string[] earlierLogs = Directory.GetFiles(Path.GetTempPath(), "logFile*.csv");
+                PowerAmpDemoGUI gui = open();
+                init(gui, model);
+                Assert.Equal("Initialization Complete", find<StatusStrip>(gui, "statusStrip1").Items["testStatusLabel"].Text);
+                Assert.True(find<Button>(gui, "runSelectedTestsButton").Enabled);
+
+                select(find<ListBox>(gui, "testListBox"), "WCDMA", "LTE 5 MHz");
+                select(find<ListBox>(gui, "measListBox"), "ACPR", "EVM");
+                find<CheckBox>(gui, "logDataBox").Checked = true;
+                find<NumericUpDown>(gui, "repeatCount").Value = 2;
+                find<NumericUpDown>(gui, "poutIncement").Value = 1;
+                click(gui, "runSelectedTestsButton");
+                TextBox results = find<TextBox>(gui, "resultsBox");
+                Assert.Contains("Pout     7.00 dBm", results.Text);
+                Assert.Contains("EVM (RMS)", results.Text);
+                string logFile = Directory.GetFiles(Path.GetTempPath(), "logFile*.csv").Except(earlierLogs).Single();
+                string[] rows = File.ReadAllLines(logFile);
+                Assert.Equal(10, rows.Length);
+                Assert.Contains(",6.00,", rows[8]);
+                Assert.Contains(",7.00,", rows[9]);
+
+                click(gui, "copyTextbutton");
+                Assert.Equal(results.Text, Clipboard.GetText());
+                click(gui, "clearResultsButton");
+                Assert.Equal("", results.Text);
+
+                find<CheckBox>(gui, "logDataBox").Checked = false;
+                find<NumericUpDown>(gui, "repeatCount").Value = 5;
+                op.onIdle = () => click(gui, "abortButton");
+                click(gui, "runSelectedTestsButton");
+                op.onIdle = () => { };
+                Assert.Matches("Running Selected Test [1-4] Times Complete!", find<StatusStrip>(gui, "statusStrip1").Items["testStatusLabel"].Text);
+
+                click(gui, "closeButton");
+                Assert.False(Bench.rfOn);
+                Assert.True(find<Button>(gui, "initButton").Enabled);
+                close(gui);
+                Assert.Empty(op.messages);
+                File.Delete(logFile);
+            }
+        }
+
+        [Fact]
+        public void stateIsSavedRecalledAndResetToDefaults()
+        {
+            string path = ProgramTests.folder();
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                NumericUpDown pout = find<NumericUpDown>(gui, "pOutUpDown");
+                ListBox tests = find<ListBox>(gui, "testListBox");
+                pout.Value = 9;
+                select(tests, "GSM", "LTE 10 MHz");
+                op.file = path + "state.xml";
+                click(gui, "saveStateButton");
+
+                pout.Value = 3;
+                select(tests, "CW");
+                click(gui, "recallStateButton");
+                Assert.Equal(9, pout.Value);
+                Assert.Equal(new object[] { "GSM", "LTE 10 MHz" }, tests.SelectedItems.Cast<object>());
+
+                click(gui, "resetGuiButton");
+                Assert.Equal(6, pout.Value);
+                Assert.Empty(tests.SelectedItems);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
+        }
+
+        [Fact]
+        public void calibrationAndSetupFilesLoadFromTheWindow()
+        {
+            string path = ProgramTests.folder();
+            File.WriteAllText(path + "freqs.csv", "Cell Freqs,2\nWLAN Freqs,1\nCell Data\n8.0e8\n9.0e8\nWLAN Data\n5.5e9\n");
+            File.WriteAllText(path + "dc.csv", "Channels,1\nSetup Data\nTRUE,3.4,1.0,TRUE\n");
+            File.WriteAllText(path + "rffe.csv", "Commands,1\nCommand Data\n15,28,56,TRUE\n");
+            using (Operator op = new Operator())
+            {
+                op.onMessage = text => { if (text.StartsWith("Connect DUT input cable to DUT output cable")) Bench.dutInPath = false; };
+                PowerAmpDemoGUI gui = open();
+                DataGridView freqGrid = find<DataGridView>(gui, "testFreqGrid");
+                op.file = path + "freqs.csv";
+                click(gui, "loadTestFreqsButton");
+                Assert.Equal((9e8).ToString("N0"), freqGrid.Rows[1].Cells[0].Value);
+                click(gui, "freqDefaultsButton");
+                Assert.Equal((1.9e9).ToString("N0"), freqGrid.Rows[2].Cells[0].Value);
+                op.file = path + "dc.csv";
+                click(gui, "loadDcSetupButton");
+                Assert.Equal("3.400", find<DataGridView>(gui, "dcSetupGrid").Rows[0].Cells[2].Value);
+                op.file = path + "rffe.csv";
+                click(gui, "loadRffeButton");
+                DataGridView rffeGrid = find<DataGridView>(gui, "rffeGridView");
+                Assert.Equal("---", rffeGrid.Rows[0].Cells[4].Value);
+
+                find<CheckBox>(gui, "rffeBox").Checked = true;
+                find<TextBox>(gui, "rffeResourceBox").Text = "ASRL9::INSTR";
+                init(gui, "M9393A");
+                select(find<ListBox>(gui, "testListBox"), "CW");
+                select(find<ListBox>(gui, "measListBox"), "Power Servo Only");
+                click(gui, "runSelectedTestsButton");
+                Assert.Equal("56", rffeGrid.Rows[0].Cells[4].Value);
+
+                op.file = path + "cal.csv";
+                find<TextBox>(gui, "sensorResourceBox").Text = "GPIB0::13::INSTR";
+                click(gui, "runCalButton");
+                Bench.dutInPath = true;
+                Assert.Equal(path + "cal.csv", find<TextBox>(gui, "calFileBox").Text);
+                Assert.Equal("Input Freqs, 6", File.ReadAllLines(path + "cal.csv")[0]);
+                op.messages.RemoveAll(m => m.Contains("Calibration") || m.StartsWith("Zero") || m.StartsWith("Connect"));
+
+                click(gui, "loadNominalCalButton");
+                Assert.Equal("", find<TextBox>(gui, "calFileBox").Text);
+                click(gui, "loadCalButton");
+                Assert.Equal(path + "cal.csv", find<TextBox>(gui, "calFileBox").Text);
+                close(gui);
+            }
+        }
+
+        [Fact]
+        public void interactiveEtSweepsTheIqDelayOnTheInitialisedInstruments()
+        {
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                find<CheckBox>(gui, "etArbBox").Checked = true;
+                find<TextBox>(gui, "arbResourceBox").Text = "PXI19::15::0::INSTR";
+                init(gui, "M9393A");
+                CheckBox interactive = find<CheckBox>(gui, "debugTestBox");
+                interactive.Checked = true;
+                TestPlan_SFP window = Application.OpenForms.OfType<TestPlan_SFP>().Single();
+                NumericUpDown[] sweep = window.Controls.OfType<NumericUpDown>().ToArray();
+                sweep[0].Value = 2;
+                sweep[1].Value = 2;
+                sweep[2].Value = 1;
+                window.Controls.OfType<Button>().Single().PerformClick();
+                string results = window.Controls.OfType<TextBox>().Single().Text;
+                Assert.Contains("LTE FDD 5 MHz Test", results);
+                Assert.Contains("ACPR1L", results);
+                for (int delay = 211; delay <= 215; delay++) Assert.Contains("IQ Delay = " + delay + "ns", results);
+                Assert.Equal(1.9e9, Bench.carrier);
+                interactive.Checked = false;
+                Assert.True(window.IsDisposed);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
+        }
+
+        [Fact]
+        public void usersGuideOpensInTheHelpViewer()
+        {
+            PowerAmpDemoGUI gui = open();
+            click(gui, "viewHelpButton");
+            HelpViewer viewer = Application.OpenForms.OfType<HelpViewer>().Single();
+            Assert.Single(viewer.Controls.OfType<WebBrowser>());
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "Agilent PXI Power Amp Demo Program User Guide.pdf")));
+            viewer.Close();
+            close(gui);
+        }
+    }
+}

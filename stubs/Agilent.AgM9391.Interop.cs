@@ -1,6 +1,7 @@
 // Stand-in for the M9391A analyzer's driver (Agilent.AgM9391.Interop): the interfaces that no file
 // of the program declares, and the AgM9391 driver object, which keeps the settings the program
 // makes and answers every read from the simulated bench (Bench.cs).
+using System;
 using System.Runtime.InteropServices;
 using Ivi.Driver.Interop;
 using SimBench;
@@ -192,7 +193,8 @@ namespace Agilent.AgM9391.Interop
             {
                 length = Length;
                 this.SampleRate = SampleRate;
-                this.AveragingCount = AveragingCount;
+                // The instrument averages at least one acquisition
+                this.AveragingCount = Math.Max(1, AveragingCount);
                 this.WindowShape = WindowShape;
                 offset = OffsetFrequency;
             }
@@ -207,7 +209,7 @@ namespace Agilent.AgM9391.Interop
         private class Averaging : IAgM9391SpectrumAcquisitionAveraging
         {
             public int Count { get; set; } = 1;
-            public double Duration { get; set; }
+            public double Duration { get; set; } = 1e-3;
             public AgM9391SpectrumAveragingEnum Mode { get; set; }
             public double Overlap { get; set; }
 

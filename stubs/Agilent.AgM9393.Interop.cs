@@ -1,5 +1,6 @@
 // Stand-in for the M9393A analyzer's driver object (Agilent.AgM9393.Interop.AgM9393): keeps the
 // settings the program makes and answers every read from the simulated bench (Bench.cs).
+using System;
 using System.Runtime.InteropServices;
 using Ivi.Driver.Interop;
 using SimBench;
@@ -171,7 +172,8 @@ namespace Agilent.AgM9393.Interop
             {
                 length = Length;
                 this.SampleRate = SampleRate;
-                this.AveragingCount = AveragingCount;
+                // The instrument averages at least one acquisition
+                this.AveragingCount = Math.Max(1, AveragingCount);
                 this.WindowShape = WindowShape;
                 offset = OffsetFrequency;
             }
@@ -186,7 +188,7 @@ namespace Agilent.AgM9393.Interop
         private class Averaging : IAgM9393SpectrumAcquisitionAveraging
         {
             public int Count { get; set; } = 1;
-            public double Duration { get; set; }
+            public double Duration { get; set; } = 1e-3;
             public AgM9393SpectrumAveragingEnum Mode { get; set; }
             public double Overlap { get; set; }
 

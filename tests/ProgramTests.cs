@@ -45,7 +45,7 @@ namespace PowerAmpDemo.Tests
         }
 
         // The program as the window sets it up at Init, with the DC supply, on the simulated bench
-        public static PowerAmpDemoProgram initialized(string model, bool xApps = true)
+        public static PowerAmpDemoProgram initialized(string model, bool xApps = true, bool etArb = false)
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string path = folder();
@@ -63,6 +63,9 @@ namespace PowerAmpDemo.Tests
             program.dcSmu.useDc = true;
             program.dcSmu.useN6700 = true;
             program.dcSmu.dcResource = "GPIB0::5::INSTR";
+            program.etArb.useEtArb = etArb;
+            program.etArb.use33522B = true;
+            program.etArb.arbResource = "PXI19::15::0::INSTR";
             program.initializeInstruments(new[] { "EDGEGSM", "CDMA2K", "WCDMA", "TDSCDMA", "LTE", "LTETDD", "WLAN" });
             return program;
         }
@@ -163,6 +166,31 @@ namespace PowerAmpDemo.Tests
             {
                 program.closeInstruments();
             }
+        }
+
+        [Fact]
+        public void envelopeTrackingPlaysTheCwRampAndTheLteEtWaveform()
+        {
+            PowerAmpDemoProgram program = initialized("M9393A", true, true);
+            Instrument awg = Instrument.open("PXI19::15::0::INSTR");
+            try
+            {
+                Assert.Equal(new[] { "LTE_10MH", "LTE_20MH", "LTE_5MHz", "Power_Ra" }, awg.blocks.Keys.OrderBy(k => k));
+                program.enableEt = true;
+                Log cw = run(program, new[] { "CW" }, new string[0]);
+                assertOnTarget(cw, 6);
+                Assert.Equal("Power_Ra,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("0.6", awg.settings["SOUR1:VOLT"]);
+                Log lte = run(program, new[] { "LTE 5 MHz" }, new[] { "ACPR" });
+                assertOnTarget(lte, 6);
+                Assert.Equal("LTE_5MHz,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("1", awg.settings["OUTP1"]);
+            }
+            finally
+            {
+                program.closeInstruments();
+            }
+            Assert.Equal("0", awg.settings["OUTP1"]);
         }
 
         [Fact]

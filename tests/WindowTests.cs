@@ -239,6 +239,52 @@ namespace PowerAmpDemo.Tests
             }
         }
 
+        [Theory]
+        [InlineData("M9393A", "vsaMonitor_M9393A")]
+        [InlineData("M9391A", "vsaMonitor")]
+        public void localControlOpensTheMonitorsThatDriveTheInstruments(string model, string vsaMonitor)
+        {
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                init(gui, model);
+                XApp xApp = XApp.open("TCPIP0::localhost::hislip0::INSTR");
+                CheckBox display = find<CheckBox>(gui, "showXappBox");
+                display.Checked = false;
+                Assert.Equal("OFF", xApp.settings["DISP:ENAB"]);
+                display.Checked = true;
+                Assert.Equal("ON", xApp.settings["DISP:ENAB"]);
+
+                CheckBox localXApp = find<CheckBox>(gui, "LocalxApp");
+                localXApp.Checked = true;
+                Assert.Equal("1", xApp.settings["INIT:CONT"]);
+                Form vsg = Application.OpenForms.Cast<Form>().Single(f => f.Name == "vsgMonitor");
+                find<NumericUpDown>(vsg, "Amp_dBmControl").Value = -12;
+                Assert.Equal(-12, Bench.level);
+                localXApp.Checked = false;
+                Assert.True(vsg.IsDisposed);
+                Assert.Equal("0", xApp.settings["INIT:CONT"]);
+
+                select(find<ListBox>(gui, "testListBox"), "CW");
+                select(find<ListBox>(gui, "measListBox"), "Power Servo Only");
+                click(gui, "runSelectedTestsButton");
+                CheckBox localVsa = find<CheckBox>(gui, "localM9391");
+                localVsa.Checked = true;
+                Form vsa = Application.OpenForms.Cast<Form>().Single(f => f.Name == vsaMonitor);
+                Assert.Single(Application.OpenForms.Cast<Form>(), f => f.Name == "vsgMonitor");
+                find<ComboBox>(vsa, "acqModeBox").SelectedIndex = 2;
+                click(vsa, "measPwrButton");
+                Assert.Equal(6 - Bench.outputLoss, Convert.ToDouble(find<TextBox>(vsa, "measPowerBox").Text), 1);
+                find<ComboBox>(vsa, "acqModeBox").SelectedIndex = 1;
+                click(vsa, "measSpectrum");
+                Assert.Equal(6 - Bench.outputLoss, Convert.ToDouble(find<TextBox>(vsa, "specPeak").Text), 1);
+                localVsa.Checked = false;
+                Assert.True(vsa.IsDisposed);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
+        }
+
         [Fact]
         public void usersGuideOpensInTheHelpViewer()
         {

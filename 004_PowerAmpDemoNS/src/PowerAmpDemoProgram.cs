@@ -332,6 +332,9 @@ namespace PowerAmpDemoNS
             // The ET settings are loaded only after the VSG waveforms, because they rely on the
             // LTE waveform names read above.
             loadEtSettings();
+            // The AWG's full-scale ramp that cwTest plays with the power ramp, loaded after
+            // loadEtSettings has cleared the AWG memory.
+            etArb.generateDcRampArb(powerRampArb + ".csv", -1, 1, 100e-6, 4e6);
         }
 
         public void closeInstruments()

@@ -358,6 +358,7 @@ namespace PowerAmpDemoNS
             Array.Resize<ArbInfo>(ref this.etArbFiles, this.etArbFiles.Length + 1);
             this.etArbFiles[etArbFiles.Length - 1] = new ArbInfo();
             etArbFiles.Last().fileName = refName;
+            etArbFiles.Last().refName = refName;
             if (use33522B)
             {
                 // Create a ramping arb
@@ -394,6 +395,7 @@ namespace PowerAmpDemoNS
             Array.Resize<ArbInfo>(ref this.etArbFiles, this.etArbFiles.Length + 1);
             this.etArbFiles[etArbFiles.Length - 1] = new ArbInfo();
             etArbFiles.Last().fileName = refName;
+            etArbFiles.Last().refName = refName;
             if (use33522B)
             {
                 int points=(int)(duration*sampleRate);

@@ -118,11 +118,12 @@ namespace PowerAmpDemo.Tests
                 Assert.Equal("", results.Text);
 
                 find<CheckBox>(gui, "logDataBox").Checked = false;
-                find<NumericUpDown>(gui, "repeatCount").Value = 5;
+                find<NumericUpDown>(gui, "repeatCount").Value = 100;
                 op.onIdle = () => click(gui, "abortButton");
                 click(gui, "runSelectedTestsButton");
                 op.onIdle = () => { };
-                Assert.Matches("Running Selected Test [1-4] Times Complete!", find<StatusStrip>(gui, "statusStrip1").Items["testStatusLabel"].Text);
+                string status = find<StatusStrip>(gui, "statusStrip1").Items["testStatusLabel"].Text;
+                Assert.InRange(int.Parse(status.Split(' ')[3]), 1, 99);
 
                 click(gui, "closeButton");
                 Assert.False(Bench.rfOn);

@@ -112,7 +112,9 @@ namespace Agilent.AgM938x.Interop
         public void ResetWithDefaults()
         {
             Bench.rfOn = false;
+            Bench.modulationOn = false;
             Bench.playing = null;
+            Bench.frequency = 1e9;
             Bench.level = -20;
             Bench.basebandPower = 0;
             Bench.basebandFrequency = 0;
@@ -146,7 +148,7 @@ namespace Agilent.AgM938x.Interop
         public double PulseWidth { get; set; }
         public AgM938xSynchronizationTriggerTypeEnum Type { get; set; }
         public AgM938xTriggerEnum[] destinations;
-        bool IAgM938xModulation.Enabled { get; set; }
+        bool IAgM938xModulation.Enabled { get { return Bench.modulationOn; } set { Bench.modulationOn = value; } }
         bool IAgM938xALC.Enabled { get; set; }
         bool IAgM938xTriggersExternalTrigger.Enabled { get; set; }
         bool IAgM938xTriggersSynchronizationOutputTrigger.Enabled { get; set; }

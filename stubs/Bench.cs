@@ -33,6 +33,7 @@ namespace SimBench
         public static double basebandPower;
         public static double basebandFrequency;
         public static bool rfOn;
+        public static bool modulationOn;
         public static string playing;
         public static readonly Dictionary<string, Waveform> waveforms = new Dictionary<string, Waveform>();
         public static readonly Dictionary<string, List<string>> sequences = new Dictionary<string, List<string>>();
@@ -42,10 +43,16 @@ namespace SimBench
             get { return frequency + basebandFrequency; }
         }
 
-        // Generator output, dBm (no signal while nothing plays or the output is off)
+        // Generator output, dBm: the carrier alone while modulation is off, and no signal while the
+        // output is off or nothing plays
         public static double source
         {
-            get { return (rfOn && playing != null) ? level + basebandPower : double.NegativeInfinity; }
+            get
+            {
+                if (!rfOn) return double.NegativeInfinity;
+                if (!modulationOn) return level;
+                return playing != null ? level + basebandPower : double.NegativeInfinity;
+            }
         }
 
         // Amplifier output for an input power, dBm
@@ -74,7 +81,7 @@ namespace SimBench
         {
             double pv = analyzerInput;
             double offset = Math.Abs(f - carrier);
-            if (offset < 50e3) return pv;
+            if (offset < 50e3) return Math.Max(pv, floor);
             int k = (int)Math.Round(f / carrier);
             if (k >= 2 && Math.Abs(f - k * carrier) < 1e6) return Math.Max(pv - 40 - 5 * (k - 2), floor);
             return Math.Max(pv + aclr - 10 * Math.Log10(offset / 1e6), floor);

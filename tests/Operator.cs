@@ -20,6 +20,8 @@ namespace PowerAmpDemo.Tests
 
         public Operator()
         {
+            // Mono's file dialog opens on the desktop folder and refuses any file while it is missing
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             timer.Tick += (sender, e) => answer();
             timer.Start();
         }

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using PowerAmpDemoNS;
 using SimBench;
 using Xunit;
@@ -240,6 +242,20 @@ namespace PowerAmpDemo.Tests
             }
         }
 
+        // The points a monitor's handler plotted in one of its charts
+        private static double[] plotted(Form monitor, string chart)
+        {
+            var points = find<Chart>(monitor, chart).Series["Spectrum"].Points;
+            return ((System.Collections.Generic.List<double>)points.GetType().GetField("Y", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(points)).ToArray();
+        }
+
+        private static double measure(Form vsa, int mode, string button, string result)
+        {
+            find<ComboBox>(vsa, "acqModeBox").SelectedIndex = mode;
+            click(vsa, button);
+            return Convert.ToDouble(find<TextBox>(vsa, result).Text);
+        }
+
         [Theory]
         [InlineData("M9393A", "vsaMonitor_M9393A")]
         [InlineData("M9391A", "vsaMonitor")]
@@ -266,21 +282,31 @@ namespace PowerAmpDemo.Tests
                 Assert.True(vsg.IsDisposed);
                 Assert.Equal("0", xApp.settings["INIT:CONT"]);
 
-                select(find<ListBox>(gui, "testListBox"), "CW");
-                select(find<ListBox>(gui, "measListBox"), "Power Servo Only");
-                click(gui, "runSelectedTestsButton");
                 CheckBox localVsa = find<CheckBox>(gui, "localM9391");
                 localVsa.Checked = true;
                 Form vsa = Application.OpenForms.Cast<Form>().Single(f => f.Name == vsaMonitor);
-                Assert.Single(Application.OpenForms.Cast<Form>(), f => f.Name == "vsgMonitor");
-                find<ComboBox>(vsa, "acqModeBox").SelectedIndex = 2;
-                click(vsa, "measPwrButton");
-                Assert.Equal(6 - Bench.outputLoss, Convert.ToDouble(find<TextBox>(vsa, "measPowerBox").Text), 1);
-                find<ComboBox>(vsa, "acqModeBox").SelectedIndex = 1;
-                click(vsa, "measSpectrum");
-                Assert.Equal(6 - Bench.outputLoss, Convert.ToDouble(find<TextBox>(vsa, "specPeak").Text), 1);
+                vsg = Application.OpenForms.Cast<Form>().Single(f => f.Name == "vsgMonitor");
+                // The generator's carrier alone, 16 dB up in the amplifier, 7 dB down in the cables
+                find<CheckBox>(vsg, "ModEnableControl").Checked = false;
+                find<NumericUpDown>(vsg, "Amp_dBmControl").Value = -10;
+                Assert.Equal(-1, measure(vsa, 2, "measPwrButton", "measPowerBox"), 1);
+                find<NumericUpDown>(vsg, "Amp_dBmControl").Value = -13;
+                Assert.Equal(-4, measure(vsa, 2, "measPwrButton", "measPowerBox"), 1);
+                find<NumericUpDown>(vsa, "pwrOffsetFreqControl").Value = 1;
+                Assert.Equal(-4 + Bench.aclr, measure(vsa, 2, "measPwrButton", "measPowerBox"), 1);
+                click(vsa, "UpdateButton");
+                Assert.Equal(1, find<NumericUpDown>(vsa, "pwrOffsetFreqControl").Value);
+                Assert.Equal(-4, measure(vsa, 1, "measSpectrum", "specPeak"), 1);
+                Assert.Equal(-4, measure(vsa, 3, "fftMeas", "fftPowerBox"), 1);
+                Assert.NotEmpty(plotted(vsa, "fftChart"));
+                measure(vsa, 0, "measIq", "iqMeasTimeBox");
+                Assert.Equal(-4, plotted(vsa, "iqChart").Max(), 0);
                 localVsa.Checked = false;
-                Assert.True(vsa.IsDisposed);
+                Assert.True(vsa.IsDisposed && vsg.IsDisposed);
+
+                localVsa.Checked = true;
+                click(gui, "closeButton");
+                Assert.Equal(new[] { gui }, Application.OpenForms.Cast<Form>());
                 close(gui);
                 Assert.Empty(op.messages);
             }

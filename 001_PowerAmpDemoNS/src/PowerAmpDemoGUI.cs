@@ -398,8 +398,10 @@ namespace PowerAmpDemoNS
             this.initButton.Enabled = true;
             this.simulateBox.Enabled = true;
             this.useM9000Box.Enabled = true;
-            // Unchecking here fires LocalxApp_CheckedChanged, which ends any local X-App session.
+            // Unchecking here fires LocalxApp_CheckedChanged, which ends any local X-App session,
+            // and localM9391_CheckedChanged, which closes the Local VSA monitors.
             this.LocalxApp.Checked = false;
+            this.localM9391.Checked = false;
             this.localM9391.Enabled = false;
             // Goes back to Instrument Setup (index 0), ready for the next Init.
             this.tabControl1.SelectedIndex = 0;
@@ -422,6 +424,7 @@ namespace PowerAmpDemoNS
                 this.simulateBox.Enabled = true;
                 this.useM9000Box.Enabled = true;
                 this.LocalxApp.Checked = false;
+                this.localM9391.Checked = false;
                 FormSerialisation.FormSerialisor.Serialise(this, Application.StartupPath +@"\lastState.xml");
             }
             catch (Exception err)

@@ -140,7 +140,7 @@ namespace Agilent.AgM938x.Interop
         public bool OutputEnabled { get { return Bench.rfOn; } set { Bench.rfOn = value; } }
         public double BasebandFrequency { get { return Bench.basebandFrequency; } set { Bench.basebandFrequency = value; } }
         public double BasebandPower { get { return Bench.basebandPower; } set { Bench.basebandPower = value; } }
-        public double BasebandDelay { get; set; }
+        public double BasebandDelay { get { return Bench.basebandDelay; } set { Bench.basebandDelay = value; } }
         public double Scale { get; set; }
         public bool GcTimingOptimizationEnabled { get; set; }
         public AgM938xSynthesizerPLLModeEnum PLLMode { get; set; }

@@ -32,6 +32,7 @@ namespace SimBench
         public static double level = -20;
         public static double basebandPower;
         public static double basebandFrequency;
+        public static double basebandDelay;
         public static bool rfOn;
         public static bool modulationOn;
         public static string playing;

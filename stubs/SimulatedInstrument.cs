@@ -98,6 +98,14 @@ namespace SimBench
                 case "DATA:VOLATILE:CLEAR":
                     blocks.Clear();
                     break;
+                case "SOURCE1:FUNCTION:ARBITRARY":
+                    // The ARB plays only a waveform held in its volatile memory
+                    if (!blocks.ContainsKey(args.TrimEnd(',', ' ')))
+                    {
+                        errors.Enqueue("-224,\"Illegal parameter value\"");
+                        return;
+                    }
+                    break;
                 case "VIO":
                 case "CLK":
                     replies.Enqueue("OK");

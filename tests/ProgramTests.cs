@@ -149,10 +149,12 @@ namespace PowerAmpDemo.Tests
             }
         }
 
-        [Fact]
-        public void etAcprSweepRunsForEachSelectedLteBandwidth()
+        [Theory]
+        [InlineData("M9393A")]
+        [InlineData("M9391A")]
+        public void etAcprSweepRunsForEachSelectedLteBandwidth(string model)
         {
-            PowerAmpDemoProgram program = initialized("M9393A");
+            PowerAmpDemoProgram program = initialized(model, true, true);
             try
             {
                 program.iqRange = 2e-9;
@@ -161,6 +163,8 @@ namespace PowerAmpDemo.Tests
                 Assert.Contains("IQ Delay = 211ns", program.dataLog.resultsString);
                 Assert.Contains("IQ Delay = 174ns", program.dataLog.resultsString);
                 Assert.Equal(10, log["ACPR1L"].Length);
+                Assert.Equal("LTE_20MH,", Instrument.open("PXI19::15::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal(174e-9, Bench.basebandDelay, 12);
             }
             finally
             {
@@ -168,29 +172,70 @@ namespace PowerAmpDemo.Tests
             }
         }
 
-        [Fact]
-        public void envelopeTrackingPlaysTheCwRampAndTheLteEtWaveform()
+        [Theory]
+        [InlineData("M9393A")]
+        [InlineData("M9391A")]
+        public void envelopeTrackingPlaysEachLteEtWaveformAndTheCwRamp(string model)
         {
-            PowerAmpDemoProgram program = initialized("M9393A", true, true);
+            PowerAmpDemoProgram program = initialized(model, true, true);
             Instrument awg = Instrument.open("PXI19::15::0::INSTR");
             try
             {
                 Assert.Equal(new[] { "LTE_10MH", "LTE_20MH", "LTE_5MHz", "Power_Ra" }, awg.blocks.Keys.OrderBy(k => k));
                 program.enableEt = true;
-                Log cw = run(program, new[] { "CW" }, new string[0]);
+                program.arbAmplitude = 0.7;
+                program.arbOffset = 0.3;
+                program.iqDelayOffset = 5e-9;
+                foreach (var lte in new[] { ("LTE 5 MHz", "LTE_5MHz", 2.13e-7), ("LTE 10 MHz", "LTE_10MH", 1.83e-7), ("LTE 20 MHz", "LTE_20MH", 1.72e-7) })
+                {
+                    assertOnTarget(run(program, new[] { lte.Item1 }, new[] { "ACPR" }), 6);
+                    Assert.Equal(lte.Item2 + ",", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                    Assert.Equal(lte.Item3 + 5e-9, Bench.basebandDelay, 12);
+                }
+                Assert.Equal("0.7", awg.settings["SOUR1:VOLT"]);
+                Assert.Equal("0.3", awg.settings["SOUR1:VOLT:OFFS"]);
+                Assert.Equal("1", awg.settings["OUTP2"]);
+
+                Log cw = run(program, new[] { "CW" }, new[] { "Compression" });
                 assertOnTarget(cw, 6);
+                Assert.Equal(16, cw["SS Gain"][0], 1);
                 Assert.Equal("Power_Ra,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
                 Assert.Equal("0.6", awg.settings["SOUR1:VOLT"]);
-                Log lte = run(program, new[] { "LTE 5 MHz" }, new[] { "ACPR" });
-                assertOnTarget(lte, 6);
-                Assert.Equal("LTE_5MHz,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
-                Assert.Equal("1", awg.settings["OUTP1"]);
             }
             finally
             {
                 program.closeInstruments();
             }
             Assert.Equal("0", awg.settings["OUTP1"]);
+        }
+
+        [Theory]
+        [InlineData("M9393A")]
+        [InlineData("M9391A")]
+        public void dynamicEvmPlaysThePaEnablePulseAroundEachBurst(string model)
+        {
+            PowerAmpDemoProgram program = initialized(model, true, true);
+            Instrument awg = Instrument.open("PXI19::15::0::INSTR");
+            try
+            {
+                program.useDynamicEvm = true;
+                program.pulseVoltage = 3;
+                program.dcLagTime = 20e-6;
+                assertOnTarget(run(program, new[] { "802.11N 20 MHz" }, new[] { "EVM" }), 6);
+                // The 1 ms burst every 2 ms at 50 % duty, at 4 MS/s: high from 10 us before it to
+                // 20 us after it
+                float[] pulse = (float[])awg.blocks["WLAN_N20"];
+                Assert.Equal(8000, pulse.Length);
+                Assert.Equal(4120, pulse.Count(p => p == 1));
+                Assert.Equal(1, pulse[0]);
+                Assert.Equal("WLAN_N20,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("6", awg.settings["SOUR1:VOLT"]);
+                Assert.Equal("0", awg.settings["SOUR1:VOLT:OFFS"]);
+            }
+            finally
+            {
+                program.closeInstruments();
+            }
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace PowerAmpDemoNS
         void loadVsgWaveform(string filePath, string fileName);
         void loadShortVsgWaveform(string filePath, string fileName, double startTime, double timeToLoad);
         void generatePowerRampArb(string refName, double minPower, double maxPower, double duration, double sampleRate);
-        void generatePulseArbSequence(string refName, double leadTime, double dutyCycle);
+        double generatePulseArbSequence(string refName, double leadTime, double dutyCycle);
         void stopModulation();
         void setVsgIqDelay(double delay, bool apply = false);
         void setVsgIqScale(double scale, bool apply = false);

@@ -1598,7 +1598,7 @@ namespace PowerAmpDemoNS
                 // The pulse sequence is delayed by the same amount as the trigger, so the burst
                 // starts after the supply pulse is on. With a 0.5 duty cycle, half of each period
                 // is on.
-                vsag.generatePulseArbSequence(arbname, dcLeadTime + etArb.arbTrigDelay, dutyCycle);
+                etArb.pulseBurstLength = vsag.generatePulseArbSequence(arbname, dcLeadTime + etArb.arbTrigDelay, dutyCycle);
                 etArb.playPulseMode(arbname, dcLeadTime, dcLagTime, dutyCycle, pulseVoltage, 0);
                 vsag.setVsgIqDelay(0, false);
             } else

@@ -4239,7 +4239,7 @@ namespace NSM9391A
             Vsg.Modulation.IQ.UploadArbDoubles(refName, ref arbWaveform, sampleRate, 0, 0.9);
         }
 
-        public void generatePulseArbSequence(string refName, double leadTime, double dutyCycle)
+        public double generatePulseArbSequence(string refName, double leadTime, double dutyCycle)
         {
             double scaleInfo = arbScale;
             AgM938xMarkerEnum rfMarkerInfo = rfMarker;
@@ -4294,6 +4294,7 @@ namespace NSM9391A
             Vsg.Modulation.Sequence.StepRepetitions = 1;
 
             Vsg.Modulation.Sequence.End();
+            return acprDuration;
         }
 
         public int getNumberSamples(string refName)

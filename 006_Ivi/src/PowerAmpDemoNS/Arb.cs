@@ -51,6 +51,7 @@ namespace PowerAmpDemoNS
 
         public string arbResource="PXI19::15::0::INSTR";
         public double arbTrigDelay = 0;
+        public double pulseBurstLength = 0;     // Seconds of the generator burst the PA-enable pulse spans
 
         public ArbInfo[] etArbFiles;
 
@@ -429,6 +430,14 @@ namespace PowerAmpDemoNS
                                     double pulseVoltage, double triggerDelay)
         {
             if (!useEtArb) return;
+            // High from leadTime before the generator's burst until lagTime after it, once per
+            // period of the generator's pulse sequence. The ".csv" name lets
+            // startAwgWaveformTriggered select it.
+            string pulseName = refName + ".csv";
+            generateDcPulseArb(pulseName, leadTime + pulseBurstLength + lagTime, pulseBurstLength / dutyCycle, 4e6);
+            // The points are 0 and 1, so with no offset an amplitude of twice pulseVoltage puts
+            // the high level at pulseVoltage.
+            startAwgWaveformTriggered(pulseName, 2 * pulseVoltage, 0, triggerDelay);
         }
         #endregion extended test miscellaneous functions
     }

@@ -590,7 +590,7 @@ namespace NSM9393A
         /// burst's share of the off time makes the trailing length negative, and the array
         /// allocation throws.
         /// </summary>
-        public void generatePulseArbSequence(string refName, double leadTime, double dutyCycle) 
+        public double generatePulseArbSequence(string refName, double leadTime, double dutyCycle) 
         {
             int numSamples;
             double[] iqSamples;
@@ -653,6 +653,7 @@ namespace NSM9393A
             Vsg.Modulation.Sequence.StepRepetitions = 1;
 
             Vsg.Modulation.Sequence.End();
+            return burstDuration;
         }
 
         /// <summary>

@@ -36,22 +36,9 @@ namespace Agilent.AgM9391.Interop
     {
     }
 
-    public class AgM9391Class : AgM9391, IIviDriverUtility, IAgM9391Calibration, IAgM9391CalibrationAmplitude,
+    public class AgM9391Class : AnalyzerDriver, AgM9391, IIviDriverUtility, IAgM9391Calibration, IAgM9391CalibrationAmplitude,
         IAgM9391Modules, IAgM9391ModulesSynthesizer, IAgM9391Triggers
     {
-        private AnalyzerRf rf;
-        private AnalyzerPower power;
-        private AnalyzerFft fft;
-        private AnalyzerSpectrum spectrum;
-        private AnalyzerIq iq;
-        private AnalyzerTrigger trigger;
-        private AnalyzerTriggerInput externalTrigger;
-
-        public AgM9391Class()
-        {
-            RestoreDefaultProperties();
-        }
-
         public IIviDriverUtility Utility { get { return this; } }
         public IAgM9391Calibration Calibration { get { return this; } }
         public IAgM9391CalibrationAmplitude Amplitude { get { return this; } }
@@ -68,59 +55,11 @@ namespace Agilent.AgM9391.Interop
 
         public AgM9391AcquisitionModeEnum AcquisitionMode { get; set; }
         public AgM9391SynthesizerPLLModeEnum PLLMode { get; set; }
-        public bool Initialized { get; private set; }
 
-        public void Initialize(string ResourceName, bool IdQuery, bool Reset, string OptionString = "")
+        public override void RestoreDefaultProperties()
         {
-            Initialized = true;
-            if (Reset) RestoreDefaultProperties();
-        }
-
-        public void Close()
-        {
-            Initialized = false;
-        }
-
-        public void RestoreDefaultProperties()
-        {
-            rf = new AnalyzerRf();
-            power = new AnalyzerPower(rf);
-            fft = new AnalyzerFft(rf);
-            spectrum = new AnalyzerSpectrum(rf);
-            iq = new AnalyzerIq();
-            trigger = new AnalyzerTrigger();
-            externalTrigger = new AnalyzerTriggerInput();
+            base.RestoreDefaultProperties();
             AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModePower;
-        }
-
-        public void ResetWithDefaults()
-        {
-            RestoreDefaultProperties();
-        }
-
-        public void ErrorQuery(ref int ErrorCode, ref string ErrorMessage)
-        {
-            ErrorCode = 0;
-            ErrorMessage = "No error";
-        }
-
-        public void Apply()
-        {
-        }
-
-        public void Arm()
-        {
-        }
-
-        public bool WaitUntilSettled(int Timeout)
-        {
-            return true;
-        }
-
-        // The data of the last Arm is always ready
-        public bool WaitForData(int Timeout)
-        {
-            return false;
         }
 
         public void Align(AgM9391AmplitudeAlignmentTypeEnum Type)

@@ -11,22 +11,9 @@ namespace Agilent.AgM9393.Interop
     {
     }
 
-    public class AgM9393Class : AgM9393, IIviDriverUtility, IAgM9393Calibration, IAgM9393CalibrationAmplitude,
+    public class AgM9393Class : AnalyzerDriver, AgM9393, IIviDriverUtility, IAgM9393Calibration, IAgM9393CalibrationAmplitude,
         IAgM9393Modules, IAgM9393ModulesDownconverter, IAgM9393DownconverterAttenuator, IAgM9393Triggers2
     {
-        private AnalyzerRf rf;
-        private AnalyzerPower power;
-        private AnalyzerFft fft;
-        private AnalyzerSpectrum spectrum;
-        private AnalyzerIq iq;
-        private AnalyzerTrigger trigger;
-        private AnalyzerTriggerInput externalTrigger;
-
-        public AgM9393Class()
-        {
-            RestoreDefaultProperties();
-        }
-
         public IIviDriverUtility Utility { get { return this; } }
         public IAgM9393Calibration Calibration { get { return this; } }
         public IAgM9393CalibrationAmplitude Amplitude { get { return this; } }
@@ -46,60 +33,12 @@ namespace Agilent.AgM9393.Interop
         public AgM9393MemoryModeEnum MemoryMode { get; set; }
         public string ActiveDownconverterAttenuator { get; set; }
         public double Offset { get; set; }
-        public bool Initialized { get; private set; }
 
-        public void Initialize(string ResourceName, bool IdQuery, bool Reset, string OptionString = "")
+        public override void RestoreDefaultProperties()
         {
-            Initialized = true;
-            if (Reset) RestoreDefaultProperties();
-        }
-
-        public void Close()
-        {
-            Initialized = false;
-        }
-
-        public void RestoreDefaultProperties()
-        {
-            rf = new AnalyzerRf();
-            power = new AnalyzerPower(rf);
-            fft = new AnalyzerFft(rf);
-            spectrum = new AnalyzerSpectrum(rf);
-            iq = new AnalyzerIq();
-            trigger = new AnalyzerTrigger();
-            externalTrigger = new AnalyzerTriggerInput();
+            base.RestoreDefaultProperties();
             AcquisitionMode = AgM9393AcquisitionModeEnum.AgM9393AcquisitionModePower;
             MemoryMode = AgM9393MemoryModeEnum.AgM9393MemoryModeNormal;
-        }
-
-        public void ResetWithDefaults()
-        {
-            RestoreDefaultProperties();
-        }
-
-        public void ErrorQuery(ref int ErrorCode, ref string ErrorMessage)
-        {
-            ErrorCode = 0;
-            ErrorMessage = "No error";
-        }
-
-        public void Apply()
-        {
-        }
-
-        public void Arm()
-        {
-        }
-
-        public bool WaitUntilSettled(int Timeout)
-        {
-            return true;
-        }
-
-        // The data of the last Arm is always ready
-        public bool WaitForData(int Timeout)
-        {
-            return false;
         }
 
         public void Align(AgM9393AmplitudeAlignmentTypeEnum Type)

@@ -7,6 +7,78 @@ using Agilent.AgM9393.Interop;
 
 namespace SimBench
 {
+    // What the two analyzer driver objects share: their parts, fresh at each reset, and the calls
+    // that do the same for both
+    public abstract class AnalyzerDriver
+    {
+        protected AnalyzerRf rf;
+        protected AnalyzerPower power;
+        protected AnalyzerFft fft;
+        protected AnalyzerSpectrum spectrum;
+        protected AnalyzerIq iq;
+        protected AnalyzerTrigger trigger;
+        protected AnalyzerTriggerInput externalTrigger;
+
+        protected AnalyzerDriver()
+        {
+            RestoreDefaultProperties();
+        }
+
+        public bool Initialized { get; private set; }
+
+        public void Initialize(string ResourceName, bool IdQuery, bool Reset, string OptionString = "")
+        {
+            Initialized = true;
+            if (Reset) RestoreDefaultProperties();
+        }
+
+        public void Close()
+        {
+            Initialized = false;
+        }
+
+        public virtual void RestoreDefaultProperties()
+        {
+            rf = new AnalyzerRf();
+            power = new AnalyzerPower(rf);
+            fft = new AnalyzerFft(rf);
+            spectrum = new AnalyzerSpectrum(rf);
+            iq = new AnalyzerIq();
+            trigger = new AnalyzerTrigger();
+            externalTrigger = new AnalyzerTriggerInput();
+        }
+
+        public void ResetWithDefaults()
+        {
+            RestoreDefaultProperties();
+        }
+
+        public void ErrorQuery(ref int ErrorCode, ref string ErrorMessage)
+        {
+            ErrorCode = 0;
+            ErrorMessage = "No error";
+        }
+
+        public void Apply()
+        {
+        }
+
+        public void Arm()
+        {
+        }
+
+        public bool WaitUntilSettled(int Timeout)
+        {
+            return true;
+        }
+
+        // The data of the last Arm is always ready
+        public bool WaitForData(int Timeout)
+        {
+            return false;
+        }
+    }
+
     public class AnalyzerRf : IAgM9393RF, IAgM9391RF
     {
         private int conversion;

@@ -175,83 +175,89 @@ namespace NSM9391A
             // The file path is plain concatenation, so filePath must end with a separator.
             System.IO.FileStream fileStream = new System.IO.FileStream(filePath + fileName, System.IO.FileMode.Open);
             System.IO.TextReader tr = new System.IO.StreamReader(fileStream);
-            string line; 
-            string[] words;
-            // The header loop reads until all four counts are non-zero. A file missing any of them
-            // reaches end of file, ReadLine returns null, and ToUpper throws.
-            while (numInputFreqs == 0 || numOutputFreqs == 0 || numInputPaths==0 || numOutputPaths==0)
+            try
             {
-                line = tr.ReadLine();
-                line = line.ToUpper();
-                words = line.Split(',');
-                if (words[0].Contains("INPUT FREQS"))
-                    numInputFreqs = Convert.ToInt32(words[1]);
-                if (words[0].Contains("INPUT PATHS"))
-                    numInputPaths = Convert.ToInt32(words[1]);
-                if (words[0].Contains("OUTPUT FREQS"))
-                    numOutputFreqs = Convert.ToInt32(words[1]);
-                if (words[0].Contains("OUTPUT PATHS"))
-                    numOutputPaths = Convert.ToInt32(words[1]);
+                string line; 
+                string[] words;
+                // The header loop reads until all four counts are non-zero. A file missing any of them
+                // reaches end of file, ReadLine returns null, and ToUpper throws.
+                while (numInputFreqs == 0 || numOutputFreqs == 0 || numInputPaths==0 || numOutputPaths==0)
+                {
+                    line = tr.ReadLine();
+                    line = line.ToUpper();
+                    words = line.Split(',');
+                    if (words[0].Contains("INPUT FREQS"))
+                        numInputFreqs = Convert.ToInt32(words[1]);
+                    if (words[0].Contains("INPUT PATHS"))
+                        numInputPaths = Convert.ToInt32(words[1]);
+                    if (words[0].Contains("OUTPUT FREQS"))
+                        numOutputFreqs = Convert.ToInt32(words[1]);
+                    if (words[0].Contains("OUTPUT PATHS"))
+                        numOutputPaths = Convert.ToInt32(words[1]);
+                }
+
+                inputCalFreqs = new double[numInputFreqs];
+                inputCalValues = new double[numInputFreqs,numInputPaths];
+                outputCalFreqs = new double[numOutputFreqs];
+                outputCalValues = new double[numOutputFreqs,numOutputPaths];
+
+
+                // Read Input Data
+                bool readInput = false;
+                bool readOutput = false;
+                while (!readInput || !readOutput)
+                {
+                    line = tr.ReadLine();
+                    line = line.ToUpper();
+                    if (line.Contains("INPUT DATA"))
+                    {
+                        for (int i=0; i < numInputFreqs; i++)
+                        {
+                            line = tr.ReadLine();
+                            line = line.ToUpper();
+                            // Header and comment lines inside a data block are skipped by decrementing
+                            // i, so exactly numInputFreqs data rows are read.
+                            if (!line.Contains("FREQUENCY") && !line.Contains("//"))
+                            {
+                                words = line.Split(',');
+                                inputCalFreqs[i] = Convert.ToDouble(words[0]);
+                                // Columns beyond the declared path count are ignored. Missing ones
+                                // stay 0.
+                                for (int j = 1;j < words.Length && j < (numInputPaths+1); j++)
+                                    inputCalValues[i,j-1] = Convert.ToDouble(words[j]);
+                            }
+                            else
+                                i -= 1;
+                        }
+                        readInput = true;
+                    }
+                    // The check runs on the last line consumed by the input block. An "Output Data"
+                    // header placed directly on the next line is read by the outer loop instead.
+                    if (line.Contains("OUTPUT DATA"))
+                    {
+                        for (int i = 0; i < numOutputFreqs; i++)
+                        {
+                            line = tr.ReadLine();
+                            line = line.ToUpper();
+                            if (!line.Contains("FREQUENCY") && !line.Contains("//"))
+                            {
+                                words = line.Split(',');
+                                outputCalFreqs[i] = Convert.ToDouble(words[0]);
+                                for (int j = 1; j < words.Length && j < (numOutputPaths+1); j++)
+                                    outputCalValues[i,j-1] = Convert.ToDouble(words[j]); 
+                            }
+                            else
+                                i -= 1;
+                        }
+                        readOutput = true;
+                    }
+                }
             }
-
-            inputCalFreqs = new double[numInputFreqs];
-            inputCalValues = new double[numInputFreqs,numInputPaths];
-            outputCalFreqs = new double[numOutputFreqs];
-            outputCalValues = new double[numOutputFreqs,numOutputPaths];
-
-
-            // Read Input Data
-            bool readInput = false;
-            bool readOutput = false;
-            while (!readInput || !readOutput)
+            finally
             {
-                line = tr.ReadLine();
-                line = line.ToUpper();
-                if (line.Contains("INPUT DATA"))
-                {
-                    for (int i=0; i < numInputFreqs; i++)
-                    {
-                        line = tr.ReadLine();
-                        line = line.ToUpper();
-                        // Header and comment lines inside a data block are skipped by decrementing
-                        // i, so exactly numInputFreqs data rows are read.
-                        if (!line.Contains("FREQUENCY") && !line.Contains("//"))
-                        {
-                            words = line.Split(',');
-                            inputCalFreqs[i] = Convert.ToDouble(words[0]);
-                            // Columns beyond the declared path count are ignored. Missing ones
-                            // stay 0.
-                            for (int j = 1;j < words.Length && j < (numInputPaths+1); j++)
-                                inputCalValues[i,j-1] = Convert.ToDouble(words[j]);
-                        }
-                        else
-                            i -= 1;
-                    }
-                    readInput = true;
-                }
-                // The check runs on the last line consumed by the input block. An "Output Data"
-                // header placed directly on the next line is read by the outer loop instead.
-                if (line.Contains("OUTPUT DATA"))
-                {
-                    for (int i = 0; i < numOutputFreqs; i++)
-                    {
-                        line = tr.ReadLine();
-                        line = line.ToUpper();
-                        if (!line.Contains("FREQUENCY") && !line.Contains("//"))
-                        {
-                            words = line.Split(',');
-                            outputCalFreqs[i] = Convert.ToDouble(words[0]);
-                            for (int j = 1; j < words.Length && j < (numOutputPaths+1); j++)
-                                outputCalValues[i,j-1] = Convert.ToDouble(words[j]); 
-                        }
-                        else
-                            i -= 1;
-                    }
-                    readOutput = true;
-                }
+                tr.Close();
+                fileStream.Close();
             }
-            tr.Close();
-            fileStream.Close();
         }
 
         private void useCalExample()
@@ -271,9 +277,8 @@ namespace NSM9391A
         {
             double[,] data = new double[30,3];
             double f0 = 100e6, f1=300e6;
-            // Path 1 requires at least two path columns. The default cal data has only one, so
-            // index 1 throws.
-            int path = 1;
+            // Path 0, the one path the default and runPowerCal-written cal data hold.
+            int path = 0;
             for (int i = 0; i < 30; i++)
             {
                 // Thirty points from 0.1 GHz in 0.3 GHz steps, ending at 8.8 GHz, which is past
@@ -538,17 +543,20 @@ namespace NSM9391A
                 // Asynchronously initialize the Vsg while the Vsa is initializing
                 Task WaitForVsg = Task.Factory.StartNew(() =>
                 {
+                    // The task has its own error code and message, apart from the Vsa loop's.
+                    int vsgErrorcode = -1;
+                    string vsgMessage = string.Empty;
                     Vsg.Initialize(VsgResource, idquery, reset, M9381options);
 
                     // Errors are drained until the query reports 0. Each one is only printed, not
                     // thrown.
                     do
                     {
-                        Vsg.Utility.ErrorQuery(ref errorcode, ref message);
-                        if (errorcode != 0)
-                            Console.WriteLine(message);
+                        Vsg.Utility.ErrorQuery(ref vsgErrorcode, ref vsgMessage);
+                        if (vsgErrorcode != 0)
+                            Console.WriteLine(vsgMessage);
 
-                    } while (errorcode != 0);
+                    } while (vsgErrorcode != 0);
 
                     Vsg.Modules.Synthesizer.PLLMode = AgM938xSynthesizerPLLModeEnum.AgM938xSynthesizerPLLModeBestWideOffset;
 
@@ -645,9 +653,10 @@ namespace NSM9391A
 
                 if (M90XA != null)
                 {
-                    // The VISA session to the X app is closed and the Vsa checked back in before
-                    // the X app driver is closed.
+                    // The VISA session to the X app and its resource manager are closed and the
+                    // Vsa checked back in before the X app driver is closed.
                     AgVisa32.viClose(xApp);
+                    AgVisa32.viClose(rm);
                     unlockVsa();
                     M90XA.Close();
                     M90XA = null;
@@ -3992,81 +4001,93 @@ namespace NSM9391A
                     System.IO.BinaryReader binReader2 = new System.IO.BinaryReader(fileStream2);
                     // One marker byte per IQ pair, so half as many as the I/Q words.
                     byte[] markerByte = new byte[numSegments / 2];
-                    for (int i = 0; i < (numSegments / 2); i++)
-                        markerByte[i] =  binReader2.ReadByte();
-                    binReader2.Close();
-                    fileStream2.Close();
+                    try
+                    {
+                        for (int i = 0; i < (numSegments / 2); i++)
+                            markerByte[i] =  binReader2.ReadByte();
+                    }
+                    finally
+                    {
+                        binReader2.Close();
+                        fileStream2.Close();
+                    }
 
                     // Load Waveform Information
                     string headerFileName = fileName.Replace(".WAVEFORM", ".HEADER");
                     System.IO.FileStream fileStream3 = new System.IO.FileStream(filePath + headerFileName, System.IO.FileMode.Open);
                     System.IO.BinaryReader binReader3 = new System.IO.BinaryReader(fileStream3);
-                    for (int i = 0; i < 50; i++)
-                        binReader3.ReadByte();
-
-                    byteArray = new byte[8];
-                    byteArray = binReader3.ReadBytes(8);
-                    Array.Reverse(byteArray);
-                    arbSampleRate = BitConverter.ToDouble(byteArray,0);
-                    for (int i = 0; i < 4; i++)
-                        binReader3.ReadByte();
                     AgM938xMarkerEnum waveformRfMarker;
-                    byte rfMarkerSne = binReader3.ReadByte();
-                    switch (rfMarkerSne)
-                    {
-                        case 1:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    binReader3.ReadByte();
                     AgM938xMarkerEnum waveformAlcMarker;
-                    byte alcMarkerSne = binReader3.ReadByte();
-                    switch (alcMarkerSne)
+                    try
                     {
-                        case 1:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    for (int i = 0; i < 8; i++)
+                        for (int i = 0; i < 50; i++)
+                            binReader3.ReadByte();
+
+                        byteArray = new byte[8];
+                        byteArray = binReader3.ReadBytes(8);
+                        Array.Reverse(byteArray);
+                        arbSampleRate = BitConverter.ToDouble(byteArray,0);
+                        for (int i = 0; i < 4; i++)
+                            binReader3.ReadByte();
+                        byte rfMarkerSne = binReader3.ReadByte();
+                        switch (rfMarkerSne)
+                        {
+                            case 1:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
                         binReader3.ReadByte();
+                        byte alcMarkerSne = binReader3.ReadByte();
+                        switch (alcMarkerSne)
+                        {
+                            case 1:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
+                        for (int i = 0; i < 8; i++)
+                            binReader3.ReadByte();
 
-                    byteArray = binReader3.ReadBytes(8);
-                    Array.Reverse(byteArray);
-                    // The header value is converted to dB with -20*log10. The result is stored in
-                    // arbRmsValue, which later serves as the Vsa peak-to-average setting.
-                    arbRmsValue = -1 * 20 * Math.Log10(BitConverter.ToDouble(byteArray, 0));
+                        byteArray = binReader3.ReadBytes(8);
+                        Array.Reverse(byteArray);
+                        // The header value is converted to dB with -20*log10. The result is stored in
+                        // arbRmsValue, which later serves as the Vsa peak-to-average setting.
+                        arbRmsValue = -1 * 20 * Math.Log10(BitConverter.ToDouble(byteArray, 0));
 
-                    byte[] byteArray2 = new byte[4];
-                    byteArray2 = binReader3.ReadBytes(4);
-                    Array.Reverse(byteArray2);
-                    // The stored scale is divided by 100 before upload.
-                    arbScale = BitConverter.ToSingle(byteArray2, 0) / 100;
-                    binReader3.Close();
-                    fileStream3.Close();
+                        byte[] byteArray2 = new byte[4];
+                        byteArray2 = binReader3.ReadBytes(4);
+                        Array.Reverse(byteArray2);
+                        // The stored scale is divided by 100 before upload.
+                        arbScale = BitConverter.ToSingle(byteArray2, 0) / 100;
+                    }
+                    finally
+                    {
+                        binReader3.Close();
+                        fileStream3.Close();
+                    }
                     Vsg.Modulation.IQ.UploadArbDoublesWithMarkers(fileName, ref arbData, ref markerByte, arbSampleRate, arbRmsValue, arbScale, waveformRfMarker, waveformAlcMarker);
                 }
             }
@@ -4094,75 +4115,81 @@ namespace NSM9391A
                     string headerFileName = fileName.Replace(".WAVEFORM", ".HEADER");
                     System.IO.FileStream fileStream = new System.IO.FileStream(filePath + headerFileName, System.IO.FileMode.Open);
                     System.IO.BinaryReader binReader = new System.IO.BinaryReader(fileStream);
-                    for (int i = 0; i < 50; i++)
-                        binReader.ReadByte();
-
-                    byte[] byteArray = new byte[8];
-                    byteArray = binReader.ReadBytes(8);
-                    Array.Reverse(byteArray);
-                    arbSampleRate = BitConverter.ToDouble(byteArray, 0);
-                    for (int i = 0; i < 4; i++)
-                        binReader.ReadByte();
                     AgM938xMarkerEnum waveformRfMarker;
-                    byte rfMarkerSne = binReader.ReadByte();
-                    switch (rfMarkerSne)
-                    {
-                        case 1:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            waveformRfMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    binReader.ReadByte();
                     AgM938xMarkerEnum waveformAlcMarker;
-                    byte alcMarkerSne = binReader.ReadByte();
-                    switch (alcMarkerSne)
+                    try
                     {
-                        case 1:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    for (int i = 0; i < 8; i++)
+                        for (int i = 0; i < 50; i++)
+                            binReader.ReadByte();
+
+                        byte[] byteArray = new byte[8];
+                        byteArray = binReader.ReadBytes(8);
+                        Array.Reverse(byteArray);
+                        arbSampleRate = BitConverter.ToDouble(byteArray, 0);
+                        for (int i = 0; i < 4; i++)
+                            binReader.ReadByte();
+                        byte rfMarkerSne = binReader.ReadByte();
+                        switch (rfMarkerSne)
+                        {
+                            case 1:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                waveformRfMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
                         binReader.ReadByte();
+                        byte alcMarkerSne = binReader.ReadByte();
+                        switch (alcMarkerSne)
+                        {
+                            case 1:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
+                        for (int i = 0; i < 8; i++)
+                            binReader.ReadByte();
 
-                    byteArray = binReader.ReadBytes(8);
-                    Array.Reverse(byteArray);
-                    arbRmsValue = -1 * 20 * Math.Log10(BitConverter.ToDouble(byteArray, 0));
+                        byteArray = binReader.ReadBytes(8);
+                        Array.Reverse(byteArray);
+                        arbRmsValue = -1 * 20 * Math.Log10(BitConverter.ToDouble(byteArray, 0));
 
-                    byte[] byteArray2 = new byte[4];
-                    byteArray2 = binReader.ReadBytes(4);
-                    Array.Reverse(byteArray2);
-                    arbScale = BitConverter.ToSingle(byteArray2, 0) / 100;
-                    binReader.Close();
-                    fileStream.Close();
+                        byte[] byteArray2 = new byte[4];
+                        byteArray2 = binReader.ReadBytes(4);
+                        Array.Reverse(byteArray2);
+                        arbScale = BitConverter.ToSingle(byteArray2, 0) / 100;
+                    }
+                    finally
+                    {
+                        binReader.Close();
+                        fileStream.Close();
+                    }
 
                     // Load IQ Waveform
                     // assume waveform is in short integer format
                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(filePath + fileName);
                     long numSegments = (fileInfo.Length / 2);  // Twice the number as Q samples are included
-                    double numSectionSeconds = numSegments / arbSampleRate;
+                    double numSectionSeconds = numSegments / 2 / arbSampleRate;
                     if (numSectionSeconds < (timeToLoad + startTime))
                     {
                         Exception e = new Exception("Waveform shorter than requested time");
@@ -4193,14 +4220,20 @@ namespace NSM9391A
                     System.IO.FileStream fileStream3 = new System.IO.FileStream(filePath + markerFileName, System.IO.FileMode.Open);
                     System.IO.BinaryReader binReader3 = new System.IO.BinaryReader(fileStream3);
                     byte[] markerByte = new byte[numSegments/2];
-                    // The marker file is skipped by firstSample bytes, twice the IQ-pair offset,
-                    // while one marker byte covers one pair.
-                    for (int i = 0; i < firstSample; i++)
-                        binReader3.ReadByte();
-                    for (int i = 0; i < (numSegments / 2); i++)
-                        markerByte[i] = binReader3.ReadByte();
-                    binReader3.Close();
-                    fileStream3.Close();
+                    try
+                    {
+                        // One marker byte covers one IQ pair, so the marker file is skipped by half
+                        // of firstSample.
+                        for (int i = 0; i < firstSample / 2; i++)
+                            binReader3.ReadByte();
+                        for (int i = 0; i < (numSegments / 2); i++)
+                            markerByte[i] = binReader3.ReadByte();
+                    }
+                    finally
+                    {
+                        binReader3.Close();
+                        fileStream3.Close();
+                    }
 
                     // The subset is uploaded as fileName + "Short", so the full waveform under
                     // fileName stays in memory.

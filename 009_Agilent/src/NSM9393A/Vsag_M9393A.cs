@@ -296,12 +296,18 @@ namespace NSM9393A
                     mReader = new BinaryReader(mFile);
                     // One marker byte per I/Q pair, hence half the value count.
                     byte[] marker = new byte[numSamples / 2];
-                    for (int q = 0; q < numSamples / 2; q++)
+                    try
                     {
-                        marker[q] = mReader.ReadByte();
+                        for (int q = 0; q < numSamples / 2; q++)
+                        {
+                            marker[q] = mReader.ReadByte();
+                        }
                     }
-                    mReader.Close();
-                    mFile.Close();
+                    finally
+                    {
+                        mReader.Close();
+                        mFile.Close();
+                    }
                     //Read the Header File
                     string headerName = fileName.Replace(".WAVEFORM", ".HEADER");
                     FileStream hFile;
@@ -312,83 +318,89 @@ namespace NSM9393A
                     // percent. The reads must keep this order.
                     hFile = new FileStream(filePath + headerName, FileMode.Open);
                     hReader = new BinaryReader(hFile);
-                    //skip waveform type for now
-                    for (int q = 0; q < 50; q++)
-                    {
-                        hReader.ReadByte();
-                    }
-                    //Read the sample rate
-                    Byte[] temp = new byte[8];
-                    temp = hReader.ReadBytes(8);//reads in 8 bytes
-                    Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                    arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
-                    //Read Marker info
-                    //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
-                    for (int q = 0; q < 4; q++)
-                    {
-                        hReader.ReadByte();
-                    }
-                    byte RF = hReader.ReadByte();
                     AgM938xMarkerEnum rfMarkerEnum;
-                    // Values 1 to 4 select markers 1 to 4; any other byte, including 0, means no
-                    // marker.
-                    switch (RF)
-                    {
-                        case 1:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    hReader.ReadByte();
-                    RF = hReader.ReadByte();
                     AgM938xMarkerEnum alcMarkerEnum;
-                    switch (RF)
+                    try
                     {
-                        case 1:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    //Rms Voltage
-                    for (int q = 0; q < 8; q++)
-                    {
+                        //skip waveform type for now
+                        for (int q = 0; q < 50; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        //Read the sample rate
+                        Byte[] temp = new byte[8];
+                        temp = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
+                        arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
+                        //Read Marker info
+                        //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
+                        for (int q = 0; q < 4; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        byte RF = hReader.ReadByte();
+                        // Values 1 to 4 select markers 1 to 4; any other byte, including 0, means no
+                        // marker.
+                        switch (RF)
+                        {
+                            case 1:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
                         hReader.ReadByte();
+                        RF = hReader.ReadByte();
+                        switch (RF)
+                        {
+                            case 1:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
+                        //Rms Voltage
+                        for (int q = 0; q < 8; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        temp = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
+                        // RMS to peak-to-average in dB against a full scale of 1. For example, RMS 0.5
+                        // gives 6.02 dB, and RMS 0 gives positive infinity.
+                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from to bytes
+                        //Arb Peak Scale Value
+                        byte[] tmpFltBuf = new byte[4];
+                        tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
+                        Array.Reverse(tmpFltBuf);//AgilentSoftware writesin BigEndian order
+                        // Stored in percent, so 50 becomes 0.5.
+                        arbScale = (BitConverter.ToSingle(tmpFltBuf, 0)) / 100.0f;//create float from 4 bytes
                     }
-                    temp = hReader.ReadBytes(8);//reads in 8 bytes
-                    Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                    // RMS to peak-to-average in dB against a full scale of 1. For example, RMS 0.5
-                    // gives 6.02 dB, and RMS 0 gives positive infinity.
-                    arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from to bytes
-                    //Arb Peak Scale Value
-                    byte[] tmpFltBuf = new byte[4];
-                    tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
-                    Array.Reverse(tmpFltBuf);//AgilentSoftware writesin BigEndian order
-                    // Stored in percent, so 50 becomes 0.5.
-                    arbScale = (BitConverter.ToSingle(tmpFltBuf, 0)) / 100.0f;//create float from 4 bytes
-                    hReader.Close();
-                    hFile.Close();
+                    finally
+                    {
+                        hReader.Close();
+                        hFile.Close();
+                    }
                     //write ARB to file
                     Vsg.Modulation.IQ.UploadArbDoublesWithMarkers(fileName, ref iqSamples, ref marker, arbSampleRate, arbRmsValue, arbScale, rfMarkerEnum, alcMarkerEnum);
                 }
@@ -422,84 +434,89 @@ namespace NSM9393A
                     string headerName = fileName.Replace(".WAVEFORM", ".HEADER");
                     FileStream hFile = new FileStream(filePath + headerName, FileMode.Open);
                     BinaryReader hReader = new BinaryReader(hFile);
-
-                    //skip waveform type for now
-                    for (int q = 0; q < 50; q++)
-                    {
-                        hReader.ReadByte();
-                    }
-                    //Read the sample rate
-                    Byte[] temp = new byte[8];
-                    temp = hReader.ReadBytes(8);//reads in 8 bytes
-                    Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                    arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
-                    //Read Marker info
-                    //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
-                    for (int q = 0; q < 4; q++)
-                    {
-                        hReader.ReadByte();
-                    }
-                    byte RF = hReader.ReadByte();
                     AgM938xMarkerEnum rfMarkerEnum;
-                    switch (RF)
-                    {
-                        case 1:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    hReader.ReadByte();
-                    RF = hReader.ReadByte();
                     AgM938xMarkerEnum alcMarkerEnum;
-                    switch (RF)
+                    try
                     {
-                        case 1:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
-                            break;
-                        case 2:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
-                            break;
-                        case 3:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
-                            break;
-                        case 4:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
-                            break;
-                        default:
-                            alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
-                            break;
-                    }
-                    //Rms Voltage
-                    for (int q = 0; q < 8; q++)
-                    {
+                        //skip waveform type for now
+                        for (int q = 0; q < 50; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        //Read the sample rate
+                        Byte[] temp = new byte[8];
+                        temp = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
+                        arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
+                        //Read Marker info
+                        //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
+                        for (int q = 0; q < 4; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        byte RF = hReader.ReadByte();
+                        switch (RF)
+                        {
+                            case 1:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
                         hReader.ReadByte();
+                        RF = hReader.ReadByte();
+                        switch (RF)
+                        {
+                            case 1:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
+                                break;
+                            case 2:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker2;
+                                break;
+                            case 3:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker3;
+                                break;
+                            case 4:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker4;
+                                break;
+                            default:
+                                alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarkerNone;
+                                break;
+                        }
+                        //Rms Voltage
+                        for (int q = 0; q < 8; q++)
+                        {
+                            hReader.ReadByte();
+                        }
+                        temp = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
+                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from bytes
+                        //Arb Peak Scale Value
+                        byte[] tmpFltBuf = new byte[4];
+                        tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
+                        Array.Reverse(tmpFltBuf);//AgilentSoftware writesin BigEndian order
+                        arbScale = (BitConverter.ToSingle(tmpFltBuf, 0)) / 100.0f;//create float from 4 bytes
                     }
-                    temp = hReader.ReadBytes(8);//reads in 8 bytes
-                    Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                    arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from bytes
-                    //Arb Peak Scale Value
-                    byte[] tmpFltBuf = new byte[4];
-                    tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
-                    Array.Reverse(tmpFltBuf);//AgilentSoftware writesin BigEndian order
-                    arbScale = (BitConverter.ToSingle(tmpFltBuf, 0)) / 100.0f;//create float from 4 bytes
-                    hReader.Close();
-                    hFile.Close();
+                    finally
+                    {
+                        hReader.Close();
+                        hFile.Close();
+                    }
 
                     //Read the Waveform File
                     FileInfo fileInfo = new FileInfo(filePath + fileName);
                     long numSamples = fileInfo.Length / 2; //2 bytes per sample
-                    double waveformTime = ((double)numSamples / arbSampleRate);
+                    double waveformTime = ((double)numSamples / 2 / arbSampleRate);
                     // Requests running past the end of the file throw before any data is read.
                     if (waveformTime < timeToLoad + startTime)
                     {
@@ -531,18 +548,25 @@ namespace NSM9393A
                     FileStream mFile = new FileStream(filePath + markerNamne, FileMode.Open);
                     BinaryReader mReader = new BinaryReader(mFile);
                     byte[] marker = new byte[numSamples / 2];
-                    for (int q = 0; q < startSample; q++)
+                    try
                     {
-                        mReader.ReadByte();
+                        // One marker byte per I/Q pair, so half the start offset in values.
+                        for (int q = 0; q < startSample / 2; q++)
+                        {
+                            mReader.ReadByte();
+                        }
+                        for (int q = 0; q < numSamples / 2; q++)
+                        {
+                            marker[q] = mReader.ReadByte();
+                        }
                     }
-                    for (int q = 0; q < numSamples / 2; q++)
+                    finally
                     {
-                        marker[q] = mReader.ReadByte();
+                        mReader.Close();
+                        mFile.Close();
                     }
-                    mReader.Close();
                     // The cut waveform is uploaded under a separate name, so the full-length one
                     // stays loaded.
-                    mFile.Close();
                     //write ARB to file
                     Vsg.Modulation.IQ.UploadArbDoublesWithMarkers(fileName + "Short", ref iqSamples, ref marker, arbSampleRate, arbRmsValue, arbScale, rfMarkerEnum, alcMarkerEnum);
                 }
@@ -699,17 +723,20 @@ namespace NSM9393A
                 // waveform is played.
                 Task t = Task.Factory.StartNew(() =>
                 {
+                    // The task has its own error code and message, apart from the analyzer loop's.
+                    int vsgErrorcode = (-1);
+                    string vsgMessage = string.Empty;
                     Vsg.Initialize(VsgResource, idquery, reset, M9381options2);
 
                     // check for any initial driver errors
                     do
                     {
-                        Vsg.Utility.ErrorQuery(ref errorcode, ref message);
-                        if (errorcode != 0)
+                        Vsg.Utility.ErrorQuery(ref vsgErrorcode, ref vsgMessage);
+                        if (vsgErrorcode != 0)
                         {
-                            Console.WriteLine(message);
+                            Console.WriteLine(vsgMessage);
                         }
-                    } while (errorcode != 0);
+                    } while (vsgErrorcode != 0);
 
                     // there may have been errors during driver initialization, and if
                     // present, an error message should be displayed but not considered      
@@ -789,9 +816,9 @@ namespace NSM9393A
         }        
 
         /// <summary>
-        /// Releases in order: generator, then the X-app VISA handle, check-in and close, then the
-        /// shared session, and the analyzer driver last. Objects not marked Initialized are left
-        /// referenced.
+        /// Releases in order: generator, then the X-app VISA handle and its resource manager,
+        /// check-in and close, then the shared session, and the analyzer driver last. Objects not
+        /// marked Initialized are left referenced.
         /// </summary>
         public void closeVsgVsa()
         {
@@ -810,6 +837,7 @@ namespace NSM9393A
                 if (M90XA != null)
                 {
                     AgVisa32.viClose(xApp);
+                    AgVisa32.viClose(rm);
                     // The plug-in is checked back in before the X-app closes, so the application
                     // is not left without its hardware.
                     unlockVsa();
@@ -4385,86 +4413,92 @@ namespace NSM9393A
             }
             FileStream aFile = new FileStream(filePath + fileName, FileMode.Open);
             TextReader aReader = new StreamReader(aFile);
-            string tempStr = "";
-            while ((inputNumFreqs == 0) || (outputNumFreqs == 0) || (inputNumPaths == 0) || (outputNumPaths == 0))
+            try
             {
-                // At end of file ReadLine gives null and ToUpper throws. A file missing one of the
-                // four counts therefore ends in an exception, not a loop.
-                tempStr = aReader.ReadLine();
-                tempStr = tempStr.ToUpper();
-                string[] tempStrArr = tempStr.Split(',');
-                if (tempStrArr[0].Contains("INPUT FREQS"))
+                string tempStr = "";
+                while ((inputNumFreqs == 0) || (outputNumFreqs == 0) || (inputNumPaths == 0) || (outputNumPaths == 0))
                 {
-                    inputNumFreqs = Convert.ToInt32(tempStrArr[1]);
+                    // At end of file ReadLine gives null and ToUpper throws. A file missing one of the
+                    // four counts therefore ends in an exception, not a loop.
+                    tempStr = aReader.ReadLine();
+                    tempStr = tempStr.ToUpper();
+                    string[] tempStrArr = tempStr.Split(',');
+                    if (tempStrArr[0].Contains("INPUT FREQS"))
+                    {
+                        inputNumFreqs = Convert.ToInt32(tempStrArr[1]);
+                    }
+                    if (tempStrArr[0].Contains("INPUT PATHS"))
+                    {
+                        inputNumPaths = Convert.ToInt32(tempStrArr[1]);
+                    }
+                    if (tempStrArr[0].Contains("OUTPUT FREQS"))
+                    {
+                        outputNumFreqs = Convert.ToInt32(tempStrArr[1]);
+                    }
+                    if (tempStrArr[0].Contains("OUTPUT PATHS"))
+                    {
+                        outputNumPaths = Convert.ToInt32(tempStrArr[1]);
+                    }
                 }
-                if (tempStrArr[0].Contains("INPUT PATHS"))
+                inputCalFreqs = new double[inputNumFreqs];
+                inputCalValues = new double[inputNumFreqs, inputNumPaths];
+                outputCalFreqs = new double[outputNumFreqs];
+                outputCalValues = new double[outputNumFreqs, outputNumPaths];
+                bool foundInputData = false;
+                bool foundOutputData = false;
+                while ((foundInputData == false) || (foundOutputData == false))
                 {
-                    inputNumPaths = Convert.ToInt32(tempStrArr[1]);
-                }
-                if (tempStrArr[0].Contains("OUTPUT FREQS"))
-                {
-                    outputNumFreqs = Convert.ToInt32(tempStrArr[1]);
-                }
-                if (tempStrArr[0].Contains("OUTPUT PATHS"))
-                {
-                    outputNumPaths = Convert.ToInt32(tempStrArr[1]);
+                    tempStr = aReader.ReadLine();
+                    tempStr = tempStr.ToUpper();
+                    if (tempStr.Contains("INPUT DATA"))
+                    {
+                        int count = 0;
+                        while (count < inputNumFreqs)
+                        {
+                            tempStr = aReader.ReadLine();
+                            tempStr = tempStr.ToUpper();
+                            if ((!tempStr.Contains("FREQUENCY")) && (!tempStr.Contains("//")))
+                            {
+                                string[] tempStrArr = tempStr.Split(',');
+                                inputCalFreqs[count] = Convert.ToDouble(tempStrArr[0]);
+                                // Missing path columns in a row stay 0 dB; columns beyond the declared
+                                // path count are ignored.
+                                for (int path = 1; ((path < tempStrArr.Length) && (path < (inputNumPaths + 1))); path++)
+                                {
+                                    inputCalValues[count, path - 1] = Convert.ToDouble(tempStrArr[path]);
+                                }
+                                count++;
+                            }
+                        }
+                        foundInputData = true;
+                    }
+                    if (tempStr.Contains("OUTPUT DATA"))
+                    {
+                        int count = 0;
+                        while (count < outputNumFreqs)
+                        {
+                            tempStr = aReader.ReadLine();
+                            tempStr = tempStr.ToUpper();
+                            if ((!tempStr.Contains("FREQUENCY")) && (!tempStr.Contains("//")))
+                            {
+                                string[] tempStrArr = tempStr.Split(',');
+                                outputCalFreqs[count] = Convert.ToDouble(tempStrArr[0]);
+                                for (int path = 1; ((path < tempStrArr.Length) && (path < (outputNumPaths + 1))); path++)
+                                {
+                                    outputCalValues[count, path - 1] = Convert.ToDouble(tempStrArr[path]);
+                                }
+                                count++;
+                            }
+                        }
+                        foundOutputData = true;
+                    }
                 }
             }
-            inputCalFreqs = new double[inputNumFreqs];
-            inputCalValues = new double[inputNumFreqs, inputNumPaths];
-            outputCalFreqs = new double[outputNumFreqs];
-            outputCalValues = new double[outputNumFreqs, outputNumPaths];
-            bool foundInputData = false;
-            bool foundOutputData = false;
-            while ((foundInputData == false) || (foundOutputData == false))
+            finally
             {
-                tempStr = aReader.ReadLine();
-                tempStr = tempStr.ToUpper();
-                if (tempStr.Contains("INPUT DATA"))
-                {
-                    int count = 0;
-                    while (count < inputNumFreqs)
-                    {
-                        tempStr = aReader.ReadLine();
-                        tempStr = tempStr.ToUpper();
-                        if ((!tempStr.Contains("FREQUENCY")) && (!tempStr.Contains("//")))
-                        {
-                            string[] tempStrArr = tempStr.Split(',');
-                            inputCalFreqs[count] = Convert.ToDouble(tempStrArr[0]);
-                            // Missing path columns in a row stay 0 dB; columns beyond the declared
-                            // path count are ignored.
-                            for (int path = 1; ((path < tempStrArr.Length) && (path < (inputNumPaths + 1))); path++)
-                            {
-                                inputCalValues[count, path - 1] = Convert.ToDouble(tempStrArr[path]);
-                            }
-                            count++;
-                        }
-                    }
-                    foundInputData = true;
-                }
-                if (tempStr.Contains("OUTPUT DATA"))
-                {
-                    int count = 0;
-                    while (count < outputNumFreqs)
-                    {
-                        tempStr = aReader.ReadLine();
-                        tempStr = tempStr.ToUpper();
-                        if ((!tempStr.Contains("FREQUENCY")) && (!tempStr.Contains("//")))
-                        {
-                            string[] tempStrArr = tempStr.Split(',');
-                            outputCalFreqs[count] = Convert.ToDouble(tempStrArr[0]);
-                            for (int path = 1; ((path < tempStrArr.Length) && (path < (outputNumPaths + 1))); path++)
-                            {
-                                outputCalValues[count, path - 1] = Convert.ToDouble(tempStrArr[path]);
-                            }
-                            count++;
-                        }
-                    }
-                    foundOutputData = true;
-                }
+                aReader.Close();
+                aFile.Close();
             }
-            aReader.Close();
-            aFile.Close();
         }
 
         /// <summary>
@@ -4482,15 +4516,15 @@ namespace NSM9393A
         }
 
         /// <summary>
-        /// Samples both loss tables from 0.1 to 8.8 GHz in 300 MHz steps on path 1, which needs at
-        /// least two path columns; the default tables have one. Results stay local.
+        /// Samples both loss tables from 0.1 to 8.8 GHz in 300 MHz steps on path 0, the one path
+        /// the default and runPowerCal-written tables hold. Results stay local.
         /// </summary>
         public void testCaldata()
         {
             double[,] tempMeas = new double[30, 3];
             double freqStart = 100e6;
             double freqStep = 300e6;
-            int path = 1;
+            int path = 0;
             for (int i = 0; i < 30; i++)
             {
                 tempMeas[i,0] = (freqStart+(double)i*freqStep)/1e9;

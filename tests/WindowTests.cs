@@ -288,6 +288,8 @@ namespace PowerAmpDemo.Tests
                 localVsa.Checked = true;
                 Form vsa = Application.OpenForms.Cast<Form>().Single(f => f.Name == vsaMonitor);
                 vsg = Application.OpenForms.Cast<Form>().Single(f => f.Name == "vsgMonitor");
+                Assert.True(vsa.ClientRectangle.Contains(find<Button>(vsa, "UpdateButton").Bounds));
+                Assert.Equal("0.22", find<NumericUpDown>(vsa, "iqFilterAlphaControl").Text);
                 // The generator's carrier alone, 16 dB up in the amplifier, 7 dB down in the cables
                 find<CheckBox>(vsg, "ModEnableControl").Checked = false;
                 find<NumericUpDown>(vsg, "Amp_dBmControl").Value = -10;
@@ -303,10 +305,22 @@ namespace PowerAmpDemo.Tests
                 Assert.NotEmpty(plotted(vsa, "fftChart"));
                 measure(vsa, 0, "measIq", "iqMeasTimeBox");
                 Assert.Equal(-4, plotted(vsa, "iqChart").Max(), 0);
+                // Without signal the 3.84 MHz channel holds the floor of its 196.6 bins, less the Hann window's 1.5
+                find<CheckBox>(vsg, "RfEnableControl").Checked = false;
+                Assert.Equal(Bench.floor + 10 * Math.Log10(3.84e6 / (5e6 / 256) / 1.5), measure(vsa, 3, "fftMeas", "fftPowerBox"), 0.01);
+                // A channel wider than the 5 MHz FFT has no power, nor a peak from the last measurement
+                find<NumericUpDown>(vsa, "filterBwControl").Value = 6;
+                click(vsa, "fftMeas");
+                Assert.Equal("---", find<TextBox>(vsa, "fftPowerBox").Text);
+                Assert.Equal("---", find<TextBox>(vsa, "fftPeak").Text);
+                // The HDR flat top window the analyzer is left on shows when the monitor opens again
+                find<ComboBox>(vsa, "fftWindowBox").SelectedIndex = 3;
                 localVsa.Checked = false;
                 Assert.True(vsa.IsDisposed && vsg.IsDisposed);
 
                 localVsa.Checked = true;
+                vsa = Application.OpenForms.Cast<Form>().Single(f => f.Name == vsaMonitor);
+                Assert.Equal(3, find<ComboBox>(vsa, "fftWindowBox").SelectedIndex);
                 click(gui, "closeButton");
                 Assert.Equal(new[] { gui }, Application.OpenForms.Cast<Form>());
                 close(gui);

@@ -1270,6 +1270,7 @@ namespace VSG_SFP
             // 
             // iqFilterAlphaControl
             // 
+            this.iqFilterAlphaControl.DecimalPlaces = 2;
             this.iqFilterAlphaControl.Increment = new decimal(new int[] {
             1,
             0,

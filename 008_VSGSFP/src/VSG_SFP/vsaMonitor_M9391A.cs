@@ -323,6 +323,11 @@ namespace VSG_SFP
                         fftWindowBox.SelectedIndex = 2;
                         break;
                     }
+                case Agilent.AgM9391.Interop.AgM9391FFTWindowShapeEnum.AgM9391FFTWindowShapeHDRFlatTop:
+                    {
+                        fftWindowBox.SelectedIndex = 3;
+                        break;
+                    }
                 case Agilent.AgM9391.Interop.AgM9391FFTWindowShapeEnum.AgM9391FFTWindowShapeGaussian:
                     {
                         fftWindowBox.SelectedIndex = 4;
@@ -756,22 +761,14 @@ namespace VSG_SFP
                         }
                         else
                         {
-                            // In the rectangular case the two end bins take fractional weights
-                            // between 0 and 1, and interior bins count in full.
-                            if (i == startPt)
-                            {
-                                double edge = ((cpStart - fStart) / fftRes) - startPt;
-                                chanPower += fftMag[i] * edge;
-                            }
-                            else if (i == stopPt)
-                            {
-                                double edge = (stopPt - ((cpStart - fStart + chanBwEq) / fftRes));
-                                chanPower += fftMag[i] * edge;
-                            }
-                            else
-                            {
-                                chanPower += (fftMag[i]);
-                            }
+                            // In the rectangular case each bin, centred on its frequency, counts by
+                            // the part of it inside the channel: interior bins in full, the bins
+                            // holding the edges in part and the bins beyond them not at all. For the
+                            // 1.3 MHz span above, bins 127 and 129 take 0.54 each and bin 128 counts
+                            // in full, 2.08 bins in all.
+                            double freq = (fStart + i * fftRes) - fMax;
+                            double wgt = Math.Max(0, Math.Min(freq + fftRes / 2, chanBwEq / 2) - Math.Max(freq - fftRes / 2, -chanBwEq / 2)) / fftRes;
+                            chanPower += fftMag[i] * wgt;
                         }
                     }
                     chanPower = 10d * Math.Log10(chanPower);
@@ -801,7 +798,7 @@ namespace VSG_SFP
                                 break;
                             }
                         // Window shapes without a listed factor, including HDR Flat Top, throw
-                        // here. The inner catch shows "---" and leaves the peak box unchanged.
+                        // here. The inner catch then shows "---" in the power and peak boxes.
                         default:
                             {
                                 throw new Exception("Window Mode Not Supported:" + Vsa.FFTAcquisition.WindowShape.ToString());
@@ -821,6 +818,7 @@ namespace VSG_SFP
                 catch
                 {
                     fftPowerBox.Text = "---";
+                    fftPeak.Text = "---";
                 }
             }
 

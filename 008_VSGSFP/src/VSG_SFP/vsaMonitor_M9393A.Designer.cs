@@ -1123,6 +1123,7 @@ namespace VSG_SFP
 			//
 			//iqFilterAlphaControl
 			//
+			this.iqFilterAlphaControl.DecimalPlaces = 2;
 			this.iqFilterAlphaControl.Increment = new decimal(new int[] {1, 0, 0, 131072});
 			this.iqFilterAlphaControl.Location = new System.Drawing.Point(9, 174);
 			this.iqFilterAlphaControl.Maximum = new decimal(new int[] {100, 0, 0, 131072});
@@ -1529,7 +1530,7 @@ namespace VSG_SFP
 			//
 			//UpdateButton
 			//
-			this.UpdateButton.Location = new System.Drawing.Point(767, 413);
+			this.UpdateButton.Location = new System.Drawing.Point(38, 466);
 			this.UpdateButton.Name = "UpdateButton";
 			this.UpdateButton.Size = new System.Drawing.Size(75, 23);
 			this.UpdateButton.TabIndex = 78;

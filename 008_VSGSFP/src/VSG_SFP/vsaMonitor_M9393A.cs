@@ -225,6 +225,9 @@ namespace VSG_SFP
 				case Agilent.AgM9393.Interop.AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeFlatTop:
 					fftWindowBox.SelectedIndex = 2;
 					break;
+				case Agilent.AgM9393.Interop.AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeHDRFlatTop:
+					fftWindowBox.SelectedIndex = 3;
+					break;
 				case Agilent.AgM9393.Interop.AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeGaussian:
 					fftWindowBox.SelectedIndex = 4;
 					break;
@@ -562,23 +565,14 @@ namespace VSG_SFP
 							double weight=getGausFilterWeight(freqOffset,bw);
 							pwr+=power[i]*weight;
 						}
-						else if(i==startIndex)
-						{
-							// Rect only: the edge bins get a fractional weight from the band
-							// edge's position inside them. In the example above, startIndex gets
-							// 254.4-254 = 0.4.
-							double weight=((freqStart-fStart)/binDelta)-startIndex;
-							pwr+=power[i]*weight;                
-						}
-						else if(i==stopIndex)
-						{
-							// Stop-edge weight for the same example is 258-257.6 = 0.4.
-							double weight=stopIndex-(freqStart-fStart+convBw)/binDelta;
-							pwr+=power[i]*weight;
-						}
 						else
 						{
-							pwr+=power[i];
+							// Rect: each bin, centred on its frequency, counts by the part of it
+							// inside the band. In the example above, startIndex and stopIndex get
+							// 0.1 each and the bins between count in full, 3.2 bins in all.
+							double freqOffset=fStart+i*binDelta-fCenter;
+							double weight=Math.Max(0,Math.Min(freqOffset+binDelta/2,convBw/2)-Math.Max(freqOffset-binDelta/2,-convBw/2))/binDelta;
+							pwr+=power[i]*weight;
 						}
 					}
 					// An all-zero sum gives -Infinity here, not an exception.
@@ -604,7 +598,7 @@ namespace VSG_SFP
 							break;
 						default:
 							// Also reached for HDR flat top. The inner catch turns this into
-							// "---", and the peak box is not updated.
+							// "---" in the power and peak boxes.
 							throw (new Exception("Window Mode Not Supported:" + Vsa.FFTAcquisition.WindowShape.ToString()));
 					}
 					pwr -=10*Math.Log10(windowPowerNormCorrection);
@@ -617,6 +611,7 @@ namespace VSG_SFP
 				catch
 				{
 					fftPowerBox.Text = "---";
+					fftPeak.Text = "---";
 				}
 			}
 			catch (Exception ex)

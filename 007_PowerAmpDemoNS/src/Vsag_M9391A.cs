@@ -939,7 +939,7 @@ namespace NSM9391A
         public double getGausFilterWeight(double freq, double bandwidth)
         {
             // Scaled so the weight is 0.5 (−3 dB) at ±bandwidth/2.
-            double alpha = (.5 * bandwidth) / System.Math.Sqrt(System.Math.Log(2)/(2 * System.Math.PI));
+            double alpha = (.5 * bandwidth) / System.Math.Sqrt(System.Math.Log(2)/System.Math.PI);
             double f = System.Math.Abs(freq);
             double G = System.Math.Exp(-1*System.Math.PI*(f/alpha)*(f/alpha));
             return G;
@@ -1899,6 +1899,8 @@ namespace NSM9391A
             }
             // Return to center freq
             Vsa.PowerAcquisition.OffsetFrequency = 0;
+            if (!useVsaOffsetFreq)
+                Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
 
             if (numAcprMeas == 2)
                 dataLog.logDataItems(new string[] { "ACPR1L", "ACPR1U", "ACPR Time" },
@@ -2358,6 +2360,9 @@ namespace NSM9391A
                 dataLog.harm3[dataLog.testIndex] += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency,0);
             }
 
+            Vsa.RF.Frequency = (double)(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
+            Vsa.Apply();
+
             if (meas2 && meas3)
                 dataLog.logDataItems(new string[] { "Second Harmonic", "Third Harmonic", "Harmonics Time" },
                                      new string[] { "dBm", "dBm", "ms" },
@@ -2690,9 +2695,7 @@ namespace NSM9391A
                         if (gausWeighted)
                         {
                             double offset = fStart + k * fDelta - fCenter - acprOffsetFreq[i];
-                            // The offset weight uses FilterBw, not acprFilterBw. The acprFilterBw
-                            // value only sets which bins are summed.
-                            double filWt = getGausFilterWeight(offset, FilterBw);
+                            double filWt = getGausFilterWeight(offset, acprFilterBw);
                             channelPowers[i] += fftData[k] * filWt;
                         }
                         else
@@ -3195,7 +3198,7 @@ namespace NSM9391A
             }
 
             dataLog.logDataItems(new string[] { "EVM (RMS)", "ORFS400L", "ORFS400U","ORFS600L","ORFS600U", "ORFS Time" },
-                                 new string[] { "Degrees", "dBc", "dBc","dBc", "dBc", "ms" },
+                                 new string[] { "Percent", "dBc", "dBc","dBc", "dBc", "ms" },
                                  new string[] { "0.00", "0.00", "0.00","0.00", "0.00", "0" },
                                  new double[] {  dataLog.evm[dataLog.testIndex],
                                                  dataLog.measAcpr[dataLog.testIndex, 0],
@@ -3413,8 +3416,6 @@ namespace NSM9391A
             // fill indices 4 and 5.
             for (int i = 0; i < 4; i++)
             {
-                // OffsetFrequency is left at the last offset on return, so the next power reading
-                // still points there until it is reset.
                 Vsa.PowerAcquisition.OffsetFrequency = acprOffsetFreq[i];
                 Vsa.Apply();
                 Vsa.Arm();
@@ -3442,6 +3443,8 @@ namespace NSM9391A
                 dataLog.measAcpr[dataLog.testIndex, i] = pwr - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overload;
             }
+            // Return to center freq
+            Vsa.PowerAcquisition.OffsetFrequency = 0;
 
             dataLog.logDataItems(new string[] { "ACPR1L", "ACPR1U", "ACPR2L", "ACPR2U", "ACPR3L", "ACPR3U", "ACPR Time" },
                                  new string[] { "dBc", "dBc", "dBc", "dBc", "dBc", "dBc", "ms" },
@@ -3546,9 +3549,9 @@ namespace NSM9391A
 
 
             filterBw = acprFilterBw;
-            // This tests the main FilterType, not acprFilterType. For the LTE set-ups, which are
-            // rectangular, the offsets are summed rectangularly.
-            if (FilterType == AgM9391ChannelFilterShapeEnum.AgM9391ChannelFilterShapeRootRaisedCosine)
+            // Offsets 0 to 3 use the ACPR filter; the LTE set-ups' root-raised-cosine one is
+            // weighted over a widened band.
+            if (acprFilterType == AgM9391ChannelFilterShapeEnum.AgM9391ChannelFilterShapeRootRaisedCosine)
             {
                 rrcWeighted = true;
                 filterBw = acprFilterBw * 1.3;  // Assument these filters are flat to 30%
@@ -3564,7 +3567,7 @@ namespace NSM9391A
                     if (rrcWeighted)
                     {
                         double offset = fStart + k * fDelta - fCenter - acprOffsetFreq[i];
-                        double filWt = getRrcFilterWeightSquared(offset,FilterBw,FilterAlpha);
+                        double filWt = getRrcFilterWeightSquared(offset,acprFilterBw,acprFilterAlpha);
                         channelPowers[i] += fftData[k] * filWt;
                     }
                     else

@@ -2111,9 +2111,13 @@ namespace NSM9393A
                 dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
-            // The offset is cleared so later power readings are at the carrier. An RF retune from
-            // the other branch stays at the last offset.
+            // The offset is cleared and the RF retuned to the carrier, so later power readings are
+            // at the carrier.
             Vsa.PowerAcquisition.OffsetFrequency = 0.0;
+            if (!useVsaOffsetFreq)
+            {
+                Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
+            }
             // Only 2, 4 and 6 offsets are logged.
             if (numAcprMeas == 2)
             {
@@ -2567,7 +2571,7 @@ namespace NSM9393A
 
         /// <summary>
         /// Power-mode 2nd and/or 3rd harmonic with the current filter and duration. The analyzer is
-        /// left tuned to the last harmonic read.
+        /// tuned back to the carrier afterwards.
         /// </summary>
         public void measPwrHarms(bool meas2, bool meas3)
         {
@@ -2605,6 +2609,8 @@ namespace NSM9393A
                 dataLog.harm3[dataLog.testIndex] = outputPower;
                 dataLog.harm3[dataLog.testIndex] += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
             }
+            Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
+            Vsa.Apply();
             if (meas2)
             {
                 if (meas3)
@@ -2960,7 +2966,7 @@ namespace NSM9393A
                         if (rrcFilter == true)
                         {
                             double tempFreq = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
-                            double weight = getGausFilterWeight(tempFreq, FilterBw);
+                            double weight = getGausFilterWeight(tempFreq, acprFilterBw);
                             acprChanPower[i] += fftData[index] * weight;
                         }
                         else if (index == linStartIndex) //Partial Edge
@@ -3496,7 +3502,7 @@ namespace NSM9393A
                 dataLog.dcLeakage[dataLog.testIndex] = 999.0;
             }
             string[] events = new string[] { "EVM (RMS)", "ORFS400L", "ORFS400U", "ORFS600L", "ORFS600U", "ORFS Time" };
-            string[] units = new string[] { "Degrees", "dBc", "dBc", "dBc", "dBc", "ms" };
+            string[] units = new string[] { "Percent", "dBc", "dBc", "dBc", "dBc", "ms" };
             string[] formats = new string[] { "0.00", "0.00", "0.00", "0.00", "0.00", "0" };
             double[] values = new double[] { dataLog.evm[dataLog.testIndex], dataLog.measAcpr[dataLog.testIndex, 0], dataLog.measAcpr[dataLog.testIndex, 1],
                     dataLog.measAcpr[dataLog.testIndex, 2], dataLog.measAcpr[dataLog.testIndex, 3], sw1.ElapsedMilliseconds };
@@ -3714,7 +3720,6 @@ namespace NSM9393A
             //measure 5 MHz ACPRs with 3.84 RRC noiseless
             for (int i = 0; i < 4; i++)
             {
-                // The digital offset is left at the last offset afterwards.
                 Vsa.PowerAcquisition.OffsetFrequency = acprOffsetFreq[i];
                 Vsa.Apply();
                 Vsa.Arm();
@@ -3746,6 +3751,8 @@ namespace NSM9393A
                 dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
+            // The offset is cleared so later power readings are at the carrier.
+            Vsa.PowerAcquisition.OffsetFrequency = 0.0;
             string[] events = new string[] { "ACPR1L", "ACPR1U", "ACPR2L", "ACPR2U", "ACPR3L", "ACPR3U", "ACPR Time" };
             string[] units = new string[] { "dBc", "dBc", "dBc", "dBc", "dBc", "dBc", "ms" };
             string[] formats = new string[] { "0.00", "0.00", "0.00", "0.00", "0.00", "0.00", "0" };
@@ -3844,8 +3851,8 @@ namespace NSM9393A
             }
             //measure ACPRs with 3.84 filter, compare noiseless to 13 dB db wire bandwidth
             linPA2MemBw = acprFilterBw;
-            // The widening for offsets 0 to 3 follows the main FilterType, not acprFilterType.
-            if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
+            // The widening for offsets 0 to 3 follows the ACPR filter type.
+            if (acprFilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
             {
                 rrcFilter = true;
                 linPA2MemBw = acprFilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
@@ -3861,7 +3868,7 @@ namespace NSM9393A
                     if (rrcFilter == true)
                     {
                         double tempFreq = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
-                        double weight = getRrcFilterWeightSquared(tempFreq, FilterBw, FilterAlpha);
+                        double weight = getRrcFilterWeightSquared(tempFreq, acprFilterBw, acprFilterAlpha);
                         acprChanPower[i] += fftData[index] * weight;
                     }
                     else if (index == linStartIndex) //Partial Edge
@@ -4830,12 +4837,12 @@ namespace NSM9393A
         }
 
         /// <summary>
-        /// Gaussian power weight exp(-pi(f/BW)^2), scaled so the weight is 1/sqrt(2) (-1.5 dB) at
+        /// Gaussian power weight exp(-pi(f/BW)^2), scaled so the weight is 0.5 (-3 dB) at
         /// ±bandwidth/2. For GSM that is ±135.5 kHz.
         /// </summary>
         public double getGausFilterWeight(double freq, double bandwidth)
         {
-            double BW = 0.5 * bandwidth / System.Math.Sqrt(System.Math.Log(2.0) / (2 * Math.PI));
+            double BW = 0.5 * bandwidth / System.Math.Sqrt(System.Math.Log(2.0) / Math.PI);
             double freqMag = System.Math.Abs(freq);//makes positive and negative offsets equvalent
             double weight = System.Math.Exp((-1) * Math.PI * (freqMag / BW) * (freqMag / BW));
             return weight;

@@ -209,6 +209,29 @@ namespace PowerAmpDemo.Tests
             Assert.Equal("0", awg.settings["OUTP1"]);
         }
 
+        [Fact]
+        public void theLte5MhzEtWaveformIsTheOneEtSettingsName()
+        {
+            string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ET Settings.csv");
+            string original = File.ReadAllText(settings);
+            string path = folder();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Waveforms", "LTE_5MHz.csv"), path + "ET_5MHz.csv");
+            File.WriteAllText(settings, original.Replace("Waveforms/,LTE_5MHz.csv", path + ",ET_5MHz.csv"));
+            PowerAmpDemoProgram program = null;
+            try
+            {
+                program = initialized("M9393A", true, true);
+                program.enableEt = true;
+                assertOnTarget(run(program, new[] { "LTE 5 MHz" }, new[] { "ACPR" }), 6);
+                Assert.Equal("ET_5MHz.csv", program.lte5MhzEtArb);
+            }
+            finally
+            {
+                File.WriteAllText(settings, original);
+                program?.closeInstruments();
+            }
+        }
+
         [Theory]
         [InlineData("M9393A")]
         [InlineData("M9391A")]

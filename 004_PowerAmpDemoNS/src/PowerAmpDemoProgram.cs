@@ -440,9 +440,9 @@ namespace PowerAmpDemoNS
             }
             tr.Close();
             fileChecker.Close();
-            // After the loop, lte5MhzEtArb is replaced with the LTE 5 MHz VSG name, with ".wfm"
-            // changed to ".csv".
-            lte5MhzEtArb = lte5MhzArb.Replace(".wfm", ".csv");
+            // If the file names no LTE 5 MHz ET waveform, lte5MhzEtArb falls back to the LTE 5 MHz
+            // VSG name, with ".wfm" changed to ".csv".
+            lte5MhzEtArb = lte5MhzEtArb ?? lte5MhzArb?.Replace(".wfm", ".csv");
         }
 
         public int runSelectedTests(string[] testNames, string[] measNames)

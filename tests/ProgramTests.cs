@@ -367,9 +367,19 @@ namespace PowerAmpDemo.Tests
             Assert.Equal(2, program.numCellHarms);
 
             File.WriteAllText(path + "nocount.csv", "Cell Freqs,3\nCell Data\n7.0e8\n8.0e8\n9.0e8\n");
-            Assert.ThrowsAny<Exception>(() => program.readFreqData(path, "nocount.csv"));
+            Assert.Equal("Cell Freqs and WLAN Freqs counts not both found in nocount.csv", Assert.ThrowsAny<Exception>(() => program.readFreqData(path, "nocount.csv")).Message);
+            Assert.Empty(program.cellFreqs);
             File.WriteAllText(path + "short.csv", "Cell Freqs,3\nWLAN Freqs,1\nCell Data\n7.0e8\n8.0e8\nWLAN Data\n5.2e9\n");
             Assert.ThrowsAny<Exception>(() => program.readFreqData(path, "short.csv"));
+            File.WriteAllText(path + "end.csv", "Cell Freqs,3\nWLAN Freqs,1\nWLAN Data\n5.2e9\nCell Data\n7.0e8\n8.0e8\n");
+            Assert.Equal("Fewer Cell Data rows than Cell Freqs in end.csv", Assert.ThrowsAny<Exception>(() => program.readFreqData(path, "end.csv")).Message);
+
+            // A rejected file is closed, so it can be corrected and loaded again
+            File.WriteAllText(path + "bad.csv", "Cell Freqs,three\nWLAN Freqs,1\nCell Data\n7.0e8\nWLAN Data\n5.2e9\n");
+            Assert.ThrowsAny<FormatException>(() => program.readFreqData(path, "bad.csv"));
+            File.WriteAllText(path + "bad.csv", "Cell Freqs,1\nWLAN Freqs,1\nCell Data\n7.0e8\nWLAN Data\n5.2e9\n");
+            program.readFreqData(path, "bad.csv");
+            Assert.Equal(new[] { 7e8 }, program.cellFreqs);
         }
     }
 }

@@ -623,11 +623,11 @@ namespace PowerAmpDemoNS
             //function
             if (cellFreqs != null)
             {
-                cellFreqs = null;
+                cellFreqs = new double[0];
             }
             if (wlanFreqs != null)
             {
-                wlanFreqs = null;
+                wlanFreqs = new double[0];
             }
 
             //Locate the location to load the parameters from 
@@ -635,103 +635,107 @@ namespace PowerAmpDemoNS
 
             FileStream fileChecker = new FileStream(filePath + fileName, FileMode.Open);
             TextReader tr = new StreamReader(fileChecker);
-
-
-            //Find the specific lines that have the number of frequecnies
-            while (cellFreqCountParam == 0 || wlanFreqCountParam == 0)
+            try
             {
-                string tmpstr = tr.ReadLine();
-                // Upper-casing makes the labels case-insensitive. Contains matches the label
-                // anywhere in the first field.
-                tmpstr = tmpstr.ToUpper();
-                string[] tmpstr2 = tmpstr.Split(',');
-
-                if (tmpstr2[0].Contains("CELL FREQS"))
+                //Find the specific lines that have the number of frequecnies
+                while (cellFreqCountParam == 0 || wlanFreqCountParam == 0)
                 {
-                    // The count fixes how many frequency rows are read after the matching data
-                    // label, and it sizes the array.
-                    cellFreqCountParam = Convert.ToInt32(tmpstr2[1]);
-                }
-                if (tmpstr2[0].Contains("WLAN FREQS"))
-                {
-                    wlanFreqCountParam = Convert.ToInt32(tmpstr2[1]);
-                }
-            }
+                    string tmpstr = tr.ReadLine() ?? throw new Exception("Cell Freqs and WLAN Freqs counts not both found in " + fileName);
+                    // Upper-casing makes the labels case-insensitive. Contains matches the label
+                    // anywhere in the first field.
+                    tmpstr = tmpstr.ToUpper();
+                    string[] tmpstr2 = tmpstr.Split(',');
 
-            cellFreqs = new double[cellFreqCountParam];
-            wlanFreqs = new double[wlanFreqCountParam];
-
-            bool cellFreqLabelFound = false;
-            bool wlanFreqLabelFound = false;
-
-            while (!cellFreqLabelFound || !wlanFreqLabelFound)
-            {
-                string tmpstr = tr.ReadLine();
-                tmpstr = tmpstr.ToUpper();
-                if (tmpstr.Contains("CELL DATA"))
-                {
-                    for (int i = 0; i < cellFreqCountParam; i++)
+                    if (tmpstr2[0].Contains("CELL FREQS"))
                     {
-                        tmpstr = tr.ReadLine();
-                        tmpstr = tmpstr.ToUpper();
+                        // The count fixes how many frequency rows are read after the matching data
+                        // label, and it sizes the array.
+                        cellFreqCountParam = Convert.ToInt32(tmpstr2[1]);
+                    }
+                    if (tmpstr2[0].Contains("WLAN FREQS"))
+                    {
+                        wlanFreqCountParam = Convert.ToInt32(tmpstr2[1]);
+                    }
+                }
 
-                        // A NUMHARMS line sets the harmonic count and the i-- keeps it from using
-                        // up a frequency slot.
-                        if (tmpstr.Contains("NUMHARMS"))
+                cellFreqs = new double[cellFreqCountParam];
+                wlanFreqs = new double[wlanFreqCountParam];
+
+                bool cellFreqLabelFound = false;
+                bool wlanFreqLabelFound = false;
+
+                while (!cellFreqLabelFound || !wlanFreqLabelFound)
+                {
+                    string tmpstr = tr.ReadLine() ?? throw new Exception("Cell Data and WLAN Data labels not both found in " + fileName);
+                    tmpstr = tmpstr.ToUpper();
+                    if (tmpstr.Contains("CELL DATA"))
+                    {
+                        for (int i = 0; i < cellFreqCountParam; i++)
                         {
-                            string[] numHarmStr = tmpstr.Split(',');
-                            numCellHarms = Convert.ToInt32(numHarmStr[1]);
-                            i--;
+                            tmpstr = tr.ReadLine() ?? throw new Exception("Fewer Cell Data rows than Cell Freqs in " + fileName);
+                            tmpstr = tmpstr.ToUpper();
+
+                            // A NUMHARMS line sets the harmonic count and the i-- keeps it from using
+                            // up a frequency slot.
+                            if (tmpstr.Contains("NUMHARMS"))
+                            {
+                                string[] numHarmStr = tmpstr.Split(',');
+                                numCellHarms = Convert.ToInt32(numHarmStr[1]);
+                                i--;
+                            }
+                            else if (!tmpstr.Contains("FREQUENCY") && !tmpstr.Contains("//"))
+                            {
+                                string[] tmpstr2 = tmpstr.Split(',');
+                                cellFreqs[i] = Convert.ToDouble(tmpstr2[0]);
+                            }
+                            else
+                            {
+                                // Because of the i--, the block needs exactly cellFreqCountParam data
+                                // rows after CELL DATA. Fewer rows run into the next section or the
+                                // end of the file.
+                                i--;
+                            }
+
                         }
-                        else if (!tmpstr.Contains("FREQUENCY") && !tmpstr.Contains("//"))
+                        cellFreqLabelFound = true;
+                    }
+                    // Checked on the same line as CELL DATA, so the two sections may appear in either
+                    // order.
+                    if (tmpstr.Contains("WLAN DATA"))
+                    {
+                        for (int i = 0; i < wlanFreqCountParam; i++)
                         {
-                            string[] tmpstr2 = tmpstr.Split(',');
-                            cellFreqs[i] = Convert.ToDouble(tmpstr2[0]);
+                            tmpstr = tr.ReadLine() ?? throw new Exception("Fewer WLAN Data rows than WLAN Freqs in " + fileName);
+                            tmpstr = tmpstr.ToUpper();
+
+                            if (tmpstr.Contains("NUMHARMS"))
+                            {
+                                string[] numHarmStr = tmpstr.Split(',');
+                                numWlanHarms = Convert.ToInt32(numHarmStr[1]);
+                                i--;
+                            }
+                            else if (!tmpstr.Contains("FREQUENCY") && !tmpstr.Contains("//"))
+                            {
+
+                                string[] tmpstr2 = tmpstr.Split(',');
+                                wlanFreqs[i] = Convert.ToDouble(tmpstr2[0]);
+                            }
+                            else
+                            {
+                                i--;
+                            }
+
                         }
-                        else
-                        {
-                            // Because of the i--, the block needs exactly cellFreqCountParam data
-                            // rows after CELL DATA. Fewer rows run into the next section or the
-                            // end of the file.
-                            i--;
-                        }
+                        wlanFreqLabelFound = true;
 
                     }
-                    cellFreqLabelFound = true;
-                }
-                // Checked on the same line as CELL DATA, so the two sections may appear in either
-                // order.
-                if (tmpstr.Contains("WLAN DATA"))
-                {
-                    for (int i = 0; i < wlanFreqCountParam; i++)
-                    {
-                        tmpstr = tr.ReadLine();
-                        tmpstr = tmpstr.ToUpper();
-
-                        if (tmpstr.Contains("NUMHARMS"))
-                        {
-                            string[] numHarmStr = tmpstr.Split(',');
-                            numWlanHarms = Convert.ToInt32(numHarmStr[1]);
-                            i--;
-                        }
-                        else if (!tmpstr.Contains("FREQUENCY") && !tmpstr.Contains("//"))
-                        {
-
-                            string[] tmpstr2 = tmpstr.Split(',');
-                            wlanFreqs[i] = Convert.ToDouble(tmpstr2[0]);
-                        }
-                        else
-                        {
-                            i--;
-                        }
-
-                    }
-                    wlanFreqLabelFound = true;
-
                 }
             }
-            tr.Close();
-            fileChecker.Close();
+            finally
+            {
+                tr.Close();
+                fileChecker.Close();
+            }
         }
 
         public void setLteSetupDirty()

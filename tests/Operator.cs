@@ -8,7 +8,8 @@ namespace PowerAmpDemo.Tests
 {
     // Answers the message boxes and file dialogs the program shows while a test runs on this
     // thread, as an operator would: Yes to a question, OK to a note, the file set in file to a
-    // file dialog; onMessage does what a message asks of the bench first. Every message is kept.
+    // file dialog, or Cancel while file is null; onMessage does what a message asks of the bench
+    // first. Every message is kept.
     public class Operator : IDisposable
     {
         public readonly List<string> messages = new List<string>();
@@ -38,7 +39,7 @@ namespace PowerAmpDemo.Tests
                 {
                     ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
                     name.Text = file;
-                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    typeof(FileDialog).GetMethod(file == null ? "OnClickCancelButton" : "OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
                     continue;
                 }
                 else if (text != null)

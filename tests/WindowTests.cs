@@ -152,6 +152,9 @@ namespace PowerAmpDemo.Tests
 
                 pout.Value = 3;
                 select(tests, "CW");
+                op.file = null;
+                click(gui, "saveStateButton");
+                op.file = path + "state.xml";
                 click(gui, "recallStateButton");
                 Assert.Equal(9, pout.Value);
                 Assert.Equal(new object[] { "GSM", "LTE 10 MHz" }, tests.SelectedItems.Cast<object>());
@@ -189,6 +192,7 @@ namespace PowerAmpDemo.Tests
                 DataGridView rffeGrid = find<DataGridView>(gui, "rffeGridView");
                 Assert.Equal("---", rffeGrid.Rows[0].Cells[4].Value);
 
+                click(gui, "loadNominalCalButton");
                 find<CheckBox>(gui, "rffeBox").Checked = true;
                 find<TextBox>(gui, "rffeResourceBox").Text = "ASRL9::INSTR";
                 init(gui, "M9393A");
@@ -197,8 +201,11 @@ namespace PowerAmpDemo.Tests
                 click(gui, "runSelectedTestsButton");
                 Assert.Equal("56", rffeGrid.Rows[0].Cells[4].Value);
 
-                op.file = path + "cal.csv";
                 find<TextBox>(gui, "sensorResourceBox").Text = "GPIB0::13::INSTR";
+                op.file = null;
+                click(gui, "runCalButton");
+                Assert.Empty(op.messages);
+                op.file = path + "cal.csv";
                 click(gui, "runCalButton");
                 Bench.dutInPath = true;
                 Assert.Equal(path + "cal.csv", find<TextBox>(gui, "calFileBox").Text);
@@ -322,6 +329,7 @@ namespace PowerAmpDemo.Tests
                 vsa = Application.OpenForms.Cast<Form>().Single(f => f.Name == vsaMonitor);
                 Assert.Equal(3, find<ComboBox>(vsa, "fftWindowBox").SelectedIndex);
                 click(gui, "closeButton");
+                Assert.False(find<Button>(gui, "runSelectedTestsButton").Enabled);
                 Assert.Equal(new[] { gui }, Application.OpenForms.Cast<Form>());
                 close(gui);
                 Assert.Empty(op.messages);
@@ -338,6 +346,78 @@ namespace PowerAmpDemo.Tests
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "Agilent PXI Power Amp Demo Program User Guide.pdf")));
             viewer.Close();
             close(gui);
+        }
+
+        [Fact]
+        public void runAndLocalXAppAreOfferedOnlyWhileTheInstrumentsAreUp()
+        {
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                Button run = find<Button>(gui, "runSelectedTestsButton");
+                CheckBox localXApp = find<CheckBox>(gui, "LocalxApp");
+                click(gui, "initButton");
+                Assert.StartsWith("VSA Resource must be", op.messages.Single());
+                CheckBox interactive = find<CheckBox>(gui, "debugTestBox");
+                interactive.Checked = true;
+                interactive.Checked = false;
+                Assert.False(run.Enabled || localXApp.Enabled);
+
+                // The supply reports an error at Init
+                Instrument.open("GPIB0::8::INSTR").write("VOLT 80,(@1)");
+                find<CheckBox>(gui, "dcSmuBox").Checked = true;
+                find<TextBox>(gui, "dcResourceStringBox").Text = "GPIB0::8::INSTR";
+                init(gui, "M9393A");
+                Assert.Contains("N6700 Error", op.messages.Last());
+                Assert.False(run.Enabled || find<Button>(gui, "closeButton").Enabled);
+                find<CheckBox>(gui, "dcSmuBox").Checked = false;
+                init(gui, "M9393A");
+                Assert.True(run.Enabled && localXApp.Enabled);
+
+                localXApp.Checked = true;
+                click(gui, "closeButton");
+                Assert.False(run.Enabled || localXApp.Enabled);
+                close(gui);
+                Assert.Equal(2, op.messages.Count);
+            }
+        }
+
+        [Fact]
+        public void localXAppStaysOffAfterARunWithoutXApps()
+        {
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                find<CheckBox>(gui, "useM9000Box").Checked = false;
+                init(gui, "M9391A");
+                select(find<ListBox>(gui, "testListBox"), "CW");
+                select(find<ListBox>(gui, "measListBox"), "Power Servo Only");
+                click(gui, "runSelectedTestsButton");
+                Assert.False(find<CheckBox>(gui, "LocalxApp").Enabled);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
+        }
+
+        [Fact]
+        public void recallingAStateWithoutAFrequencyFileKeepsTheLoadedFrequencies()
+        {
+            string path = ProgramTests.folder();
+            File.WriteAllText(path + "freqs.csv", "Cell Freqs,2\nWLAN Freqs,1\nCell Data\n8.0e8\n9.0e8\nWLAN Data\n5.5e9\n");
+            File.WriteAllText(path + "pout.xml", "<FormState><NumericUpDown Name=\"pOutUpDown\">9</NumericUpDown></FormState>");
+            using (Operator op = new Operator())
+            {
+                PowerAmpDemoGUI gui = open();
+                op.file = path + "freqs.csv";
+                click(gui, "loadTestFreqsButton");
+                op.file = path + "pout.xml";
+                click(gui, "recallStateButton");
+                Assert.Equal(9, find<NumericUpDown>(gui, "pOutUpDown").Value);
+                Assert.Equal(path + "freqs.csv", find<TextBox>(gui, "testFreqFileBox").Text);
+                Assert.Equal((9e8).ToString("N0"), find<DataGridView>(gui, "testFreqGrid").Rows[1].Cells[0].Value);
+                close(gui);
+                Assert.Empty(op.messages);
+            }
         }
     }
 }

@@ -284,8 +284,8 @@ namespace PowerAmpDemoNS
             Cursor.Current = Cursors.WaitCursor;
             // The store is read again here rather than reusing the startup list. The chosen alias
             // is matched against the current store, and its module name selects M9393A or M9391A
-            // for createVsag.
-            string vsaResource = vsaResourceCBox.SelectedItem.ToString();
+            // for createVsag. With none chosen the name is empty and matches no alias.
+            string vsaResource = Convert.ToString(vsaResourceCBox.SelectedItem);
             // Validate VSA Resource is an IVI Config Services alias to an M9391A or M9393A
             try
             {
@@ -365,7 +365,10 @@ namespace PowerAmpDemoNS
             }
             catch (Exception err)
             {
+                // The instruments are not ready, so Init stays offered and Run and Close stay off.
                 MessageBox.Show(err.Message);
+                this.testStatusLabel.Text = "Press Init to Start";
+                return;
             }
             this.testStatusLabel.Text = "Initialized";
             this.closeButton.Enabled = true;
@@ -394,14 +397,16 @@ namespace PowerAmpDemoNS
             this.TestProgram.closeInstruments();
             this.testStatusLabel.Text = "Press Init to Start";
             this.closeButton.Enabled = false;
-            this.runSelectedTestsButton.Enabled = false;
             this.initButton.Enabled = true;
             this.simulateBox.Enabled = true;
             this.useM9000Box.Enabled = true;
             // Unchecking here fires LocalxApp_CheckedChanged, which ends any local X-App session,
-            // and localM9391_CheckedChanged, which closes the Local VSA monitors.
+            // and localM9391_CheckedChanged, which closes the Local VSA monitors. Both handlers
+            // enable Run and the other box, so those are disabled after them.
             this.LocalxApp.Checked = false;
             this.localM9391.Checked = false;
+            this.runSelectedTestsButton.Enabled = false;
+            this.LocalxApp.Enabled = false;
             this.localM9391.Enabled = false;
             // Goes back to Instrument Setup (index 0), ready for the next Init.
             this.tabControl1.SelectedIndex = 0;
@@ -441,7 +446,7 @@ namespace PowerAmpDemoNS
             openFileDialog1.CheckFileExists = false;
             openFileDialog1.AddExtension = true;
             openFileDialog1.FileName = "MyCalData";
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             try
             {
                 // After the calibration writes the CSV, the same file is read back as the active
@@ -462,7 +467,7 @@ namespace PowerAmpDemoNS
         private void loadCalButton_Click(object sender, System.EventArgs e)
         {
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             // The path stays in calFileBox even if reading it throws. initButton_Click reads that
             // path again at the next Init.
             calFileBox.Text = openFileDialog1.FileName;
@@ -480,8 +485,8 @@ namespace PowerAmpDemoNS
         private void loadNominalCalButton_Click(object sender, EventArgs e)
         {
             // Clearing calFileBox means the next Init and any saved state both use the nominal
-            // values instead of a file.
-            this.TestProgram.vsag.initCalData((double)this.inputLossUpDown.Value, (double)this.outputLossUpDown.Value);
+            // values instead of a file. Before Init there is no vsag yet, and Init then reads them.
+            this.TestProgram.vsag?.initCalData((double)this.inputLossUpDown.Value, (double)this.outputLossUpDown.Value);
             calFileBox.Text = "";
         }
 
@@ -536,7 +541,7 @@ namespace PowerAmpDemoNS
         private void loadTestFreqsButton_Click(object sender, EventArgs e)
         {
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             testFreqFileBox.Text = openFileDialog1.FileName;
             try
             {
@@ -582,7 +587,7 @@ namespace PowerAmpDemoNS
         private void loadDcSetupButton_Click(object sender, EventArgs e)
         {
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             dcSetupFileBox.Text = openFileDialog1.FileName;
             try
             {
@@ -623,7 +628,7 @@ namespace PowerAmpDemoNS
         private void loadRffeButton_Click(object sender, EventArgs e)
         {
             openFileDialog1.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             rffeCommandFileBox.Text = openFileDialog1.FileName;
             try
             {
@@ -678,8 +683,7 @@ namespace PowerAmpDemoNS
         {
             openFileDialog1.Filter = "xml files (*.xml)|*.xml|All files (*.*)|*.*";
             openFileDialog1.InitialDirectory = Application.StartupPath;
-            openFileDialog1.ShowDialog();
-            testFreqFileBox.Text = openFileDialog1.FileName;
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             loadGuiState(openFileDialog1.FileName);
         }
 
@@ -760,7 +764,7 @@ namespace PowerAmpDemoNS
         {
             saveFileDialog1.Filter = "xml files (*.xml)|*.xml|All files (*.*)|*.*";
             saveFileDialog1.InitialDirectory = Application.StartupPath;
-            saveFileDialog1.ShowDialog();
+            if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
             FormSerialisation.FormSerialisor.Serialise(this, saveFileDialog1.FileName);
         }
 
@@ -859,7 +863,7 @@ namespace PowerAmpDemoNS
             if (this.dcOffBox.Checked) { TestProgram.dcSmu.openSmuOutputRelays(); }
             Cursor.Current = Cursors.Default;
             this.testStatusLabel.Text = "Running Selected Test " + iterationCount.ToString() + " Times Complete!";
-            this.LocalxApp.Enabled = true;
+            this.LocalxApp.Enabled = TestProgram.vsag.useM9300;
             this.localM9391.Enabled = true;
             this.runSelectedTestsButton.Enabled = true;
             Cursor.Current = Cursors.Default;
@@ -935,7 +939,7 @@ namespace PowerAmpDemoNS
             else
             {
                 runSelectedTestsButton.Enabled = true;
-                LocalxApp.Enabled = true;
+                LocalxApp.Enabled = TestProgram.vsag.useM9300;
                 TestProgram.vsag.stopVsgMonitor();
                 TestProgram.vsag.stopVsaMonitor();
             }
@@ -956,8 +960,9 @@ namespace PowerAmpDemoNS
             }
             else
             {
-                runSelectedTestsButton.Enabled = true;
-                LocalxApp.Enabled = true;
+                // Close is enabled exactly while the instruments exist.
+                runSelectedTestsButton.Enabled = closeButton.Enabled;
+                LocalxApp.Enabled = closeButton.Enabled && TestProgram.vsag.useM9300;
                 myTestplan_SFP.Dispose();
                 myTestplan_SFP = null;
             }

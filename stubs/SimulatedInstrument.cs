@@ -100,7 +100,7 @@ namespace SimBench
                     break;
                 case "SOURCE1:FUNCTION:ARBITRARY":
                     // The ARB plays only a waveform held in its volatile memory
-                    if (!blocks.ContainsKey(args.TrimEnd(',', ' ')))
+                    if (!blocks.ContainsKey(args))
                     {
                         errors.Enqueue("-224,\"Illegal parameter value\"");
                         return;

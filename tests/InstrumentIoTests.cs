@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Globalization;
+using System.Threading;
 using PowerAmpDemoNS;
 using SimBench;
 using Xunit;
@@ -130,6 +132,7 @@ namespace PowerAmpDemo.Tests
             Instrument instrument = Instrument.open("PXI19::15::0::INSTR");
 
             etArb.loadAwgWaveform(path, name, "LTE_5MHz", 2.75, 4, false, 0);
+            File.AppendAllText(path + name, "");
             short[] dac = (short[])instrument.blocks["LTE_5MHz"];
             Assert.Equal(new short[] { 8936, 20851, 32767, 2978 }, dac);
             Assert.Equal(1e6, etArb.etArbFiles.Last().sampleRate);
@@ -139,6 +142,7 @@ namespace PowerAmpDemo.Tests
             Assert.Equal(2, etArb.etArbFiles.Length);
 
             etArb.startAwgWaveformTriggered("LTE5.csv", 1.5, 2.0, 0);
+            Assert.Equal("LTE_5MHz", instrument.settings["SOURCE1:FUNCTION:ARBITRARY"]);
             Assert.Equal("1", instrument.settings["OUTP1"]);
             etArb.closeEtArb();
             Assert.Equal("0", instrument.settings["OUTP1"]);
@@ -146,6 +150,37 @@ namespace PowerAmpDemo.Tests
             etArb.clearAwgMemory();
             Assert.Empty(etArb.etArbFiles);
             Assert.Empty(instrument.blocks);
+        }
+
+        [Fact]
+        public void arbSelectsAGeneratedRampByItsName()
+        {
+            Arb etArb = arb("PXI19::16::0::INSTR");
+            etArb.generateDcRampArb("Ramp", -1, 1, 1e-6, 4e6);
+            etArb.startAwgWaveformTriggered("Ramp", 1, 0, 0);
+            Assert.Equal("Ramp", Instrument.open("PXI19::16::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
+        }
+
+        [Fact]
+        public void arbReadsAndSetsPointDecimalsUnderACommaLocale()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                string path = folder();
+                Arb etArb = arb("PXI19::17::0::INSTR");
+                Instrument instrument = Instrument.open("PXI19::17::0::INSTR");
+                etArb.loadAwgWaveform(path, writeFile(path, "LTE5.csv", "XDelta,1e-06\nUnit,V\nY,\n2.90\n3.10\n3.30\n2.80\n"), "LTE_5MHz", 2.75, 4, false, 0);
+                Assert.Equal(new short[] { 8936, 20851, 32767, 2978 }, (short[])instrument.blocks["LTE_5MHz"]);
+                etArb.startAwgWaveformTriggered("LTE5.csv", 1.5, 0.25, 0);
+                Assert.Equal("1.5", instrument.settings["SOUR1:VOLT"]);
+                Assert.Equal("0.25", instrument.settings["SOUR1:VOLT:OFFS"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -163,7 +163,7 @@ namespace PowerAmpDemo.Tests
                 Assert.Contains("IQ Delay = 211ns", program.dataLog.resultsString);
                 Assert.Contains("IQ Delay = 174ns", program.dataLog.resultsString);
                 Assert.Equal(10, log["ACPR1L"].Length);
-                Assert.Equal("LTE_20MH,", Instrument.open("PXI19::15::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("LTE_20MH", Instrument.open("PXI19::15::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
                 Assert.Equal(174e-9, Bench.basebandDelay, 12);
             }
             finally
@@ -189,7 +189,7 @@ namespace PowerAmpDemo.Tests
                 foreach (var lte in new[] { ("LTE 5 MHz", "LTE_5MHz", 2.13e-7), ("LTE 10 MHz", "LTE_10MH", 1.83e-7), ("LTE 20 MHz", "LTE_20MH", 1.72e-7) })
                 {
                     assertOnTarget(run(program, new[] { lte.Item1 }, new[] { "ACPR" }), 6);
-                    Assert.Equal(lte.Item2 + ",", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                    Assert.Equal(lte.Item2, awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
                     Assert.Equal(lte.Item3 + 5e-9, Bench.basebandDelay, 12);
                 }
                 Assert.Equal("0.7", awg.settings["SOUR1:VOLT"]);
@@ -199,7 +199,7 @@ namespace PowerAmpDemo.Tests
                 Log cw = run(program, new[] { "CW" }, new[] { "Compression" });
                 assertOnTarget(cw, 6);
                 Assert.Equal(16, cw["SS Gain"][0], 1);
-                Assert.Equal("Power_Ra,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("Power_Ra", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
                 Assert.Equal("0.6", awg.settings["SOUR1:VOLT"]);
             }
             finally
@@ -251,7 +251,7 @@ namespace PowerAmpDemo.Tests
                 Assert.Equal(8000, pulse.Length);
                 Assert.Equal(4120, pulse.Count(p => p == 1));
                 Assert.Equal(1, pulse[0]);
-                Assert.Equal("WLAN_N20,", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("WLAN_N20", awg.settings["SOURCE1:FUNCTION:ARBITRARY"]);
                 Assert.Equal("6", awg.settings["SOUR1:VOLT"]);
                 Assert.Equal("0", awg.settings["SOUR1:VOLT:OFFS"]);
             }

@@ -242,7 +242,7 @@ namespace PowerAmpDemo.Tests
                 Assert.Contains("ACPR1L", results);
                 for (int delay = 211; delay <= 215; delay++) Assert.Contains("IQ Delay = " + delay + "ns", results);
                 Assert.Equal(1.9e9, Bench.carrier);
-                Assert.Equal("LTE_5MHz,", Instrument.open("PXI19::15::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
+                Assert.Equal("LTE_5MHz", Instrument.open("PXI19::15::0::INSTR").settings["SOURCE1:FUNCTION:ARBITRARY"]);
                 Assert.Equal(215e-9, Bench.basebandDelay, 12);
                 interactive.Checked = false;
                 Assert.True(window.IsDisposed);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Globalization;
 using Ivi.Visa.Interop;
 using System.Runtime.InteropServices;
 
@@ -167,6 +168,7 @@ namespace PowerAmpDemoNS
                     FileStream csvFile = new FileStream(filePath + fileName, FileMode.Open, FileAccess.Read);
                     TextReader tr = new StreamReader(csvFile);
                     string csvString = tr.ReadToEnd();
+                    tr.Close();
                     // Lines are split on LF only, so any trailing CR stays on each line; the comma
                     // splitter below also strips CR and tab.
                     string[] lines = csvString.Split(new char[]{(char)0x0a});
@@ -189,7 +191,7 @@ namespace PowerAmpDemoNS
                             string[] splitString = csvString.Split(commaSplitter);
                             // If no XDELTA line is present, pointsPerSecond stays 0, and the
                             // short-waveform resize below then gives an empty array.
-                            pointsPerSecond = Math.Round(1f / Convert.ToDouble(splitString[1]));
+                            pointsPerSecond = Math.Round(1f / Convert.ToDouble(splitString[1], CultureInfo.InvariantCulture));
                         }
                         else if (csvString.Contains("UNIT") || csvString.Contains("Y,"))   // Skip header lines
                         {
@@ -200,7 +202,7 @@ namespace PowerAmpDemoNS
                             // Only the first column is kept. A line that does not parse as a
                             // number throws FormatException, and so does an empty line, such as
                             // one left by a trailing newline.
-                            csvData[i] = Convert.ToSingle(splitString[0]);
+                            csvData[i] = Convert.ToSingle(splitString[0], CultureInfo.InvariantCulture);
                             i++;
                         }
                         fileIndex++;
@@ -302,17 +304,18 @@ namespace PowerAmpDemoNS
                 // same object as last time. Amplitude and offset are still applied on every call.
                 if (etArb != lastArb)
                 {
-                    if (fileName.Contains(".csv"))
+                    // CSV and generated waveforms are held in volatile memory under their refName
+                    if (!etArb.fileName.Contains(".BARB"))
                     {
                         string arbName = etArb.refName.Replace(" ", "_");
-                        cmdString = string.Format("SOURce1:FUNCtion:ARBitrary {0}, ", 
+                        cmdString = string.Format("SOURce1:FUNCtion:ARBitrary {0}", 
                             arbName.Substring(0, Math.Min(8, arbName.Length)));
                         arbIo.WriteString(cmdString, true);
                         cmdString = string.Format("SOURCE1:FUNCtion:ARB:SRATe {0}", 
                             etArb.sampleRate);
                         arbIo.WriteString(cmdString, true);
                     }
-                    else if (fileName.Contains(".BARB"))
+                    else
                     {
                         // INT:\\ loads volatile memory
                         arbIo.WriteString("SOUR1:FUNC:ARB \"INT:\\" + etArb.refName + "\"\n", true);
@@ -335,9 +338,9 @@ namespace PowerAmpDemoNS
                         arbIo.WriteString("OUTP2 1\n", true);
                     }
                 }
-                cmdString = String.Format("SOUR1:VOLT {0}\n", gain);
+                cmdString = String.Format(CultureInfo.InvariantCulture, "SOUR1:VOLT {0}\n", gain);
                 arbIo.WriteString(cmdString, true);
-                cmdString = String.Format("SOUR1:VOLT:OFFS {0}\n", offset); 
+                cmdString = String.Format(CultureInfo.InvariantCulture, "SOUR1:VOLT:OFFS {0}\n", offset); 
                 arbIo.WriteString(cmdString, true);
                 // Abort re-arms the burst, so the new level takes effect on the next external
                 // trigger.
@@ -431,8 +434,7 @@ namespace PowerAmpDemoNS
         {
             if (!useEtArb) return;
             // High from leadTime before the generator's burst until lagTime after it, once per
-            // period of the generator's pulse sequence. The ".csv" name lets
-            // startAwgWaveformTriggered select it.
+            // period of the generator's pulse sequence.
             string pulseName = refName + ".csv";
             generateDcPulseArb(pulseName, leadTime + pulseBurstLength + lagTime, pulseBurstLength / dutyCycle, 4e6);
             // The points are 0 and 1, so with no offset an amplitude of twice pulseVoltage puts

@@ -93,11 +93,48 @@ namespace PowerAmpDemo.Tests
         }
 
         [Fact]
+        public void dcSmuSetsAndReadsPointDecimalsUnderACommaLocale()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                DataLog log = new DataLog(1, 6, 10);
+                DcSmu smu = dcSmu("GPIB0::7::INSTR", "Channels,1\nSetup Data\nTRUE,3.4,1.0,TRUE\n", log);
+                smu.initDcSmus();
+                smu.setupSmus();
+                Assert.Equal("3.4,(@1)", Instrument.open("GPIB0::7::INSTR").settings["VOLT"]);
+                smu.closeSmuOutputRelays();
+                smu.measCurrent();
+                Assert.Equal(3.4 / Instrument.loadOhms, log.measCurr[0, 0], 9);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void setupFilesWithoutTheirCountLineAreRejected()
         {
             string path = folder();
-            Assert.ThrowsAny<Exception>(() => new DcSmu(new DataLog(1, 6, 10)).readDcSetupData(path, writeFile(path, "dc.csv", "Setup Data\nTRUE,3.4,1.0,TRUE\n")));
-            Assert.ThrowsAny<Exception>(() => new Dio().readRffeCommandData(path, writeFile(path, "rffe.csv", "Command Data\n15,28,56,TRUE\n")));
+            Assert.Contains("CHANNELS", Assert.Throws<Exception>(() => new DcSmu(new DataLog(1, 6, 10)).readDcSetupData(path, writeFile(path, "dc.csv", "Setup Data\nTRUE,3.4,1.0,TRUE\n"))).Message);
+            Assert.Contains("COMMANDS", Assert.Throws<Exception>(() => new Dio().readRffeCommandData(path, writeFile(path, "rffe.csv", "Command Data\n15,28,56,TRUE\n"))).Message);
+        }
+
+        [Fact]
+        public void setupFilesWithABadRowCanBeCorrectedAndReadAgain()
+        {
+            string path = folder();
+            DcSmu smu = new DcSmu(new DataLog(1, 6, 10));
+            Assert.ThrowsAny<Exception>(() => smu.readDcSetupData(path, writeFile(path, "dc.csv", "Channels,1\nSetup Data\n1,3.4,1.0,1\n")));
+            smu.readDcSetupData(path, writeFile(path, "dc.csv", "Channels,1\nSetup Data\nTRUE,3.4,1.0,TRUE\n"));
+            Assert.Equal(new[] { 3.4 }, smu.dcVoltage);
+
+            Dio dio = new Dio();
+            Assert.ThrowsAny<Exception>(() => dio.readRffeCommandData(path, writeFile(path, "rffe.csv", "Commands,1\nCommand Data\n15,28,56,1\n")));
+            dio.readRffeCommandData(path, writeFile(path, "rffe.csv", "Commands,1\nCommand Data\n15,28,56,TRUE\n"));
+            Assert.Equal(new[] { 56 }, dio.rffeData);
         }
 
         [Fact]

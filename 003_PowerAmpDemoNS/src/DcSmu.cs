@@ -1,6 +1,7 @@
 using Ivi.Visa.Interop;
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 
 namespace PowerAmpDemoNS
@@ -82,59 +83,65 @@ namespace PowerAmpDemoNS
             String[] strData;
             int ii;
 
-            // Skips lines until one whose first field contains CHANNELS; its second field sets the
-            // array sizes. ReadLine returns null at end of file, so a file without that line
-            // throws on ToUpper.
-            while (numChan == 0)
+            try
             {
-                strLine = tr.ReadLine();
-                strLine = strLine.ToUpper();
-                strData = strLine.Split(',');
-                if (strData[0].Contains("CHANNELS"))
-                    numChan = Convert.ToInt32(strData[1]);
-            }
-
-            dcVoltage = new double[numChan];
-            dcCurrLim = new double[numChan];
-            enableDcChan = new Boolean[numChan];
-            doCurrMeas = new Boolean[numChan];
-
-
-            while (doneReadChan == false)
-            {
-                strLine = tr.ReadLine();
-                strLine = strLine.ToUpper();
-                // Setup rows are read only after a SETUP DATA line; lines before it are ignored.
-                if (strLine.Contains("SETUP DATA"))
+                // Skips lines until one whose first field contains CHANNELS; its second field sets the
+                // array sizes. A file without that line, or with a count of zero, is refused at end
+                // of file.
+                while (numChan == 0)
                 {
-                    // ii advances only on a parsed row, so skipped lines do not use up a channel
-                    // slot. Exactly numChan data rows must follow, each as enable,voltage,current
-                    // limit,measure.
-                    for (ii = 0; ii < numChan; )
-                    {
-                        strLine = tr.ReadLine();
-                        strLine = strLine.ToUpper();
-                        // Filter out comment lines. 
-                        if ((strLine.Contains("ENABLE")) || (strLine.Contains("//")))
-                            continue;
-
-                        strData = strLine.Split(',');
-
-                        // Convert.ToBoolean accepts only TRUE or FALSE text (case-insensitive), so
-                        // 1 or 0 in the enable and measure columns throws.
-                        enableDcChan[ii] = Convert.ToBoolean(strData[0]);
-                        dcVoltage[ii] = Convert.ToDouble(strData[1]);
-                        dcCurrLim[ii] = Convert.ToDouble(strData[2]);
-                        doCurrMeas[ii] = Convert.ToBoolean(strData[3]);
-                        ii++;
-                    }
-                    doneReadChan = true;
+                    strLine = tr.ReadLine();
+                    if (strLine == null) throw new Exception("No CHANNELS count above zero in DC setup file:\n" + fileName);
+                    strLine = strLine.ToUpper();
+                    strData = strLine.Split(',');
+                    if (strData[0].Contains("CHANNELS"))
+                        numChan = Convert.ToInt32(strData[1]);
                 }
 
-            }
+                dcVoltage = new double[numChan];
+                dcCurrLim = new double[numChan];
+                enableDcChan = new Boolean[numChan];
+                doCurrMeas = new Boolean[numChan];
 
-            tr.Close();
-            fs1.Close();
+
+                while (doneReadChan == false)
+                {
+                    strLine = tr.ReadLine();
+                    strLine = strLine.ToUpper();
+                    // Setup rows are read only after a SETUP DATA line; lines before it are ignored.
+                    if (strLine.Contains("SETUP DATA"))
+                    {
+                        // ii advances only on a parsed row, so skipped lines do not use up a channel
+                        // slot. Exactly numChan data rows must follow, each as enable,voltage,current
+                        // limit,measure.
+                        for (ii = 0; ii < numChan; )
+                        {
+                            strLine = tr.ReadLine();
+                            strLine = strLine.ToUpper();
+                            // Filter out comment lines. 
+                            if ((strLine.Contains("ENABLE")) || (strLine.Contains("//")))
+                                continue;
+
+                            strData = strLine.Split(',');
+
+                            // Convert.ToBoolean accepts only TRUE or FALSE text (case-insensitive), so
+                            // 1 or 0 in the enable and measure columns throws.
+                            enableDcChan[ii] = Convert.ToBoolean(strData[0]);
+                            dcVoltage[ii] = Convert.ToDouble(strData[1], CultureInfo.InvariantCulture);
+                            dcCurrLim[ii] = Convert.ToDouble(strData[2], CultureInfo.InvariantCulture);
+                            doCurrMeas[ii] = Convert.ToBoolean(strData[3]);
+                            ii++;
+                        }
+                        doneReadChan = true;
+                    }
+
+                }
+            }
+            finally
+            {
+                tr.Close();
+                fs1.Close();
+            }
         }
 
 
@@ -162,10 +169,10 @@ namespace PowerAmpDemoNS
                     {
                         // Channel numbers on the instrument are 1-based, so array index ii is sent
                         // as ii + 1.
-                        qStr = String.Format("VOLT {0},(@{1})", dcVoltage[ii], ii + 1);
+                        qStr = String.Format(CultureInfo.InvariantCulture, "VOLT {0},(@{1})", dcVoltage[ii], ii + 1);
                         n6700Io.WriteString(qStr, true);
 
-                        qStr = String.Format("CURR:LIM {0},(@{1})", dcCurrLim[ii], ii + 1);
+                        qStr = String.Format(CultureInfo.InvariantCulture, "CURR:LIM {0},(@{1})", dcCurrLim[ii], ii + 1);
                         n6700Io.WriteString(qStr, true);
 
                         // Overcurrent protection is turned off so a channel reaching its current
@@ -180,7 +187,7 @@ namespace PowerAmpDemoNS
                             qStr = String.Format("SENS:SWE:POIN {1},(@{0})", ii + 1, "MIN");
                             n6700Io.WriteString(qStr, true);
 
-                            qStr = String.Format("SENS:SWE:TINT {1},(@{0})", ii + 1, 0.0010);
+                            qStr = String.Format(CultureInfo.InvariantCulture, "SENS:SWE:TINT {1},(@{0})", ii + 1, 0.0010);
                             n6700Io.WriteString(qStr, true);
 
                             qStr = String.Format("SENS:FUNC:CURR ON,(@{0})", ii + 1);
@@ -331,7 +338,7 @@ namespace PowerAmpDemoNS
                         // in ascending channel order from doCurrMeas, so walking doCurrMeas the
                         // same way maps response idx to channel ii. Changing doCurrMeas after
                         // setupSmus breaks this mapping.
-                        dataLog.measCurr[dataLog.testIndex, ii] = Convert.ToDouble(currResponse[idx]);
+                        dataLog.measCurr[dataLog.testIndex, ii] = Convert.ToDouble(currResponse[idx], CultureInfo.InvariantCulture);
                         idx++;
                     }
                 }

@@ -123,55 +123,59 @@ namespace PowerAmpDemoNS
             string str;
             string[] words;
 
-            while (lineNo == 0) {
-                str = tr.ReadLine();
-                str = str.ToUpper();
+            try {
+                while (lineNo == 0) {
+                    str = tr.ReadLine();
+                    if (str == null) throw new Exception("No COMMANDS count above zero in RFFE command file:\n" + fileName);
+                    str = str.ToUpper();
 
-                words = str.Split(',');
-                if (words[0].Contains("COMMANDS"))
-                    lineNo = Convert.ToInt32(words[1]);
-            }
+                    words = str.Split(',');
+                    if (words[0].Contains("COMMANDS"))
+                        lineNo = Convert.ToInt32(words[1]);
+                }
 
-            rffeAddress = new int[lineNo];
-            rffeRegister = new int[lineNo];
-            rffeData = new int[lineNo];
-            rffeReadback = new bool[lineNo];
-            rffeReadData = new int[lineNo];
-            Array.Clear(rffeReadData, 0, rffeReadData.Length);
+                rffeAddress = new int[lineNo];
+                rffeRegister = new int[lineNo];
+                rffeData = new int[lineNo];
+                rffeReadback = new bool[lineNo];
+                rffeReadData = new int[lineNo];
+                Array.Clear(rffeReadData, 0, rffeReadData.Length);
 
-            bool bDone = false;
+                bool bDone = false;
 
-            while (!bDone) {
-                str = tr.ReadLine();
-                str = str.ToUpper();
+                while (!bDone) {
+                    str = tr.ReadLine();
+                    str = str.ToUpper();
 
-                if (str.Contains("COMMAND DATA")) {
-                    int ii = 0;                    
-                    // A header or // line is skipped without advancing ii, so exactly lineNo data
-                    // rows are stored however many such lines sit between them.
-                    while (ii < lineNo) {
-                        str = tr.ReadLine();
-                        str = str.ToUpper();
+                    if (str.Contains("COMMAND DATA")) {
+                        int ii = 0;                    
+                        // A header or // line is skipped without advancing ii, so exactly lineNo data
+                        // rows are stored however many such lines sit between them.
+                        while (ii < lineNo) {
+                            str = tr.ReadLine();
+                            str = str.ToUpper();
 
-                        if (str.Contains("ADDRESS") || str.Contains("//")) {
-                            continue;
-                        } else {
-                            words = str.Split(',');
-                            rffeAddress[ii] = Convert.ToInt32(words[0]);
-                            rffeRegister[ii] = Convert.ToInt32(words[1]);
-                            rffeData[ii] = Convert.ToInt32(words[2]);                            
-                            // Convert.ToBoolean accepts only TRUE or FALSE text here, ignoring
-                            // case.
-                            rffeReadback[ii] = Convert.ToBoolean(words[3]);
+                            if (str.Contains("ADDRESS") || str.Contains("//")) {
+                                continue;
+                            } else {
+                                words = str.Split(',');
+                                rffeAddress[ii] = Convert.ToInt32(words[0]);
+                                rffeRegister[ii] = Convert.ToInt32(words[1]);
+                                rffeData[ii] = Convert.ToInt32(words[2]);                            
+                                // Convert.ToBoolean accepts only TRUE or FALSE text here, ignoring
+                                // case.
+                                rffeReadback[ii] = Convert.ToBoolean(words[3]);
+                            }
+                            ii++;
                         }
-                        ii++;
+                        bDone = true;
                     }
-                    bDone = true;
                 }
             }
-
-            tr.Close();
-            fs.Close();
+            finally {
+                tr.Close();
+                fs.Close();
+            }
         }
         #endregion
     }

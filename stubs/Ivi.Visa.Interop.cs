@@ -12,6 +12,7 @@ namespace Ivi.Visa.Interop
 
     public interface IVisaSession
     {
+        void Close();
     }
 
     public interface IResourceManager
@@ -27,7 +28,9 @@ namespace Ivi.Visa.Interop
     {
         public IVisaSession Open(string ResourceName, AccessMode mode = AccessMode.NO_LOCK, int openTimeout = 2000, string OptionString = "")
         {
-            return new InstrumentSession(Instrument.open(ResourceName));
+            Instrument instrument = Instrument.open(ResourceName);
+            instrument.sessions++;
+            return new InstrumentSession(instrument);
         }
     }
 
@@ -77,5 +80,10 @@ namespace Ivi.Visa.Interop
         }
 
         public int Timeout { get; set; }
+
+        public void Close()
+        {
+            instrument.sessions--;
+        }
     }
 }

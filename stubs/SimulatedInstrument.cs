@@ -18,6 +18,8 @@ namespace SimBench
         public readonly Dictionary<string, string> settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         // Volatile waveform memory: blocks sent with WriteIEEEBlock, by waveform name
         public readonly Dictionary<string, object> blocks = new Dictionary<string, object>();
+        // VISA sessions open on this resource
+        public int sessions;
 
         private readonly Dictionary<int, double> channelVolts = new Dictionary<int, double>();
         private readonly Dictionary<int, bool> channelOn = new Dictionary<int, bool>();

@@ -65,6 +65,9 @@ namespace PowerAmpDemo.Tests
             DataLog log = new DataLog(2, 6, 10);
             DcSmu smu = dcSmu("GPIB0::5::INSTR", "Channels,3\nSetup Data\nEnable,Voltage,Current Limit,Measure\n// PA\nTRUE,3.4,1.0,TRUE\nTRUE,1.8,0.1,FALSE\nTRUE,5,0.5,TRUE\n", log);
             Assert.Equal(new[] { 3.4, 1.8, 5 }, smu.dcVoltage);
+            Instrument supply = Instrument.open("GPIB0::5::INSTR");
+            int sessions = supply.sessions;
+            smu.initDcSmus();
             smu.initDcSmus();
             smu.setupSmus();
             Assert.Equal("1,3", smu.n6700MeasList);
@@ -80,6 +83,7 @@ namespace PowerAmpDemo.Tests
             smu.measCurrent();
             Assert.Equal(0, log.measCurr[1, 0]);
             smu.closeDcSmus();
+            Assert.Equal(sessions, supply.sessions);
         }
 
         [Fact]

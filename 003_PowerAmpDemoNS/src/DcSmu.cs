@@ -42,8 +42,10 @@ namespace PowerAmpDemoNS
             {
                 if (oRm == null)
                     oRm = new ResourceManager();
-                // A new session is opened on each call, while the resource manager is created only
-                // once and reused.
+                // A new session is opened on each call, after any earlier one is closed, while the
+                // resource manager is created only once and reused.
+                if (n6700Io != null)
+                    n6700Io.IO.Close();
                 n6700Io = new FormattedIO488();
                 n6700Io.IO = (IMessage)oRm.Open(dcResource);
                 n6700Io.IO.Timeout = 10000;
@@ -285,7 +287,7 @@ namespace PowerAmpDemoNS
             if (useAm4xx) { }
             else if (useN6700)
             {
-                // Shutdown only turns outputs off; the session is left open.
+                // Shutdown turns outputs off, then closes the session.
                 openSmuOutputRelays();
 
                 n6700Io.WriteString("SYSTEM:ERROR?\n", true);
@@ -293,6 +295,8 @@ namespace PowerAmpDemoNS
 
                 if (!qStr.ToUpper().Contains("NO ERROR"))
                     throw new Exception("N6700 Error:\n" + qStr);
+                n6700Io.IO.Close();
+                n6700Io = null;
             }
         }
 

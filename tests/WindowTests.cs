@@ -370,7 +370,6 @@ namespace PowerAmpDemo.Tests
                 init(gui, "M9393A");
                 Assert.Contains("N6700 Error", op.messages.Last());
                 Assert.False(run.Enabled || find<Button>(gui, "closeButton").Enabled);
-                find<CheckBox>(gui, "dcSmuBox").Checked = false;
                 init(gui, "M9393A");
                 Assert.True(run.Enabled && localXApp.Enabled);
 

@@ -220,7 +220,8 @@ namespace PowerAmpDemoNS
             String qStr;
             int numChan, ii;
 
-            if (useDc == false)
+            // Without a setup file no channel was switched on, so there is none to switch off.
+            if (useDc == false || dcVoltage == null)
                 return;
 
             if (useAm4xx) { }
@@ -281,7 +282,8 @@ namespace PowerAmpDemoNS
         {
             String qStr;
 
-            if (useDc == false)
+            // Closing the window after Close finds the session already closed.
+            if (useDc == false || n6700Io == null)
                 return;
 
             if (useAm4xx) { }

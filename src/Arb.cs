@@ -275,9 +275,9 @@ namespace PowerAmpDemoNS
         /// <summary>
         /// Selects a loaded waveform on the ARB and sets its amplitude and offset
         /// </summary>
-        /// <param name="gain">Volts</param>
+        /// <param name="amplitude">Volts</param>
         /// <param name="offset">Volts</param>
-        public void startAwgWaveformTriggered(string fileName, double gain, double offset, double triggerDelay, bool diff=false)
+        public void startAwgWaveformTriggered(string fileName, double amplitude, double offset, double triggerDelay, bool diff=false)
         {
             // Retrieve arb def from filename
             if (!useEtArb) return;
@@ -338,7 +338,7 @@ namespace PowerAmpDemoNS
                         arbIo.WriteString("OUTP2 1\n", true);
                     }
                 }
-                cmdString = String.Format(CultureInfo.InvariantCulture, "SOUR1:VOLT {0}\n", gain);
+                cmdString = String.Format(CultureInfo.InvariantCulture, "SOUR1:VOLT {0}\n", amplitude);
                 arbIo.WriteString(cmdString, true);
                 cmdString = String.Format(CultureInfo.InvariantCulture, "SOUR1:VOLT:OFFS {0}\n", offset); 
                 arbIo.WriteString(cmdString, true);

@@ -42,7 +42,7 @@ namespace PowerAmpDemoNS
 		public int[] servoCount;
 
 		public string[] testName;
-		public bool[] testExectuted;
+		public bool[] testExecuted;
 		public double[] evm;
 		public double[] symClkErr;
 		public double[] dcLeakage;
@@ -68,7 +68,7 @@ namespace PowerAmpDemoNS
 			measAcprOverload = new bool[numTests, maxAcprMeas];
 			servoCount = new int[numTests];
 			testName = new string[numTests];
-			testExectuted = new bool[numTests];
+			testExecuted = new bool[numTests];
 			measCurr = new double[numTests, numCurrMeas];
 			measQCurr = new double[numTests, numCurrMeas];
 			pae = new double[numTests];
@@ -253,23 +253,23 @@ namespace PowerAmpDemoNS
 					// Rows 1-3 hold the three header lines and rows 4-8 hold the five footers, so
 					// data rows start at row 9 (4 + 5). With dutCount = 10 the formulas span rows
 					// 9 to 19.
-					int firstFooterCell = 4 + footers.Length, lastFooterCell = firstFooterCell + dutCount;
+					int firstDataRow = 4 + footers.Length, lastDataRow = firstDataRow + dutCount;
 					foreach (string footer in footers)
 					{
 						headerString.Append(footer + ",");
 
 						// Column 0 holds the row label ("Step" or the footer name). The loop stops
 						// one short of headerLength, so the last header element gets no formula.
-						for (int footerCellCount = 1; footerCellCount < headerLength - 1; footerCellCount++)
+						for (int colIndex = 1; colIndex < headerLength - 1; colIndex++)
 						{
 							// Empty header cells come from the ",," gap after each "Time" column,
 							// and they stay blank in every footer row.
-							if (headers[footerCellCount] == "")
+							if (headers[colIndex] == "")
 								headerString.Append(",");
 							else if (footer != "RANGE")
-								headerString.Append("=" + footer + "(" + cellLabels[footerCellCount] + firstFooterCell + ":" + cellLabels[footerCellCount] + lastFooterCell + "),");
+								headerString.Append("=" + footer + "(" + cellLabels[colIndex] + firstDataRow + ":" + cellLabels[colIndex] + lastDataRow + "),");
 							else
-								headerString.Append("=" + cellLabels[footerCellCount] + "4-" + cellLabels[footerCellCount] + "5,");
+								headerString.Append("=" + cellLabels[colIndex] + "4-" + cellLabels[colIndex] + "5,");
 						}
 						headerString.Append(System.Environment.NewLine);
 						logLine(headerString.ToString());

@@ -359,7 +359,7 @@ namespace PowerAmpDemoNS
                 // One extra slot past the idx current entries holds the elapsed time; with two
                 // measured channels the arrays have length 3 and index 2 is "Curr Time".
                 String[] dataNames = new String[idx + 1];
-                String[] dateUnits = new String[idx + 1];
+                String[] dataUnits = new String[idx + 1];
                 String[] dataFormat = new String[idx + 1];
                 double[] data = new double[idx + 1];
 
@@ -370,7 +370,7 @@ namespace PowerAmpDemoNS
                     if (doCurrMeas[ii] == true)
                     {
                         dataNames[ind] = "DC Chan " + (ii + 1).ToString();
-                        dateUnits[ind] = "mAmps";
+                        dataUnits[ind] = "mAmps";
                         dataFormat[ind] = "0.0000";
                         // Amps from the instrument are logged in milliamps.
                         data[ind] = dataLog.measCurr[dataLog.testIndex, ii] * 1000;
@@ -379,11 +379,11 @@ namespace PowerAmpDemoNS
                 }
 
                 dataNames[dataNames.Length - 1] = "Curr Time";
-                dateUnits[dataNames.Length - 1] = "ms";
+                dataUnits[dataNames.Length - 1] = "ms";
                 dataFormat[dataNames.Length - 1] = "0";
                 data[dataNames.Length - 1] = sw1.ElapsedMilliseconds;
 
-                dataLog.logDataItems(dataNames, dateUnits, dataFormat, data);
+                dataLog.logDataItems(dataNames, dataUnits, dataFormat, data);
 
             } // end else if usedN6700
         }

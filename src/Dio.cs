@@ -109,7 +109,7 @@ namespace PowerAmpDemoNS
         }
 
         public void readRffeCommandData(string filePath, string fileName) {
-            int lineNo = 0;
+            int numCommands = 0;
             if (rffeAddress != null) rffeAddress = null;
             if (rffeRegister != null) rffeRegister = null;
             if (rffeData != null) rffeData = null;
@@ -124,21 +124,21 @@ namespace PowerAmpDemoNS
             string[] words;
 
             try {
-                while (lineNo == 0) {
+                while (numCommands == 0) {
                     str = tr.ReadLine();
                     if (str == null) throw new Exception("No COMMANDS count above zero in RFFE command file:\n" + fileName);
                     str = str.ToUpper();
 
                     words = str.Split(',');
                     if (words[0].Contains("COMMANDS"))
-                        lineNo = Convert.ToInt32(words[1]);
+                        numCommands = Convert.ToInt32(words[1]);
                 }
 
-                rffeAddress = new int[lineNo];
-                rffeRegister = new int[lineNo];
-                rffeData = new int[lineNo];
-                rffeReadback = new bool[lineNo];
-                rffeReadData = new int[lineNo];
+                rffeAddress = new int[numCommands];
+                rffeRegister = new int[numCommands];
+                rffeData = new int[numCommands];
+                rffeReadback = new bool[numCommands];
+                rffeReadData = new int[numCommands];
                 Array.Clear(rffeReadData, 0, rffeReadData.Length);
 
                 bool bDone = false;
@@ -149,9 +149,9 @@ namespace PowerAmpDemoNS
 
                     if (str.Contains("COMMAND DATA")) {
                         int ii = 0;                    
-                        // A header or // line is skipped without advancing ii, so exactly lineNo data
+                        // A header or // line is skipped without advancing ii, so exactly numCommands data
                         // rows are stored however many such lines sit between them.
-                        while (ii < lineNo) {
+                        while (ii < numCommands) {
                             str = tr.ReadLine();
                             str = str.ToUpper();
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using System.Runtime;
 using System.Drawing;
 using System.IO;
 using Ivi.ConfigServer.Interop;
@@ -252,23 +251,23 @@ namespace PowerAmpDemoNS
             configStore.Deserialize(configStore.MasterLocation);
             // This only records whether any alias was added. If none was, the form still opens
             // with an empty VSA list.
-            bool foundSends = false;
+            bool foundVsaAlias = false;
             foreach (IviDriverSession aSession in configStore.DriverSessions)
             {
                 // Only sessions whose module is AgM9393 or AgM9391 are offered, compared without
                 // regard to case. Sessions for any other driver are skipped.
                 if (aSession.SoftwareModuleName.Equals("AgM9393", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    foundSends = true;
+                    foundVsaAlias = true;
                     this.vsaResourceCBox.Items.Add(aSession.Name);
                 }
                 else if (aSession.SoftwareModuleName.Equals("AgM9391", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    foundSends = true;
+                    foundVsaAlias = true;
                     this.vsaResourceCBox.Items.Add(aSession.Name);
                 }
             }
-            if (!foundSends)
+            if (!foundVsaAlias)
             {
                 MessageBox.Show("No VSA IVI Configuration Store Alias found for M9391A or M9393A\nUse VSA SFPs to create Saved Connection");
             }
@@ -291,13 +290,13 @@ namespace PowerAmpDemoNS
             {
                 IviConfigStore configStore = new IviConfigStore();
                 configStore.Deserialize(configStore.MasterLocation);
-                bool foundSends = false;
+                bool foundVsaAlias = false;
                 foreach (IviDriverSession aSession in configStore.DriverSessions)
                 {
                     if (aSession.SoftwareModuleName.Equals("AgM9393", StringComparison.CurrentCultureIgnoreCase)
                           && aSession.Name.Equals(vsaResource, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        foundSends = true;
+                        foundVsaAlias = true;
                         // break stops at the first session that matches. If two sessions share the
                         // alias, the first one in store order wins.
                         this.TestProgram.createVsag("M9393A");
@@ -306,17 +305,16 @@ namespace PowerAmpDemoNS
                     else if (aSession.SoftwareModuleName.Equals("AgM9391", StringComparison.CurrentCultureIgnoreCase)
                           && aSession.Name.Equals(vsaResource, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        foundSends = true;
+                        foundVsaAlias = true;
                         this.TestProgram.createVsag("M9391A");
                         break;
                     }
                 }
                 // Throwing here sends the message to the catch below, which returns before any
                 // instrument is set up.
-                if (!foundSends)
+                if (!foundVsaAlias)
                 {
-                    Exception vsaResourceException = new Exception("VSA Resource must be IVI Configuration Store Alias for M9391A or M9393A\nUse VSA SFPs to create Saved Connection");
-                    throw (vsaResourceException);
+                    throw new Exception("VSA Resource must be IVI Configuration Store Alias for M9391A or M9393A\nUse VSA SFPs to create Saved Connection");
                 }
             }
             catch (Exception err)
@@ -417,7 +415,7 @@ namespace PowerAmpDemoNS
         /// written to lastState.xml. If closeInstruments throws, the save is skipped and the file
         /// keeps its earlier contents.
         /// </summary>
-        private void DorleLia_FormClosing(Object sender, FormClosingEventArgs e)
+        private void PowerAmpDemoGUI_FormClosing(Object sender, FormClosingEventArgs e)
         {
             try
             {
@@ -642,7 +640,7 @@ namespace PowerAmpDemoNS
             fillRffeDisplay();
         }
 
-        private void fillRffeDisplay(bool showReadDAta = false)
+        private void fillRffeDisplay(bool showReadData = false)
         {
             // rffeAddress is null until a command file has been read. In that case the grid is
             // left as it was.
@@ -667,7 +665,7 @@ namespace PowerAmpDemoNS
                     row[3] = "Yes";
                     // Read data exists only after sendRffeCommands. The run path passes true after
                     // sending. Plain file loads show "---" instead.
-                    if (showReadDAta)
+                    if (showReadData)
                         row[4] = TestProgram.dio.rffeReadData[commandIndex].ToString();
                 }
                 rffeGridView.Rows.Add(row);
@@ -808,7 +806,6 @@ namespace PowerAmpDemoNS
             this.resultsBox.Text = "";
             TestProgram.dataLog.resultsString = "";
             timesToRun = (int)repeatCount.Value;
-            GCLatencyMode oldMode = GCSettings.LatencyMode;
             int iterationCount = 0;
             // Selections are taken once here, so changes made while the loop runs do not affect
             // this run.
@@ -3585,7 +3582,7 @@ namespace PowerAmpDemoNS
             this.Name = "PowerAmpDemoGUI";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Agilent PXI PA Demo Program";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DorleLia_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PowerAmpDemoGUI_FormClosing);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.repeatCount)).EndInit();

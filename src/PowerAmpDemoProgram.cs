@@ -587,12 +587,12 @@ namespace PowerAmpDemoNS
             }
             string arbname = cwArb;
             vsag.setupParameters("CW");            
-            double startPower = 0.0;
-            double pwrMargin = 0;
-            // startPower, pwrMargin and calPwrOffset are in the same units runPowerCal expects.
+            double calPowerLevel = 0.0;
+            double nominalInLoss = 0;
+            // calPowerLevel, nominalInLoss and nominalOutLoss are in the same units runPowerCal expects.
             // The calibration is run with the CW setup.
-            double calPwrOffset = 10;
-            vsag.runPowerCal(pmResource, arbname, calFreqs, startPower, filePath, true, pwrMargin, calPwrOffset);
+            double nominalOutLoss = 10;
+            vsag.runPowerCal(pmResource, arbname, calFreqs, calPowerLevel, filePath, true, nominalInLoss, nominalOutLoss);
         }
 
         public void initTestFreqs()
@@ -748,7 +748,7 @@ namespace PowerAmpDemoNS
             string arbname = "";
             string arbname_et = "";
             string resultName = "";
-            int fileNumber = 0;
+            int bandwidthIndex = 0;
             switch (standard)
             {
                 case "B5M":
@@ -766,7 +766,7 @@ namespace PowerAmpDemoNS
                     resultName = "LTE FDD 10 MHz Test";
                     vsag.setupParameters("LTE_FDD_10MHZ");
                     dataLog.tstName = "LTE 10";
-                    fileNumber = 1;
+                    bandwidthIndex = 1;
                     break;
                 case "B20M":
                     arbname = lte20MhzArb;
@@ -775,7 +775,7 @@ namespace PowerAmpDemoNS
                     resultName = "LTE FDD 20 MHz Test";
                     vsag.setupParameters("LTE_FDD_20MHZ");
                     dataLog.tstName = "LTE 20";
-                    fileNumber = 2;
+                    bandwidthIndex = 2;
                     break;
             }
             dataLog.addResultsHeader(resultName);
@@ -814,10 +814,10 @@ namespace PowerAmpDemoNS
                 // LTE EVM setup is done once per bandwidth (index 0, 1 or 2 for B5M, B10M, B20M).
                 // Later runs only reselect the LTE app and bandwidth. setLteSetupDirty forces a
                 // full setup again.
-                if (!lteEvmSetup[fileNumber])
+                if (!lteEvmSetup[bandwidthIndex])
                 {
                     vsag.configLteEvmMeas("ULIN", standard, cellFreqs[0], targetPout);
-                    lteEvmSetup[fileNumber] = true;
+                    lteEvmSetup[bandwidthIndex] = true;
 
                 }
                 else
@@ -907,7 +907,7 @@ namespace PowerAmpDemoNS
             //Load the waveform and setup the vsag
             string arbname = "";
             string resultName = "";
-            int fileNumber = 0;
+            int bandwidthIndex = 0;
             switch (standard)
             {
                 case "B5M":
@@ -921,14 +921,14 @@ namespace PowerAmpDemoNS
                     resultName = "LTE TDD 10 MHz Test";
                     vsag.setupParameters("LTE_TDD_10MHZ");
                     dataLog.tstName = "LTETDD 10";
-                    fileNumber = 1;
+                    bandwidthIndex = 1;
                     break;
                 case "B20M":
                     arbname = lteTdd20MhzArb;
                     resultName = "LTE TDD 20 MHz Test";
                     vsag.setupParameters("LTE_TDD_20MHZ");
                     dataLog.tstName = "LTETDD 20";
-                    fileNumber = 2;
+                    bandwidthIndex = 2;
                     break;
             }
             dataLog.addResultsHeader(resultName);
@@ -944,10 +944,10 @@ namespace PowerAmpDemoNS
             {
 
                 // Same caching as LTE FDD, but a separate flag array is kept for the LTETDD app.
-                if (!lteTddEvmSetup[fileNumber]) 
+                if (!lteTddEvmSetup[bandwidthIndex]) 
                 {
                     vsag.configLteTddEvmMeas("ULIN", standard, cellFreqs[0], targetPout);
-                    lteTddEvmSetup[fileNumber] = true;
+                    lteTddEvmSetup[bandwidthIndex] = true;
                     
                 } else
                 {

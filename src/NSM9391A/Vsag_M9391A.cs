@@ -276,16 +276,16 @@ namespace NSM9391A
         public void testCaldata()
         {
             double[,] data = new double[30,3];
-            double f0 = 100e6, f1=300e6;
+            double freqStart = 100e6, freqStep=300e6;
             // Path 0, the one path the default and runPowerCal-written cal data hold.
             int path = 0;
             for (int i = 0; i < 30; i++)
             {
                 // Thirty points from 0.1 GHz in 0.3 GHz steps, ending at 8.8 GHz, which is past
                 // the default 6 GHz cal range to exercise the end-hold.
-                data[i,0] = (f0+i*f1)/1e9; // Frequency
-                data[i,1] = getInputAtten(f0+i*f1,path); // Input Attenuation
-                data[i,2] = getOutputAtten(f0+i*f1,path); // Output Attenuation
+                data[i,0] = (freqStart+i*freqStep)/1e9; // Frequency
+                data[i,1] = getInputAtten(freqStart+i*freqStep,path); // Input Attenuation
+                data[i,2] = getOutputAtten(freqStart+i*freqStep,path); // Output Attenuation
             }
         }
         public void runPowerCal(string resourceDesc, string testWaveform, double[] freqs, double calPowerLevel, string filePath, bool align=false, double nominalInLoss=0, double nominalOutLoss=0)
@@ -295,8 +295,8 @@ namespace NSM9391A
             // than the numTests the constructor sized them for.
             double[] measOutPower = new double[freqs.Length];
             double[] measInPower = new double[freqs.Length];
-            double[] outputLoss = new double[freqs.Length];
             double[] inputLoss = new double[freqs.Length];
+            double[] outputLoss = new double[freqs.Length];
             for (int x = 0; x < freqs.Length; x++)
             {
                 rfOffset[x] = 0;
@@ -369,10 +369,9 @@ namespace NSM9391A
                 pm.WriteString("FETC?\n", true);
                 results = pm.ReadString();
                 measInPower[j] = Convert.ToDouble(results);
-                // Despite its name, outputLoss[j] holds the input-cable loss at this frequency
-                // (source level minus what reaches the cable end). It is written to the "Input
-                // Data" section below.
-                outputLoss[j] = calPowerLevel - measInPower[j];
+                // inputLoss[j] is the input-cable loss at this frequency (source level minus what
+                // reaches the cable end). It is written to the "Input Data" section below.
+                inputLoss[j] = calPowerLevel - measInPower[j];
             }
 
 
@@ -417,9 +416,9 @@ namespace NSM9391A
                 Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr, ref overload);
                 if (overload)
                     throw new Exception("Overload at runPowerCal");
-                // inputLoss[j] is the loss of the output cable: the power at the input cable end
+                // outputLoss[j] is the loss of the output cable: the power at the input cable end
                 // minus what the Vsa sees after both cables.
-                inputLoss[j] = measInPower[j] - pwr;
+                outputLoss[j] = measInPower[j] - pwr;
             }
 
             Vsg.Modulation.Stop();
@@ -430,7 +429,7 @@ namespace NSM9391A
                 Vsg.RF.Frequency = freqs[j];
                 // Pass 3 raises the source by the input-cable loss, so the joined cables are
                 // driven at calPowerLevel as seen at the DUT input plane.
-                Vsg.RF.Level = calPowerLevel + outputLoss[j];
+                Vsg.RF.Level = calPowerLevel + inputLoss[j];
                 if (align)
                     Vsg.Calibration.PowerSearch.DoPowerSearch(ref rfOffset[j], ref scaleOffset[j]);
                 Vsg.Apply();
@@ -446,7 +445,7 @@ namespace NSM9391A
                     throw new Exception("Overload at runPowerCal");
                 // measOutPower[j] adds the output-cable loss back onto the Vsa reading. It should
                 // come back near calPowerLevel, and it is written as "Error Data".
-                measOutPower[j] = pwr + inputLoss[j];
+                measOutPower[j] = pwr + outputLoss[j];
             }
 
             // Write Results to File
@@ -464,14 +463,14 @@ namespace NSM9391A
             // getInputAtten and getOutputAtten add or subtract them accordingly.
             for (int j = 0; j < freqs.Length; j++)
             {
-                tw.WriteLine(string.Format("{0},{1}", freqs[j], outputLoss[j]));
+                tw.WriteLine(string.Format("{0},{1}", freqs[j], inputLoss[j]));
             }
             tw.WriteLine("");
             tw.WriteLine("Output Data");
             tw.WriteLine("Frequency, Path 1");
             for (int j = 0; j < freqs.Length; j++)
             {
-                tw.WriteLine(string.Format("{0},{1}", freqs[j], inputLoss[j]));
+                tw.WriteLine(string.Format("{0},{1}", freqs[j], outputLoss[j]));
             }
             tw.WriteLine("");
             tw.WriteLine("Error Data");
@@ -587,8 +586,7 @@ namespace NSM9391A
 
                     if (!resourceOk)
                     {
-                      Exception en = new Exception("M9391A Resource must be IVI Configuration Store Alias\nUse M9391A SFP to create Saved Connection named " + VsaResource);
-                      throw en;
+                      throw new Exception("M9391A Resource must be IVI Configuration Store Alias\nUse M9391A SFP to create Saved Connection named " + VsaResource);
                     }
 
                     M9000 = Agilent.M9000.SessionFactory.OpenM9000Session();
@@ -597,8 +595,7 @@ namespace NSM9391A
                     ResourceManagerResult result = M9000.OpenSharableResource(ResourcePluginType, VsaResource, ref _key, simulateHardware, null, null);
                     if (result != ResourceManagerResult.Success)
                     {
-                        Exception en = new Exception("Could not create sharable IVI driver session.");
-                        throw en;
+                        throw new Exception("Could not create sharable IVI driver session.");
                     }
                 }
                 else
@@ -718,13 +715,13 @@ namespace NSM9391A
         {
             bool idquery = true;
             bool reset = true;
-            string M9381options = String.Format("QueryInstrStatus=true, Simulate={0}, M9391Setup= Model=, Trace=false", simulateHardware ? "true" : "false");
+            string M9018options = String.Format("QueryInstrStatus=true, Simulate={0}, M9391Setup= Model=, Trace=false", simulateHardware ? "true" : "false");
             try
             {
 
                 // Connect Synchronization output to exchange bus (also can be configured with SFP)
                 Agilent.AgM9018.Interop.IAgM9018 agM9018 = new Agilent.AgM9018.Interop.AgM9018();
-                agM9018.Initialize(M9018resource, idquery, reset, M9381options);
+                agM9018.Initialize(M9018resource, idquery, reset, M9018options);
                 // The trigger bus segments are bridged so PXI trigger 2 from the Vsg reaches the
                 // Vsa in another segment.
                 agM9018.TriggerBus.Connect(2, AgM9018TrigBusEnum.AgM9018TrigBus1To2To3);
@@ -735,8 +732,8 @@ namespace NSM9391A
  
                 // The Vsg sync output drives both front-panel trigger 2 and PXI trigger 2, which
                 // the Vsa below uses as its external source.
-                AgM938xTriggerEnum[] sousricesOnTinternal= new AgM938xTriggerEnum[]{AgM938xTriggerEnum.AgM938xTriggerFrontPanelTrigger2, AgM938xTriggerEnum.AgM938xTriggerPXITrigger2};
-                Vsg.Triggers2.SynchronizationOutputTrigger2.SetDestinationList(ref sousricesOnTinternal);
+                AgM938xTriggerEnum[] syncOutputDestinations= new AgM938xTriggerEnum[]{AgM938xTriggerEnum.AgM938xTriggerFrontPanelTrigger2, AgM938xTriggerEnum.AgM938xTriggerPXITrigger2};
+                Vsg.Triggers2.SynchronizationOutputTrigger2.SetDestinationList(ref syncOutputDestinations);
                 Vsg.Triggers.SynchronizationOutputTrigger.Enabled = true;
                 Vsg.Triggers.SynchronizationOutputTrigger.PulseWidth = 50e-6;
 
@@ -801,12 +798,12 @@ namespace NSM9391A
                     M90XA.ActiveMode = xAppName;
                 }
 
-                int x = 0;
+                int numTries = 0;
                 do
                 {
                     Delay(1000);
-                    x += 1;
-                }while(!M90XA.ActiveMode.Contains(xAppsNames[xAppsNames.Length-1]) && x < 30);
+                    numTries += 1;
+                }while(!M90XA.ActiveMode.Contains(xAppsNames[xAppsNames.Length-1]) && numTries < 30);
 
                 if (showM90xaDisplay)
                     AgVisa32.viPrintf(xApp, "DISP:ENAB ON\n");
@@ -817,15 +814,14 @@ namespace NSM9391A
                 // do not drive the hardware at once.
                 AgVisa32.viPrintf(xApp, ":SYSTem:KLOCk 1;\n");
                 AgVisa32.viPrintf(xApp, "INIT:CONT 0;:ABORT;*OPC?\n"); 
-                string temp;
-                AgVisa32.viRead(xApp, out temp, 800);
+                string rxBuffer;
+                AgVisa32.viRead(xApp, out rxBuffer, 800);
 
                 // The checkout must succeed before Vsa can be taken from the resource. It waits up
                 // to 5000 ms.
                 if (M9000.Checkout(_key, ref m9000Resource, 5000, null) != ResourceManagerResult.Success)
                 {
-                    Exception en = new Exception("Could not lock resource plugin");
-                    throw en;
+                    throw new Exception("Could not lock resource plugin");
                 }
 
                 Vsa = (IAgM9391Ex)m9000Resource.Item;
@@ -911,24 +907,21 @@ namespace NSM9391A
         }
         public double getRrcFilterWeightSquared(double freq, double symbolRate, double alpha)
         {
-            double fs = symbolRate;  
-            double beta = alpha;     
             // The flat region ends at (1−α)·Rs/2 and the roll-off ends at (1+α)·Rs/2. Example:
             // 3.84 Msps, α = 0.22 gives 1.4976 MHz and 2.3424 MHz.
             double f1 = (1 - alpha) * symbolRate / 2;   
             double f2 = (1 + alpha) * symbolRate / 2;   
 
-            double G, G1, G2, f;
+            double G, G1, f;
             f = System.Math.Abs(freq);
             if (f <= f1)
                 G = 1;
             else if (f <= f2)
             {
                 G1 = System.Math.PI / (2 * symbolRate * alpha);
-                G2 = symbolRate * (1 - alpha) / 2;
                 // Within the roll-off this is the RRC amplitude. At f = Rs/2 it is cos(π/4), so
                 // the squared weight is 0.5.
-                G = System.Math.Cos(G1 * (f - G2));
+                G = System.Math.Cos(G1 * (f - f1));
             }
             else
                 G = 0;
@@ -1267,9 +1260,9 @@ namespace NSM9391A
                 // power starts at -servoHeadRoom. This leaves the servo room to raise power before
                 // hitting its 0 dB baseband cap. Example: 28 dBm target, 25 dB gain, 1 dB loss, 3
                 // dB headroom gives RF 7 dBm and baseband -3 dB.
-                double bbPower = targetPout - targetGain + getInputAtten(centerFreq, 0) + servoHeadRoom;
+                double rfLevel = targetPout - targetGain + getInputAtten(centerFreq, 0) + servoHeadRoom;
                 Vsg.RF.Frequency = centerFreq;
-                Vsg.RF.Level = bbPower;
+                Vsg.RF.Level = rfLevel;
                 Vsg.Modulation.BasebandPower = -1*servoHeadRoom;
                 
                 if (useShortWaveform)
@@ -1291,12 +1284,12 @@ namespace NSM9391A
                 }
             });
             // Prepare Vsa
-            double exFreq = arbScale;
-            AgM938xMarkerEnum exMarker = rfMarker;
-            AgM938xMarkerEnum dumMarker = alcMarker;
+            double arbScaleStore = arbScale;
+            AgM938xMarkerEnum rfMarkerStore = rfMarker;
+            AgM938xMarkerEnum alcMarkerStore = alcMarker;
             // ArbInformation fills arbRmsValue, which setupVsa uses as the peak-to-average
             // setting. It must run before setupVsa.
-            Vsg.Modulation.IQ.ArbInformation(testWaveform, ref arbSampleRate, ref arbRmsValue, ref exFreq, ref exMarker, ref dumMarker);
+            Vsg.Modulation.IQ.ArbInformation(testWaveform, ref arbSampleRate, ref arbRmsValue, ref arbScaleStore, ref rfMarkerStore, ref alcMarkerStore);
             setupVsa(centerFreq,targetPout,false);            
 
             // The Vsg task touches only Vsg members, and the Vsa set-up runs here in parallel. The
@@ -1330,8 +1323,8 @@ namespace NSM9391A
                 Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeFFT;
                 // Uses pwrDuration. servoInputPowerFft later stretches the record to acprDuration.
                 // Example: 1.04 ms GSM * 1.667 MHz / 256 gives 6 records.
-                int recordLength = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                int averagingCount = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
 
                 // windowEnbw must match fftWindow. Every FFT power sum subtracts
                 // 10*log10(windowEnbw), and any other window throws here.
@@ -1397,8 +1390,7 @@ namespace NSM9391A
                         // re-initialised.
                         if (Math.Abs(rfOffset[dataLog.testIndex]) > 2)
                         {
-                            Exception e = new Exception("Rf Offset outside Expected Range: " + rfOffset[dataLog.testIndex].ToString());
-                            throw e;
+                            throw new Exception("Rf Offset outside Expected Range: " + rfOffset[dataLog.testIndex].ToString());
                         }
                     }
                 });
@@ -1511,11 +1503,9 @@ namespace NSM9391A
                     Delay(1);
                     Vsa.Apply();
                     Vsa.Arm();
-                    double pwr2 = -200;
-                    Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr2, ref overload);
+                    Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr, ref overload);
                     if (overload)
                         throw new Exception("Overload at servoInputPower");
-                    pwr = pwr2;
                 }
 
                 // Adding the output path loss refers the reading to the DUT output plane before it
@@ -1563,8 +1553,8 @@ namespace NSM9391A
             sw1.Reset();
             sw1.Start();
 
-            int recordLength = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
-            Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+            int averagingCount = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
+            Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
             Vsa.Apply();
 
             bool overload = false;
@@ -1578,8 +1568,8 @@ namespace NSM9391A
                 if (dataLog.servoCount[dataLog.testIndex] == 2 && acprDuration > pwrDuration)
                 {
                     // Lengthen measurement for power correction.  Extra FFT bin shouldn't effect results.
-                    recordLength = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                    Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                    averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                    Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                     Vsa.Apply();
                 }
 
@@ -1695,8 +1685,8 @@ namespace NSM9391A
             if (dataLog.servoCount[dataLog.testIndex] < 3 && acprDuration > pwrDuration)
             {
                 // Lengthen measurement for power correction.  Basically this just overlays powers at higher levels
-                recordLength = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                 Vsa.Apply();
                 Vsa.Arm();
                 Vsa.FFTAcquisition.ReadMagnitudeData(0, ref fftData, ref overload);
@@ -1954,8 +1944,8 @@ namespace NSM9391A
             if (!fftServo)
             {
                 Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeFFT;
-                int recordLength = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
 
                 switch (fftWindow)
                 {
@@ -2124,30 +2114,30 @@ namespace NSM9391A
             // dBm.
             if (Vsg.RF.Frequency > 1.35e9)
             {
-                Vsa.RF.Power = (double)5;
-                Vsa.RF.PeakToAverage = (double)0;
+                Vsa.RF.Power = 5;
+                Vsa.RF.PeakToAverage = 0;
                 Vsa.RF.Conversion = AgM9391ConversionEnum.AgM9391ConversionImageProtect;
             }
             else
             {
-                Vsa.RF.Power = (double)(Math.Min(refLevel + 20, 30));
-                Vsa.RF.PeakToAverage = (double)0;
+                Vsa.RF.Power = Math.Min(refLevel + 20, 30);
+                Vsa.RF.PeakToAverage = 0;
 
             }
             Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeSpectrum;
-            Vsa.SpectrumAcquisition.Span = (double)30e6;
-            Vsa.SpectrumAcquisition.ResolutionBandwidth = (double)1e6;  // Accurate amptitude and quick settling
+            Vsa.SpectrumAcquisition.Span = 30e6;
+            Vsa.SpectrumAcquisition.ResolutionBandwidth = 1e6;  // Accurate amptitude and quick settling
             Vsa.SpectrumAcquisition.FFTWindowShape = AgM9391FFTWindowShapeEnum.AgM9391FFTWindowShapeHDRFlatTop;
 
             if (meas2)
             {
                 Vsa.SpectrumAcquisition.Averaging.Configure(AgM9391SpectrumAveragingEnum.AgM9391SpectrumAveragingTime, 50, 0.5e-3, 0.5);
                 // Tuned to twice the actual carrier, which is the Vsg RF plus its baseband offset.
-                Vsa.RF.Frequency = (double)(2 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                Vsa.RF.Frequency = 2 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                 Vsa.Apply();
                 // spectrumData is resized to the bin count the driver reports after Apply. The
                 // read relies on the array length matching it.
-                Array.Resize(ref spectrumData, (int)Vsa.SpectrumAcquisition.Bins);
+                Array.Resize(ref spectrumData, Vsa.SpectrumAcquisition.Bins);
                 double binSize = 0;
                 double binStart = 0;
                 Vsa.Arm();
@@ -2160,12 +2150,12 @@ namespace NSM9391A
             if (meas3)
             {
                 Vsa.SpectrumAcquisition.Averaging.Configure(AgM9391SpectrumAveragingEnum.AgM9391SpectrumAveragingTime, 200, 1e-3, 0.5);
-                Vsa.RF.Frequency = (double)(3 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                Vsa.RF.Frequency = 3 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
 
                 double binSize = 0;
                 double binStart = 0;
                 Vsa.Apply();
-                Array.Resize(ref spectrumData, (int)Vsa.SpectrumAcquisition.Bins);
+                Array.Resize(ref spectrumData, Vsa.SpectrumAcquisition.Bins);
                 Vsa.Arm();
                 Vsa.SpectrumAcquisition.ReadPowerSpectrum(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref spectrumData, ref overload, ref binStart, ref binSize);
                 dataLog.harm3[dataLog.testIndex] = spectrumData.Max();
@@ -2209,8 +2199,8 @@ namespace NSM9391A
             double[] harms = new double[harmsToMeasure.Length];
             AgM9391AcquisitionModeEnum acqMode = Vsa.AcquisitionMode;
             Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeSpectrum;
-            Vsa.SpectrumAcquisition.Span = (double)140e6;
-            Vsa.SpectrumAcquisition.ResolutionBandwidth = (double)1e6;
+            Vsa.SpectrumAcquisition.Span = 140e6;
+            Vsa.SpectrumAcquisition.ResolutionBandwidth = 1e6;
             Vsa.SpectrumAcquisition.FFTWindowShape = AgM9391FFTWindowShapeEnum.AgM9391FFTWindowShapeHDRFlatTop;
             Vsa.SpectrumAcquisition.Averaging.Configure(AgM9391SpectrumAveragingEnum.AgM9391SpectrumAveragingTimePeak, 50, 1e-3, 0.5);
 
@@ -2222,9 +2212,9 @@ namespace NSM9391A
                 {
                     // Index i maps to harmonic i+2. Example: flags {true,false,true} measure the
                     // 2nd and 4th harmonics.
-                    Vsa.RF.Frequency = (double)((2+i) * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                    Vsa.RF.Frequency = (2+i) * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                     Vsa.Apply();
-                    Array.Resize(ref spectrumData, (int)Vsa.SpectrumAcquisition.Bins);
+                    Array.Resize(ref spectrumData, Vsa.SpectrumAcquisition.Bins);
                     binSize = 0;
                     binStart = 0;
                     Vsa.Arm();
@@ -2239,24 +2229,23 @@ namespace NSM9391A
             Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
 
             Vsa.Apply();
-            long eTime = sw1.ElapsedMilliseconds;
             // One slot per selected harmonic plus a final timer slot. With no flags set, only
             // "Harm Time" is logged.
             string[] names = new string[numHarms+1];
             string[] units = new string[numHarms+1];
             string[] format = new string[numHarms+1];
             double[] harmCalc = new double[numHarms+1];
-            int value = 0;
+            int itemIndex = 0;
             for (int i=0; i < harmsToMeasure.Length; i++)
             {
                 if (harmsToMeasure[i])
                 {
                     
-                    names[value] = "Harmonic " + (i + 2).ToString();
-                    units[value] = "dBm";
-                    format[value] = "0.00";
-                    harmCalc[value] = harms[i];
-                    value += 1;
+                    names[itemIndex] = "Harmonic " + (i + 2).ToString();
+                    units[itemIndex] = "dBm";
+                    format[itemIndex] = "0.00";
+                    harmCalc[itemIndex] = harms[i];
+                    itemIndex += 1;
                 }
             }
 
@@ -2281,12 +2270,12 @@ namespace NSM9391A
 
             // The duration is set to 1 ms for the harmonic readings and restored to pwrDuration
             // below.
-            Vsa.PowerAcquisition.Duration = (double)(.001);
+            Vsa.PowerAcquisition.Duration = .001;
             for (int i = 0; i < harmsToMeasure.Length; i++)
             {
                 if (harmsToMeasure[i])
                 {
-                    Vsa.RF.Frequency = (double)((2+i) * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                    Vsa.RF.Frequency = (2+i) * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                     Vsa.Apply();
                     Vsa.Arm();
                     Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr, ref overload);
@@ -2298,25 +2287,24 @@ namespace NSM9391A
                 }
             }
 
-            Vsa.RF.Frequency = (double)(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
-            Vsa.PowerAcquisition.Duration = (double)pwrDuration;
+            Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
+            Vsa.PowerAcquisition.Duration = pwrDuration;
             Vsa.Apply();
-            long eTime = sw1.ElapsedMilliseconds;
             string[] names = new string[numHarms + 1];
             string[] units = new string[numHarms + 1];
             string[] format = new string[numHarms + 1];
             double[] harmCalc = new double[numHarms + 1];
-            int value = 0;
+            int itemIndex = 0;
             for (int i = 0; i < harmsToMeasure.Length; i++)
             {
                 if (harmsToMeasure[i])
                 {
 
-                    names[value] = "Harmonic " + (i + 2).ToString();
-                    units[value] = "dBm";
-                    format[value] = "0.00";
-                    harmCalc[value] = harms[i];
-                    value += 1;
+                    names[itemIndex] = "Harmonic " + (i + 2).ToString();
+                    units[itemIndex] = "dBm";
+                    format[itemIndex] = "0.00";
+                    harmCalc[itemIndex] = harms[i];
+                    itemIndex += 1;
                 }
             }
 
@@ -2339,7 +2327,7 @@ namespace NSM9391A
 
             if (meas2)
             {
-                Vsa.RF.Frequency = (double)(2*(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                Vsa.RF.Frequency = 2*(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                 Vsa.Apply();
                 Vsa.Arm();
                 Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr, ref overload);
@@ -2350,7 +2338,7 @@ namespace NSM9391A
             }
             if (meas3)
             {
-                Vsa.RF.Frequency = (double)(3 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency));
+                Vsa.RF.Frequency = 3 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                 Vsa.Apply();
                 Vsa.Arm();
                 Vsa.PowerAcquisition.ReadPower(0, AgM9391PowerUnitsEnum.AgM9391PowerUnitsdBm, ref pwr, ref overload);
@@ -2360,7 +2348,7 @@ namespace NSM9391A
                 dataLog.harm3[dataLog.testIndex] += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency,0);
             }
 
-            Vsa.RF.Frequency = (double)(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
+            Vsa.RF.Frequency = Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency;
             Vsa.Apply();
 
             if (meas2 && meas3)
@@ -2413,24 +2401,24 @@ namespace NSM9391A
             // per sample.
             double increment = (-1.0 * minPower) / (numIqSamples);
 
-            double targetPout = Vsg.RF.Level + Vsg.Modulation.BasebandPower - getInputAtten(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency,0);
+            double inputPower = Vsg.RF.Level + Vsg.Modulation.BasebandPower - getInputAtten(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency,0);
 
             for (int i = 0; i < numIqSamples; i++)
             {
                  // Sample power is I² + Q² in mW, because the read is in square-root milliwatts.
                  // It is then corrected for output loss at the tuned frequency.
                  outPower[i] = 10 * Math.Log10(iqData[2 * i] * iqData[2 * i] + iqData[2 * i+1] * iqData[2 * i+1]) + getOutputAtten(Vsa.RF.Frequency,0);
-                 inPower[i] = targetPout + minPower + i * increment;
+                 inPower[i] = inputPower + minPower + i * increment;
                  gainArray[i] = outPower[i] - inPower[i];
             }
 
             double P1dB=-999;
-            bool f1 = false;
+            bool found1dB = false;
             double Pin1db = -999;
             double P2dB=-999;
-            bool f2 = false;
+            bool found2dB = false;
             double Pin2db=-999;
-            double maxGain = -999;
+            double maxCompression = -999;
             // The scan runs from the top of the ramp downward. Each of P1dB and P2dB keeps the
             // first, highest-power, sample whose compression versus sample 0 exceeds its limit.
             // Index 0 is the small-signal reference and is never tested.
@@ -2438,29 +2426,29 @@ namespace NSM9391A
             {
                 double gainComp = gainArray[0] - gainArray[i];
                 // -999 remains logged when compression never exceeds 1 dB or 2 dB.
-                if (gainComp > 1 && !f1)
+                if (gainComp > 1 && !found1dB)
                 {
                     P1dB = outPower[i];
                     Pin1db = inPower[i];
-                    f1 = true;
+                    found1dB = true;
                 }
 
-                if (gainComp > 2 && !f2)
+                if (gainComp > 2 && !found2dB)
                 {
                     P2dB = outPower[i];
                     Pin2db = inPower[i];
-                    f2 = true;
+                    found2dB = true;
                 }
 
-                if (gainComp > maxGain)
-                    maxGain = gainComp;
+                if (gainComp > maxCompression)
+                    maxCompression = gainComp;
             }
 
             Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModePower;
             dataLog.logDataItems(new string[] { "SS Gain", "1 dB Compression", "1 dB Comp Input", "2 dB Compression", "2 dB Comp Input", "Max Compression", "Gain Comp Time" },
                                  new string[] { "dB", "dBm", "dBm", "dBm", "dBm", "dB", "ms" },
                                  new string[] { "0.00","0.00","0.00","0.00","0.00","0.00","0" },
-                                 new double[] { gainArray[0], P1dB, Pin1db, P2dB, Pin2db, maxGain, sw1.ElapsedMilliseconds });
+                                 new double[] { gainArray[0], P1dB, Pin1db, P2dB, Pin2db, maxCompression, sw1.ElapsedMilliseconds });
 
         }
 
@@ -2597,8 +2585,8 @@ namespace NSM9391A
             if (!fftServo)
             {
                 Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeFFT;
-                int recordLength = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
 
                 switch (fftWindow)
                 {
@@ -2643,11 +2631,11 @@ namespace NSM9391A
                     gausWeighted = true;
                     filterBw = FilterBw * 2;  // Assume filter is flat to 100%
                 }
-                double fFilterStart2 = fCenter - (filterBw / 2);
-                int kFilterStart2 = (int)Math.Floor((fFilterStart2 - fStart) / fDelta);
-                int kFilterStop2 = (int)Math.Floor((fFilterStart2 - fStart + filterBw) / fDelta);
+                double fSignalStart = fCenter - (filterBw / 2);
+                int kSignalStart = (int)Math.Floor((fSignalStart - fStart) / fDelta);
+                int kSignalStop = (int)Math.Floor((fSignalStart - fStart + filterBw) / fDelta);
 
-                for (int k = kFilterStart2; k <= kFilterStop2; k++)
+                for (int k = kSignalStart; k <= kSignalStop; k++)
                 {
                     if (gausWeighted)
                     {
@@ -2660,14 +2648,14 @@ namespace NSM9391A
                     }
                     else
                     {
-                        if (k == kFilterStart2)
+                        if (k == kSignalStart)
                         {
-                            double filWt = (fFilterStart2 - fStart) / fDelta - kFilterStart2;
+                            double filWt = (fSignalStart - fStart) / fDelta - kSignalStart;
                             chanPowerInW += fftData[k] * filWt;
                         }
-                        else if (k == kFilterStop2)
+                        else if (k == kSignalStop)
                         {
-                            double filWt = kFilterStop2 + 1 - (fFilterStart2 - fStart + filterBw) / fDelta;
+                            double filWt = kSignalStop + 1 - (fSignalStart - fStart + filterBw) / fDelta;
                             chanPowerInW += fftData[k] * filWt;
                         }
                         else
@@ -3392,7 +3380,6 @@ namespace NSM9391A
             // The carrier reading is stored as txLeakage, with output loss at the current offset
             // frequency.
             dataLog.txLeakage[dataLog.testIndex] = pwr;
-            long eTime = sw1.ElapsedMilliseconds;
 
             dataLog.logDataItems(new string[] { "NS Pout", "NS Time" },
                                  new string[] { "dBm", "ms" },
@@ -3478,8 +3465,8 @@ namespace NSM9391A
             if (!fftServo)
             {
                 Vsa.AcquisitionMode = AgM9391AcquisitionModeEnum.AgM9391AcquisitionModeFFT;
-                int recordLength = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, recordLength, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
 
                 switch (fftWindow)
                 {
@@ -3877,7 +3864,6 @@ namespace NSM9391A
                 }
             }
 
-            long eTime = sw1.ElapsedMilliseconds;
             // One slot per offset plus the timer slot.
             string[] names = new string[numOffsets + 1];
             string[] units = new string[numOffsets + 1];
@@ -4032,8 +4018,8 @@ namespace NSM9391A
                         arbSampleRate = BitConverter.ToDouble(byteArray,0);
                         for (int i = 0; i < 4; i++)
                             binReader3.ReadByte();
-                        byte rfMarkerSne = binReader3.ReadByte();
-                        switch (rfMarkerSne)
+                        byte rfMarkerByte = binReader3.ReadByte();
+                        switch (rfMarkerByte)
                         {
                             case 1:
                                 waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
@@ -4052,8 +4038,8 @@ namespace NSM9391A
                                 break;
                         }
                         binReader3.ReadByte();
-                        byte alcMarkerSne = binReader3.ReadByte();
-                        switch (alcMarkerSne)
+                        byte alcMarkerByte = binReader3.ReadByte();
+                        switch (alcMarkerByte)
                         {
                             case 1:
                                 waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
@@ -4109,8 +4095,7 @@ namespace NSM9391A
             {
                 if (fileName.Contains(".wfm") || fileName.Contains(".SECUREWAVE"))
                 {
-                    Exception e = new Exception("Can not load short version of Signal Studio Waveform");
-                    throw e;
+                    throw new Exception("Can not load short version of Signal Studio Waveform");
                 }
                 else if (fileName.Contains(".WAVEFORM"))
                 {
@@ -4131,8 +4116,8 @@ namespace NSM9391A
                         arbSampleRate = BitConverter.ToDouble(byteArray, 0);
                         for (int i = 0; i < 4; i++)
                             binReader.ReadByte();
-                        byte rfMarkerSne = binReader.ReadByte();
-                        switch (rfMarkerSne)
+                        byte rfMarkerByte = binReader.ReadByte();
+                        switch (rfMarkerByte)
                         {
                             case 1:
                                 waveformRfMarker = AgM938xMarkerEnum.AgM938xMarker1;
@@ -4151,8 +4136,8 @@ namespace NSM9391A
                                 break;
                         }
                         binReader.ReadByte();
-                        byte alcMarkerSne = binReader.ReadByte();
-                        switch (alcMarkerSne)
+                        byte alcMarkerByte = binReader.ReadByte();
+                        switch (alcMarkerByte)
                         {
                             case 1:
                                 waveformAlcMarker = AgM938xMarkerEnum.AgM938xMarker1;
@@ -4195,14 +4180,13 @@ namespace NSM9391A
                     double numSectionSeconds = numSegments / 2 / arbSampleRate;
                     if (numSectionSeconds < (timeToLoad + startTime))
                     {
-                        Exception e = new Exception("Waveform shorter than requested time");
-                        throw e;
+                        throw new Exception("Waveform shorter than requested time");
                     }
 
-                    numSegments = (int)((double)timeToLoad * arbSampleRate * 2);  // twice number of samples (I&Q) as time
+                    numSegments = (int)(timeToLoad * arbSampleRate * 2);  // twice number of samples (I&Q) as time
                     // firstSample counts words, not IQ pairs. The word skip below uses it
                     // directly.
-                    int firstSample = (int)((double)startTime * arbSampleRate * 2);
+                    int firstSample = (int)(startTime * arbSampleRate * 2);
                     System.IO.FileStream fileStream2 = new System.IO.FileStream(filePath + fileName, System.IO.FileMode.Open);
                     System.IO.BinaryReader binReader2 = new System.IO.BinaryReader(fileStream2);
                     double[] arbData = new double[numSegments];
@@ -4285,9 +4269,9 @@ namespace NSM9391A
 
             // Leading zeros cover leadTime at the waveform's own rate. arbSampleRate is refreshed
             // by ArbInformation just above.
-            int numRemoveSamples = (int)(leadTime * arbSampleRate);
-            double[] removeWaveform = new double[(int)numRemoveSamples*2];
-            System.Array.Clear(removeWaveform, 0, removeWaveform.Length);
+            int numZeroSamples = (int)(leadTime * arbSampleRate);
+            double[] zerosWaveform = new double[numZeroSamples*2];
+            System.Array.Clear(zerosWaveform, 0, zerosWaveform.Length);
 
             // An existing segment is removed first because re-uploading under the same name with a
             // new length is not done in place.
@@ -4295,22 +4279,21 @@ namespace NSM9391A
             // A zero leadTime skips both the upload and the sequence step, so "LeadingZeros" stays
             // removed.
             if(leadTime>0)
-                Vsg.Modulation.IQ.UploadArbDoubles("LeadingZeros", ref removeWaveform, arbSampleRate, 0, 1.0);
+                Vsg.Modulation.IQ.UploadArbDoubles("LeadingZeros", ref zerosWaveform, arbSampleRate, 0, 1.0);
 
-            // This local shadows the acprDuration field and is the reference waveform's length in
-            // seconds.
-            double acprDuration = (getNumberSamples(refName))/arbSampleRate;
+            // The reference waveform's length in seconds.
+            double burstDuration = (getNumberSamples(refName))/arbSampleRate;
             // The trailing gap makes the on-time equal dutyCycle of the period. Example: a 1 ms
             // waveform, 0.25 duty and 0.5 ms lead give 4 − 1 − 0.5 = 2.5 ms. A duty near 1 with a
             // lead can make this negative.
-            double trailingZerosDuration = acprDuration / dutyCycle - acprDuration - leadTime;
-            removeWaveform = null;
-            numRemoveSamples = (int)(trailingZerosDuration * arbSampleRate);
-            removeWaveform = new double[(int)numRemoveSamples * 2];
-            System.Array.Clear(removeWaveform, 0, removeWaveform.Length);
+            double trailingZerosDuration = burstDuration / dutyCycle - burstDuration - leadTime;
+            zerosWaveform = null;
+            numZeroSamples = (int)(trailingZerosDuration * arbSampleRate);
+            zerosWaveform = new double[numZeroSamples * 2];
+            System.Array.Clear(zerosWaveform, 0, zerosWaveform.Length);
 
             Vsg.Modulation.IQ.RemoveArb("TrailingZeros");  //this is needed to change the length
-            Vsg.Modulation.IQ.UploadArbDoubles("TrailingZeros", ref removeWaveform, arbSampleRate, 0, 1.0);
+            Vsg.Modulation.IQ.UploadArbDoubles("TrailingZeros", ref zerosWaveform, arbSampleRate, 0, 1.0);
 
             Vsg.Modulation.Sequence.Create("Sequence");
 
@@ -4330,7 +4313,7 @@ namespace NSM9391A
             Vsg.Modulation.Sequence.StepRepetitions = 1;
 
             Vsg.Modulation.Sequence.End();
-            return acprDuration;
+            return burstDuration;
         }
 
         public int getNumberSamples(string refName)

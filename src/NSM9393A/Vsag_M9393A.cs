@@ -328,20 +328,20 @@ namespace NSM9393A
                             hReader.ReadByte();
                         }
                         //Read the sample rate
-                        Byte[] temp = new byte[8];
-                        temp = hReader.ReadBytes(8);//reads in 8 bytes
-                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                        arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
+                        Byte[] doubleBytes = new byte[8];
+                        doubleBytes = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(doubleBytes);//AgilentSoftware writesin BigEndian order
+                        arbSampleRate = BitConverter.ToDouble(doubleBytes, 0);  //create double from to bytes
                         //Read Marker info
                         //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
                         for (int q = 0; q < 4; q++)
                         {
                             hReader.ReadByte();
                         }
-                        byte RF = hReader.ReadByte();
+                        byte markerByte = hReader.ReadByte();
                         // Values 1 to 4 select markers 1 to 4; any other byte, including 0, means no
                         // marker.
-                        switch (RF)
+                        switch (markerByte)
                         {
                             case 1:
                                 rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
@@ -360,8 +360,8 @@ namespace NSM9393A
                                 break;
                         }
                         hReader.ReadByte();
-                        RF = hReader.ReadByte();
-                        switch (RF)
+                        markerByte = hReader.ReadByte();
+                        switch (markerByte)
                         {
                             case 1:
                                 alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
@@ -384,11 +384,11 @@ namespace NSM9393A
                         {
                             hReader.ReadByte();
                         }
-                        temp = hReader.ReadBytes(8);//reads in 8 bytes
-                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
+                        doubleBytes = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(doubleBytes);//AgilentSoftware writesin BigEndian order
                         // RMS to peak-to-average in dB against a full scale of 1. For example, RMS 0.5
                         // gives 6.02 dB, and RMS 0 gives positive infinity.
-                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from to bytes
+                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(doubleBytes, 0));  //create double from to bytes
                         //Arb Peak Scale Value
                         byte[] tmpFltBuf = new byte[4];
                         tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
@@ -426,8 +426,7 @@ namespace NSM9393A
                 // message box shows it.
                 if (fileName.Contains(".wfm") || fileName.Contains(".SECUREWAVE"))
                 {
-                    Exception ex = new Exception("Can not load short version of Signal Studio Waveform");
-                    throw ex;
+                    throw new Exception("Can not load short version of Signal Studio Waveform");
                 }
                 else if (fileName.Contains(".WAVEFORM"))
                 {
@@ -444,18 +443,18 @@ namespace NSM9393A
                             hReader.ReadByte();
                         }
                         //Read the sample rate
-                        Byte[] temp = new byte[8];
-                        temp = hReader.ReadBytes(8);//reads in 8 bytes
-                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                        arbSampleRate = BitConverter.ToDouble(temp, 0);  //create double from to bytes
+                        Byte[] doubleBytes = new byte[8];
+                        doubleBytes = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(doubleBytes);//AgilentSoftware writesin BigEndian order
+                        arbSampleRate = BitConverter.ToDouble(doubleBytes, 0);  //create double from to bytes
                         //Read Marker info
                         //Marker -1 is reserved for Markers = None as px waveforms dont have markers..
                         for (int q = 0; q < 4; q++)
                         {
                             hReader.ReadByte();
                         }
-                        byte RF = hReader.ReadByte();
-                        switch (RF)
+                        byte markerByte = hReader.ReadByte();
+                        switch (markerByte)
                         {
                             case 1:
                                 rfMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
@@ -474,8 +473,8 @@ namespace NSM9393A
                                 break;
                         }
                         hReader.ReadByte();
-                        RF = hReader.ReadByte();
-                        switch (RF)
+                        markerByte = hReader.ReadByte();
+                        switch (markerByte)
                         {
                             case 1:
                                 alcMarkerEnum = AgM938xMarkerEnum.AgM938xMarker1;
@@ -498,9 +497,9 @@ namespace NSM9393A
                         {
                             hReader.ReadByte();
                         }
-                        temp = hReader.ReadBytes(8);//reads in 8 bytes
-                        Array.Reverse(temp);//AgilentSoftware writesin BigEndian order
-                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(temp, 0));  //create double from bytes
+                        doubleBytes = hReader.ReadBytes(8);//reads in 8 bytes
+                        Array.Reverse(doubleBytes);//AgilentSoftware writesin BigEndian order
+                        arbRmsValue = -20.0 * Math.Log10(BitConverter.ToDouble(doubleBytes, 0));  //create double from bytes
                         //Arb Peak Scale Value
                         byte[] tmpFltBuf = new byte[4];
                         tmpFltBuf = hReader.ReadBytes(4);//reads in 4 bytes
@@ -520,8 +519,7 @@ namespace NSM9393A
                     // Requests running past the end of the file throw before any data is read.
                     if (waveformTime < timeToLoad + startTime)
                     {
-                        Exception ex = new Exception("Waveform shorter than requested time");
-                        throw ex;
+                        throw new Exception("Waveform shorter than requested time");
                     }
                     numSamples = (int)(timeToLoad * arbSampleRate * 2);
                     // Start offset in values; each is skipped as 2 bytes.
@@ -544,8 +542,8 @@ namespace NSM9393A
                     iReader.Close();
                     iFile.Close();
                     //Read the Marker File
-                    string markerNamne = fileName.Replace(".WAVEFORM", ".MARKERS");
-                    FileStream mFile = new FileStream(filePath + markerNamne, FileMode.Open);
+                    string markerName = fileName.Replace(".WAVEFORM", ".MARKERS");
+                    FileStream mFile = new FileStream(filePath + markerName, FileMode.Open);
                     BinaryReader mReader = new BinaryReader(mFile);
                     byte[] marker = new byte[numSamples / 2];
                     try
@@ -620,12 +618,12 @@ namespace NSM9393A
             double[] iqSamples;
 
             //Determine ARB Information
-            double rmsVal = arbScale; //temporary measure to capture peak value and markers
+            double arbScaleStore = arbScale; //temporary measure to capture peak value and markers
             AgM938xMarkerEnum rfMkr = rfMarker;
             AgM938xMarkerEnum alcMkr = alcMarker;
             // Refreshes arbSampleRate and arbRmsValue from the loaded waveform; the other refs
             // only receive values.
-            Vsg.Modulation.IQ.ArbInformation(refName, ref arbSampleRate, ref arbRmsValue, ref rmsVal, ref rfMkr, ref alcMkr);
+            Vsg.Modulation.IQ.ArbInformation(refName, ref arbSampleRate, ref arbRmsValue, ref arbScaleStore, ref rfMkr, ref alcMkr);
 
             // The old sequence and zero segments are removed first, so the names can be rebuilt on
             // every call.
@@ -690,8 +688,8 @@ namespace NSM9393A
             int numSamples = 0;
             string catalog = Vsg.Modulation.CatalogContents();
             catalog = catalog.Remove(0, catalog.IndexOf(refName, 0));
-            string[] tmp = catalog.Split(',');
-            numSamples = Convert.ToInt32(tmp[1]);
+            string[] words = catalog.Split(',');
+            numSamples = Convert.ToInt32(words[1]);
 
             return numSamples;
         }
@@ -708,11 +706,11 @@ namespace NSM9393A
             bool idquery = true;
             bool reset = true;
             //For M9300 setup, driver must be initialized with a Resource Mananger as "M9393Setup"  this does not infulience M9393 driver.
-            string M9381options = string.Format("QueryInstrStatus=true, Simulate={0}, M9393Setup= Model=, Trace=false, ShareAllVisaSessions=true",
+            string M9393options = string.Format("QueryInstrStatus=true, Simulate={0}, M9393Setup= Model=, Trace=false, ShareAllVisaSessions=true",
                 (simulateHardware ? "true" : "false"));
             // Generator options add the play-arb thread pool; analyzer options carry the
             // M9393Setup entry used in shared mode.
-            string M9381options2 = string.Format("QueryInstrStatus=true, Simulate={0},  ShareAllVisaSessions=true, UsePlayArbThreadPool=true",
+            string M9381options = string.Format("QueryInstrStatus=true, Simulate={0},  ShareAllVisaSessions=true, UsePlayArbThreadPool=true",
                 (simulateHardware ? "true" : "false"));
             try
             {
@@ -726,7 +724,7 @@ namespace NSM9393A
                     // The task has its own error code and message, apart from the analyzer loop's.
                     int vsgErrorcode = (-1);
                     string vsgMessage = string.Empty;
-                    Vsg.Initialize(VsgResource, idquery, reset, M9381options2);
+                    Vsg.Initialize(VsgResource, idquery, reset, M9381options);
 
                     // check for any initial driver errors
                     do
@@ -772,8 +770,7 @@ namespace NSM9393A
                     // this driver, or start-up stops here.
                     if (FoundAliasName == false)
                     {
-                        Exception ex = new Exception("M9393A Resource must be IVI Configuration Store Alias\nUse M9393A SFP to create Saved Connection named " + VsaResource);
-                        throw ex;
+                        throw new Exception("M9393A Resource must be IVI Configuration Store Alias\nUse M9393A SFP to create Saved Connection named " + VsaResource);
                     }
 
                     //Create and open plugin resource
@@ -786,15 +783,14 @@ namespace NSM9393A
                     result = M9000.OpenSharableResource(ResourcePluginType, VsaResource, ref _key, simulateHardware, null, null);
                     if (result != ResourceManagerResult.OK)
                     {
-                        Exception ex = new Exception("Could not create sharable IVI driver session.");
-                        throw ex;
+                        throw new Exception("Could not create sharable IVI driver session.");
                     }
                 }
                 else
                 {
                     //Initialize VSA
                     Vsa = new AgM9393();
-                    Vsa.Initialize(VsaResource, idquery, reset, M9381options);
+                    Vsa.Initialize(VsaResource, idquery, reset, M9393options);
                     // check for any initial driver errors
                     do
                     {
@@ -876,29 +872,28 @@ namespace NSM9393A
         {
             bool IdQuery = true;
             bool Reset = true;
-            string M9381options;
+            string M9018options;
 
-            M9381options = string.Format("QueryInstrStatus=true, Simulate={0}, M9391Setup= Model=, Trace=false",
+            M9018options = string.Format("QueryInstrStatus=true, Simulate={0}, M9391Setup= Model=, Trace=false",
                 (simulateHardware ? "true" : "false"));
             try
             {
                 //Setup Synchronization Trigger on M9381
                 IAgM9018 M9018 = new AgM9018();
-                M9018.Initialize(M9018resource, IdQuery, Reset, M9381options);
+                M9018.Initialize(M9018resource, IdQuery, Reset, M9018options);
                 // Joins the chassis trigger bus segments so the PXI trigger used below reaches
                 // both modules.
                 M9018.TriggerBus.Connect(2, AgM9018TrigBusEnum.AgM9018TrigBus1To2To3);
                 M9018.Close();
                 M9018 = null;
 
-                AgM938xTriggerEnum[] desttrig = new AgM938xTriggerEnum[2] {
+                AgM938xTriggerEnum[] syncOutputDestinations = new AgM938xTriggerEnum[2] {
                     AgM938xTriggerEnum.AgM938xTriggerFrontPanelTrigger2,
                     AgM938xTriggerEnum.AgM938xTriggerPXITrigger2
                     };
-                AgM938xTriggerEnum[] dest = desttrig;
 
                 Vsg.Triggers.ExternalTrigger.Enabled = false;
-                Vsg.Triggers2.SynchronizationOutputTrigger2.SetDestinationList(ref dest);
+                Vsg.Triggers2.SynchronizationOutputTrigger2.SetDestinationList(ref syncOutputDestinations);
                 Vsg.Triggers.SynchronizationOutputTrigger.Enabled = true;
                 // 50 µs synchronization pulse from the generator.
                 Vsg.Triggers.SynchronizationOutputTrigger.PulseWidth = 50e-6;
@@ -1000,8 +995,7 @@ namespace NSM9393A
             ResourceManagerResult result = M9000.Checkout(_key, ref m9000Resource, 5000, null);
             if (result != ResourceManagerResult.OK)
             {
-                Exception ex = new Exception("Could not lock resource plugin");
-                throw ex;
+                throw new Exception("Could not lock resource plugin");
             }
 
             // From here the analyzer driver calls go to the checked-out plug-in, reset to its
@@ -1120,11 +1114,11 @@ namespace NSM9393A
                     pwrDuration = 200e-6;
                     acprDuration = 2500e-6;
                     FilterType = AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRectangular;
-                    FilterAlpha = (double)0.22;    //6dB bandwidth = 1.23Mhz
+                    FilterAlpha = 0.22;    //6dB bandwidth = 1.23Mhz
                     FilterBw = 1.23E6;
                     acprFilterBw = 30e3;
                     acprFilterType = AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRectangular;
-                    acprFilterAlpha = (double)0.22;   //6dB bandwidth = 30kHz
+                    acprFilterAlpha = 0.22;   //6dB bandwidth = 30kHz
                     acprSpan = 5e6; //PRL says 3.5, but tests show higher harmonics at 5e6 4x rms
                     refLevelMargin = -1;
                     digLevelOffset = -4;
@@ -1405,12 +1399,12 @@ namespace NSM9393A
             });
 
             //Determine ARB Information
-            double rmsVal = arbScale; //temporary measure to capture peak value and markers
+            double arbScaleStore = arbScale; //temporary measure to capture peak value and markers
             AgM938xMarkerEnum rfMkr = rfMarker;
             AgM938xMarkerEnum alcMkr = alcMarker;
             // arbRmsValue must be current before setupVsa, which uses it as the analyzer's
             // peak-to-average.
-            Vsg.Modulation.IQ.ArbInformation(testWaveform, ref arbSampleRate, ref arbRmsValue, ref rmsVal, ref rfMkr, ref alcMkr);
+            Vsg.Modulation.IQ.ArbInformation(testWaveform, ref arbSampleRate, ref arbRmsValue, ref arbScaleStore, ref rfMkr, ref alcMkr);
 
             //Apply and adjust Vsa Settings for next measurement
             setupVsa(centerFreq, targetPout, false);
@@ -1453,8 +1447,8 @@ namespace NSM9393A
                 // Number of FFT records that fit in pwrDuration: duration times capture span over
                 // bins. WCDMA gives 100 µs times 30.72 MHz / 256 = 12. Below one record it
                 // truncates to 0.
-                int fftTime = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                int averagingCount = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
 
                 // Window bandwidth in bins to match the window chosen. An unsupported window
                 // throws after the FFT has been configured but before Apply.
@@ -1533,9 +1527,8 @@ namespace NSM9393A
                         //sanity check on the power search offset
                         if (Math.Abs(rfOffset[dataLog.testIndex]) > 2)
                         {
-                            Exception ex = new Exception("Rf Offset outside Expected Range: " + rfOffset[dataLog.testIndex].ToString());
                             // Power search offsets beyond ±2 stop the test.
-                            throw ex;
+                            throw new Exception("Rf Offset outside Expected Range: " + rfOffset[dataLog.testIndex].ToString());
                         }
 
                     }
@@ -1758,8 +1751,8 @@ namespace NSM9393A
             sw1.Start();
 
             //Change FFT Size
-            int fftTime = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
-            Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+            int averagingCount = (int)(pwrDuration * acprSpan * 1.25 / (int)fftSize);
+            Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
             Vsa.Apply();
 
             bool overloadOccurred = false;
@@ -1773,8 +1766,8 @@ namespace NSM9393A
                 // later ones use the capture length the ACPR measurements expect.
                 if ((dataLog.servoCount[dataLog.testIndex] == 2) && (acprDuration > pwrDuration))
                 {
-                    fftTime = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                    Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                    averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                    Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                     Vsa.Apply();
                 }
                 outputPower = 0;
@@ -1798,40 +1791,40 @@ namespace NSM9393A
                 // Integration width. Rectangular filters use FilterBw as is. RRC is widened to 1.3
                 // times FilterBw, Gaussian to 2 times FilterBw, so the filter skirts fall inside
                 // the summed bins.
-                double pa2MemBw = FilterBw;
+                double filterBw = FilterBw;
                 if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
                 {
                     rrcFilter = true;
                     // For WCDMA, 3.84 MHz times 1.3 is 4.992 MHz. This only sets the bin range;
                     // the RRC weights themselves are computed from the unwidened FilterBw.
-                    pa2MemBw = FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
+                    filterBw = FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
                 }
                 else if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeGaussian) //alpha 3.5
                 {
                     gausFilter = true;
-                    pa2MemBw = FilterBw * 2.0;
+                    filterBw = FilterBw * 2.0;
                 }
-                double startFreq = centerFreq - pa2MemBw / 2;
+                double startFreq = centerFreq - filterBw / 2;
                 // Bin range of the channel. For WCDMA RRC, start is floor(107.2) = 107 and stop is
                 // ceil(148.8) = 149. Any index outside 0 to fftSize-1 throws on fftData.
                 int startIndex = (int)(Math.Floor((startFreq - fStart) / fDelta));
-                int stopIndex = (int)(Math.Ceiling((startFreq - fStart + pa2MemBw) / fDelta));
+                int stopIndex = (int)(Math.Ceiling((startFreq - fStart + filterBw) / fDelta));
 
                 for(int i = startIndex; i<= stopIndex; i++)
                 {
                     if (rrcFilter == true)
                     {
-                        double tempFreq = fStart + i * fDelta - centerFreq;
+                        double offset = fStart + i * fDelta - centerFreq;
                         // RRC bins are scaled by the squared RRC response centred on the carrier.
                         // Bins beyond (1 + alpha) times FilterBw / 2 get weight 0, so widening the
                         // range adds no power from them.
-                        double weight = getRrcFilterWeightSquared(tempFreq, FilterBw, FilterAlpha);//unscaled to match simulations.
+                        double weight = getRrcFilterWeightSquared(offset, FilterBw, FilterAlpha);//unscaled to match simulations.
                         outputPower += fftData[i] * weight;
                     }
                     else if (gausFilter == true)
                     {
-                        double tempFreq = fStart + i * fDelta - centerFreq;
-                        double weight = getGausFilterWeight(tempFreq, FilterBw);
+                        double offset = fStart + i * fDelta - centerFreq;
+                        double weight = getGausFilterWeight(offset, FilterBw);
                         outputPower += fftData[i] * weight;
                     }
                     else if (i == startIndex) //Partial Edge
@@ -1844,7 +1837,7 @@ namespace NSM9393A
                     else if (i == stopIndex) //Partial Edge
                     {
                         //Error in Edge Calculation using PA2 resulted in term overestimating by one.  removed +1 from end of double below
-                        double weight = stopIndex - ((startFreq - fStart + pa2MemBw) / fDelta);
+                        double weight = stopIndex - ((startFreq - fStart + filterBw) / fDelta);
                         outputPower += fftData[i] * weight;
                     }
                     else
@@ -1882,8 +1875,8 @@ namespace NSM9393A
                 // When the servo ends before that switch, it is made here and one capture is taken
                 // and not used as power. This leaves fftData and the FFT set-up at acprDuration,
                 // and the FFT ACPR methods reuse them when fftServo is set.
-                fftTime = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                 Vsa.Apply();
                 Vsa.Arm(); Vsa.FFTAcquisition.ReadMagnitudeData(0, ref fftData, ref overloadOccurred);//Disregard Result 
                 if (overloadOccurred)
@@ -1987,33 +1980,33 @@ namespace NSM9393A
             bool gausFilter = false;
             // The local widened width is used for the bin range; weights use the field's unwidened
             // FilterBw.
-            double FilterBw = this.FilterBw;
+            double filterBw = this.FilterBw;
             if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
             {
                 rrcFilter = true;
-                FilterBw = this.FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
+                filterBw = this.FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
             }
             else if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeGaussian) //alpha 3.5
             {
                 gausFilter = true;
-                FilterBw = this.FilterBw * 2.0;
+                filterBw = this.FilterBw * 2.0;
             }
-            double startFreq = centerFreq - FilterBw / 2;
+            double startFreq = centerFreq - filterBw / 2;
             int startIndex = (int)(Math.Floor((startFreq - fStart) / fDelta));
-            int stopIndex = (int)(Math.Ceiling((startFreq - fStart + FilterBw) / fDelta));
+            int stopIndex = (int)(Math.Ceiling((startFreq - fStart + filterBw) / fDelta));
 
             for(int i = startIndex; i<= stopIndex; i++)
             {
                 if (rrcFilter == true)
                 {
-                    double tempFreq = fStart + i * fDelta - centerFreq;
-                    double weight = getRrcFilterWeightSquared(tempFreq, this.FilterBw, FilterAlpha);//unscaled to match simulations.
+                    double offset = fStart + i * fDelta - centerFreq;
+                    double weight = getRrcFilterWeightSquared(offset, this.FilterBw, FilterAlpha);//unscaled to match simulations.
                     outputPower += fftData[i] * weight;//high rms adjustment, preserve power of centalized signal	
                 }
                 else if (gausFilter == true)
                 {
-                    double tempFreq = fStart + i * fDelta - centerFreq;
-                    double weight = getGausFilterWeight(tempFreq, this.FilterBw);
+                    double offset = fStart + i * fDelta - centerFreq;
+                    double weight = getGausFilterWeight(offset, this.FilterBw);
                     outputPower += fftData[i] * weight;
                 }
                 else if (i == startIndex) //Partial Edge
@@ -2023,7 +2016,7 @@ namespace NSM9393A
                 }
                 else if (i == stopIndex) //Partial Edge
                 {
-                    double weight = stopIndex - ((startFreq - fStart + FilterBw) / fDelta);
+                    double weight = stopIndex - ((startFreq - fStart + filterBw) / fDelta);
                     outputPower += fftData[i] * weight;
                 }
                 else
@@ -2041,7 +2034,7 @@ namespace NSM9393A
             string[] units = new string[] { "dBm", "ms" };
             string[] formats = new string[] { "0.00", "0.000" };
             // Time from stopwatch ticks, so the logged milliseconds keep three decimals.
-            double[] values = new double[] { dataLog.chanPower[dataLog.testIndex], ((double)sw1.ElapsedTicks / (double)Stopwatch.Frequency) * 1000 };
+            double[] values = new double[] { dataLog.chanPower[dataLog.testIndex], ((double)sw1.ElapsedTicks / Stopwatch.Frequency) * 1000 };
             dataLog.logDataItems(events, units, formats, values);
             return 0;
         }
@@ -2080,7 +2073,7 @@ namespace NSM9393A
         {
             sw1.Reset();
             sw1.Start();
-            double microwattPower = -200;
+            double pwr = -200;
             bool overloadOccurred = false;
 
             //measure ACPRs
@@ -2100,15 +2093,15 @@ namespace NSM9393A
                 Vsa.PowerAcquisition.Duration = acprDuration;
                 Vsa.Apply();
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref microwattPower, ref overloadOccurred);
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref pwr, ref overloadOccurred);
                 if (overloadOccurred)
                 {
                     throw new Exception("Overload at measStedAcpr");
                 }
-                microwattPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
+                pwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
                 // Loss is looked up at each offset's own frequency, so loss slope across the band
                 // is included.
-                dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - dataLog.chanPower[dataLog.testIndex];
+                dataLog.measAcpr[dataLog.testIndex, i] = pwr - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
             // The offset is cleared and the RF retuned to the carrier, so later power readings are
@@ -2163,7 +2156,7 @@ namespace NSM9393A
             double[] acprChanPower = new double[numAcprMeas];
             double[] acpr = new double[numAcprMeas];
             bool rrcFilter = false;
-            double linPA2MemBw = FilterBw;
+            double filterBw = FilterBw;
             double linStartFreq, linChanPower=0, rmsChanPower;
             int linStartIndex, linStopIndex;
             double linChanPowerLog = 0.0;
@@ -2174,8 +2167,8 @@ namespace NSM9393A
                 // Without fftServo the analyzer is in power mode, so a one-off FFT capture over
                 // acprDuration is taken here. Power mode is restored before the overload check.
                 Vsa.AcquisitionMode = AgM9393AcquisitionModeEnum.AgM9393AcquisitionModeFFT;
-                int fftTime = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                 switch (fftWindow)
                 {
                     case AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeUniform:
@@ -2213,18 +2206,18 @@ namespace NSM9393A
                 if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
                 {
                     rrcFilter = true;
-                    linPA2MemBw = FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
+                    filterBw = FilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
                 }
-                double startFreq = centerFreq - linPA2MemBw / 2;
+                double startFreq = centerFreq - filterBw / 2;
                 linStartIndex = (int)(Math.Floor((startFreq - fStart) / fDelta));
-                linStopIndex = (int)(Math.Floor((startFreq - fStart + linPA2MemBw) / fDelta));
+                linStopIndex = (int)(Math.Floor((startFreq - fStart + filterBw) / fDelta));
 
                 for(int i = linStartIndex; i<= linStopIndex; i++)
                 {
                     if (rrcFilter == true)
                     {
-                        double tempFreq = fStart + i * fDelta - centerFreq;
-                        double weight = getRrcFilterWeightSquared(tempFreq, FilterBw, FilterAlpha);
+                        double offset = fStart + i * fDelta - centerFreq;
+                        double weight = getRrcFilterWeightSquared(offset, FilterBw, FilterAlpha);
                         linChanPower += fftData[i] * weight;
                     }
                     else if (i == linStartIndex) //Partial Edge
@@ -2234,7 +2227,7 @@ namespace NSM9393A
                     }
                     else if (i == linStopIndex) //Partial Edge
                     {
-                        double weight = linStopIndex+1 - ((startFreq - fStart + linPA2MemBw) / fDelta);
+                        double weight = linStopIndex+1 - ((startFreq - fStart + filterBw) / fDelta);
                         linChanPower += fftData[i] * weight;
                     }
                     else
@@ -2256,28 +2249,28 @@ namespace NSM9393A
                     10 * Math.Log10(windowEnbw);
             }
             //measure ACPRs
-            linPA2MemBw = acprFilterBw;
+            filterBw = acprFilterBw;
             // Offset channels use acprFilterBw. An RRC acpr filter is widened by 1.3 the same way
             // as the main channel.
             if (acprFilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
             {
                 rrcFilter = true;
-                linPA2MemBw = acprFilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
+                filterBw = acprFilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
             }
             for (int i = 0; i < numAcprMeas; i++)
             {
 
                 // Offset channel start frequency. For WCDMA at +5 MHz with 3.84 MHz times 1.3 this
                 // is fc plus 2.504 MHz.
-                linStartFreq = centerFreq + acprOffsetFreq[i] - linPA2MemBw / 2;
+                linStartFreq = centerFreq + acprOffsetFreq[i] - filterBw / 2;
                 linStartIndex = (int)(Math.Floor((linStartFreq - fStart) / fDelta));
-                linStopIndex = (int)(Math.Floor((linStartFreq - fStart + linPA2MemBw) / fDelta));
+                linStopIndex = (int)(Math.Floor((linStartFreq - fStart + filterBw) / fDelta));
                 for(int index = linStartIndex; index<= linStopIndex; index++)
                 {
                     if (rrcFilter == true)
                     {
-                        double tempFreq = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
-                        double weight = getRrcFilterWeightSquared(tempFreq, acprFilterBw, acprFilterAlpha);
+                        double offset = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
+                        double weight = getRrcFilterWeightSquared(offset, acprFilterBw, acprFilterAlpha);
                         acprChanPower[i] += fftData[index] * weight;
                     }
                     else if (index == linStartIndex) //Partial Edge
@@ -2287,7 +2280,7 @@ namespace NSM9393A
                     }
                     else if (index == linStopIndex) //Partial Edge
                     {
-                        double weight = linStopIndex+1 - ((linStartFreq - fStart + linPA2MemBw)/ fDelta);
+                        double weight = linStopIndex+1 - ((linStartFreq - fStart + filterBw)/ fDelta);
                         acprChanPower[i] += fftData[index] * weight;
                     }
                     else
@@ -2341,9 +2334,9 @@ namespace NSM9393A
             sw1.Start();
             bool overloadOccurred = false;
             //Save off some current states
-            double vsaOutputPower = Vsa.RF.Power;
+            double refLevel = Vsa.RF.Power;
             // Peak-to-average is zeroed during the harmonic reads and restored below.
-            double preSettings = Vsa.RF.PeakToAverage;
+            double peak2Avg = Vsa.RF.PeakToAverage;
             AgM9393AcquisitionModeEnum acquisitionMode = Vsa.AcquisitionMode;
 
             // Above 1.35 GHz a fixed 5 dBm reference with image-protect conversion is used. Below,
@@ -2356,7 +2349,7 @@ namespace NSM9393A
             }
             else
             {
-                Vsa.RF.Power = Math.Min(vsaOutputPower + 20.0, 30.0);    //saw spikes at 30.1 on testtop
+                Vsa.RF.Power = Math.Min(refLevel + 20.0, 30.0);    //saw spikes at 30.1 on testtop
                 Vsa.RF.PeakToAverage = 0;
             }
 
@@ -2369,7 +2362,7 @@ namespace NSM9393A
             if (meas2)
             {
                 // 2nd harmonic: 50 averages with time averaging; the 3rd uses 200.
-                Vsa.SpectrumAcquisition.Averaging.Configure(AgM9393SpectrumAveragingEnum.AgM9393SpectrumAveragingTime, 50, (double).0005, (double).5);
+                Vsa.SpectrumAcquisition.Averaging.Configure(AgM9393SpectrumAveragingEnum.AgM9393SpectrumAveragingTime, 50, .0005, .5);
                 Vsa.RF.Frequency = 2 * (Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency);
                 Vsa.Apply();
                 //Arm next to avoid extra averages
@@ -2396,8 +2389,8 @@ namespace NSM9393A
             }
 
             Vsa.AcquisitionMode = acquisitionMode;
-            Vsa.RF.Power = vsaOutputPower;
-            Vsa.RF.PeakToAverage = preSettings;
+            Vsa.RF.Power = refLevel;
+            Vsa.RF.PeakToAverage = peak2Avg;
             // Conversion goes back to Auto even though the saved state is not read for it.
             Vsa.RF.Conversion = AgM9393ConversionEnum.AgM9393ConversionAuto;
             // The analyzer returns to carrier plus baseband offset.
@@ -2491,16 +2484,16 @@ namespace NSM9393A
             string[] units = new string[numHarmMeas+1];
             string[] formats = new string[numHarmMeas+1];
             double[] values = new double[numHarmMeas+1];
-            int x = 0;
+            int itemIndex = 0;
             for(int i = 0; i< harmsToMeasure.Length; i++)
             {
                 if (harmsToMeasure[i])
                 {
-                    events[x] = "Harmonic " + (i + 2).ToString();
-                    units[x] = "dBm";
-                    formats[x] = "0.00";
-                    values[x] = outputHarm[i];
-                    x++;
+                    events[itemIndex] = "Harmonic " + (i + 2).ToString();
+                    units[itemIndex] = "dBm";
+                    formats[itemIndex] = "0.00";
+                    values[itemIndex] = outputHarm[i];
+                    itemIndex++;
                 }
             }
             events[events.Length - 1] = "Harm Time";
@@ -2523,7 +2516,7 @@ namespace NSM9393A
             int numHarmMeas = 0;
             double[] outputHarm = new double[harmsToMeasure.Length];
             // 1 ms acquisition for harmonics; it goes back to pwrDuration afterwards.
-            Vsa.PowerAcquisition.Duration = (double)0.001;
+            Vsa.PowerAcquisition.Duration = 0.001;
 
             for (int i = 0; i < harmsToMeasure.Length; i++)
             {
@@ -2550,16 +2543,16 @@ namespace NSM9393A
             string[] units = new string[numHarmMeas + 1];
             string[] formats = new string[numHarmMeas + 1];
             double[] values = new double[numHarmMeas + 1];
-            int x = 0;
+            int itemIndex = 0;
             for(int i = 0; i< harmsToMeasure.Length; i++)
             {
                 if (harmsToMeasure[i])
                 {
-                    events[x] = "Harmonic " + (i + 2).ToString();
-                    units[x] = "dBm";
-                    formats[x] = "0.00";
-                    values[x] = outputHarm[i];
-                    x++;
+                    events[itemIndex] = "Harmonic " + (i + 2).ToString();
+                    units[itemIndex] = "dBm";
+                    formats[itemIndex] = "0.00";
+                    values[itemIndex] = outputHarm[i];
+                    itemIndex++;
                 }
             }
             events[events.Length - 1] = "Harm Time";
@@ -2679,16 +2672,16 @@ namespace NSM9393A
 
             // dB rise per sample. For minPower -36 and 252210 points the step is 1.427e-4 dB,
             // ending close to the RMS input.
-            double dbStep = (double)-1 * minPower / (double)dataPoints;//normally -1*((-36 - -0.84) / 252210);
+            double dbStep = -1 * minPower / dataPoints;//normally -1*((-36 - -0.84) / 252210);
             // RMS input at the part from generator settings minus input loss. This is the top of
             // the modelled ramp.
-            double rmsChanPowerLog = Vsg.RF.Level + Vsg.Modulation.BasebandPower - getInputAtten(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency, 0);
+            double inputPower = Vsg.RF.Level + Vsg.Modulation.BasebandPower - getInputAtten(Vsg.RF.Frequency + Vsg.Modulation.BasebandFrequency, 0);
 
             for (int q = 0; q < dataPoints; q++)
             {
                 outPower[q] = 10 * Math.Log10((iqData[2 * q] * iqData[2 * q]) + (iqData[2 * q + 1] * iqData[2 * q + 1])) +
                     getOutputAtten(Vsa.RF.Frequency, 0);
-                inPower[q] = rmsChanPowerLog + minPower + (q * dbStep);//maintain relationship regardless of input attenuation
+                inPower[q] = inputPower + minPower + (q * dbStep);//maintain relationship regardless of input attenuation
                 gainArray[q] = outPower[q] - inPower[q];
             }
             double outputPower1 = -999;
@@ -2697,7 +2690,7 @@ namespace NSM9393A
             double outputPower2 = -999;
             bool foundOutputPower2 = false;
             double inputPower2 = -999;
-            double compPoint = -999;
+            double maxCompression = -999;
             // Walks from the last, highest-input sample down to sample 1, using gainArray[0] as
             // the small-signal gain. The first sample seen past 1 dB and past 2 dB of compression
             // is kept. When none is, the -999 placeholders are logged.
@@ -2718,9 +2711,9 @@ namespace NSM9393A
                     foundOutputPower2 = true;
                 }
                 // Largest compression anywhere in the capture relative to sample 0.
-                if (compression > compPoint)
+                if (compression > maxCompression)
                 {
-                    compPoint = compression;
+                    maxCompression = compression;
                 }
             }
             // Power mode is set back but not applied here; the next Apply elsewhere takes it.
@@ -2729,7 +2722,7 @@ namespace NSM9393A
                 "2 dB Comp Input", "Max Compression", "Gain Comp Time" };
             string[] units = new string[] { "dB", "dBm", "dBm", "dBm", "dBm", "dB", "ms" };
             string[] formats = new string[] { "0.00", "0.00", "0.00", "0.00", "0.00", "0.00", "0" };
-            double[] values = new double[] { gainArray[0], outputPower1, inputPower1, outputPower2, inputPower2, compPoint, sw1.ElapsedMilliseconds };
+            double[] values = new double[] { gainArray[0], outputPower1, inputPower1, outputPower2, inputPower2, maxCompression, sw1.ElapsedMilliseconds };
             dataLog.logDataItems(events, units, formats, values);
         }
 
@@ -2777,9 +2770,9 @@ namespace NSM9393A
         {
             sw1.Reset();
             sw1.Start();
-            double microwattPower = -200;
+            double pwr = -200;
             bool overloadOccurred = false;
-            double inputChanPower = -200;
+            double chanPwr = -200;
 
             // The main filter shape is kept but narrowed to acprFilterBw for the reference and
             // offsets, and restored below.
@@ -2790,19 +2783,19 @@ namespace NSM9393A
             if (useChanPwrForRef)
             {
                 //Use the Reference Channel value compted during measStdPout
-                inputChanPower = dataLog.chanPower[dataLog.testIndex];
+                chanPwr = dataLog.chanPower[dataLog.testIndex];
             }
             else
             {
                 //Use Purely Measured Value
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref inputChanPower, ref overloadOccurred);
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref chanPwr, ref overloadOccurred);
 
                 if (overloadOccurred)
                 {
                     throw new Exception("Overload at measGsmAcpr");
                 }
-                inputChanPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
+                chanPwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
             }
 
             //measure ACPRs
@@ -2822,17 +2815,17 @@ namespace NSM9393A
                 {
                     Vsa.Arm();
                     // Read as volts squared so averaging happens in linear power, not dB.
-                    Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsVoltsSquared, ref microwattPower, ref overloadOccurred);                    
+                    Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsVoltsSquared, ref pwr, ref overloadOccurred);                    
                     if (overloadOccurred)
                     {
                         throw new Exception("Overload at measGsmAcpr");
                     }
-                    totalVoltsSquared += microwattPower;
+                    totalVoltsSquared += pwr;
                 }
                 // Mean volts squared to dBm at 50 Ω, for example 0.05 V² gives 0 dBm.
-                microwattPower = voltsSquare2dBm(totalVoltsSquared / numAverages, 50);
-                microwattPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
-                dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - inputChanPower;
+                pwr = voltsSquare2dBm(totalVoltsSquared / numAverages, 50);
+                pwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
+                dataLog.measAcpr[dataLog.testIndex, i] = pwr - chanPwr;
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
             if (useVsaOffsetFreq)
@@ -2866,8 +2859,8 @@ namespace NSM9393A
             double centerFreq = Vsa.RF.Frequency;
             double[] acprChanPower = new double[numAcprMeas];
             double[] acpr = new double[numAcprMeas];
-            bool rrcFilter = true;
-            double linPA2MemBw = FilterBw;
+            bool gausWeighted = true;
+            double filterBw = FilterBw;
             double linStartFreq, linChanPower = 0, rmsChanPower;
             int linStartIndex, linStopIndex;
             double linChanPowerLog = 0.0;
@@ -2876,8 +2869,8 @@ namespace NSM9393A
             if (!fftServo)
             {
                 Vsa.AcquisitionMode = AgM9393AcquisitionModeEnum.AgM9393AcquisitionModeFFT;
-                int fftTime = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                 switch (fftWindow)
                 {
                     case AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeUniform:
@@ -2917,20 +2910,20 @@ namespace NSM9393A
                 }
                 if (FilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeGaussian) //alpha 3.5
                 {
-                    rrcFilter = true;
-                    linPA2MemBw = FilterBw * 2.0;
+                    gausWeighted = true;
+                    filterBw = FilterBw * 2.0;
                 }
 
-                double startFreq = centerFreq - linPA2MemBw / 2;
+                double startFreq = centerFreq - filterBw / 2;
                 linStartIndex = (int)(Math.Floor((startFreq - fStart) / fDelta));
-                linStopIndex = (int)(Math.Floor((startFreq - fStart + linPA2MemBw) / fDelta));
+                linStopIndex = (int)(Math.Floor((startFreq - fStart + filterBw) / fDelta));
 
                 for (int i = linStartIndex; i <= linStopIndex; i++)
                 {
-                    if (rrcFilter == true)
+                    if (gausWeighted == true)
                     {
-                        double tempFreq = fStart + i * fDelta - centerFreq;
-                        double weight = getGausFilterWeight(tempFreq, FilterBw); 	//high rms adjustment, preserve power of centalized signal	
+                        double offset = fStart + i * fDelta - centerFreq;
+                        double weight = getGausFilterWeight(offset, FilterBw); 	//high rms adjustment, preserve power of centalized signal	
                         linChanPower += fftData[i] * weight;
                     }
                     else if (i == linStartIndex) //Partial Edge
@@ -2940,7 +2933,7 @@ namespace NSM9393A
                     }
                     else if (i == linStopIndex) //Partial Edge
                     {
-                        double weight = linStopIndex + 1 - ((startFreq - fStart + linPA2MemBw) / fDelta);
+                        double weight = linStopIndex + 1 - ((startFreq - fStart + filterBw) / fDelta);
                         linChanPower += fftData[i] * weight;
                     }
                     else
@@ -2950,23 +2943,23 @@ namespace NSM9393A
                 }
 
                 //measure ACPRs
-                linPA2MemBw = acprFilterBw;
+                filterBw = acprFilterBw;
                 if (acprFilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeGaussian) //alpha 3.5
                 {
-                    rrcFilter = true;
-                    linPA2MemBw = acprFilterBw * 2.0;
+                    gausWeighted = true;
+                    filterBw = acprFilterBw * 2.0;
                 }
                 for (int i = 0; i < numAcprMeas; i++)
                 {
-                    linStartFreq = centerFreq + acprOffsetFreq[i] - linPA2MemBw / 2;
+                    linStartFreq = centerFreq + acprOffsetFreq[i] - filterBw / 2;
                     linStartIndex = (int)(Math.Floor((linStartFreq - fStart) / fDelta));
-                    linStopIndex = (int)(Math.Floor((linStartFreq - fStart + linPA2MemBw) / fDelta));
+                    linStopIndex = (int)(Math.Floor((linStartFreq - fStart + filterBw) / fDelta));
                     for (int index = linStartIndex; index <= linStopIndex; index++)
                     {
-                        if (rrcFilter == true)
+                        if (gausWeighted == true)
                         {
-                            double tempFreq = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
-                            double weight = getGausFilterWeight(tempFreq, acprFilterBw);
+                            double offset = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
+                            double weight = getGausFilterWeight(offset, acprFilterBw);
                             acprChanPower[i] += fftData[index] * weight;
                         }
                         else if (index == linStartIndex) //Partial Edge
@@ -2976,7 +2969,7 @@ namespace NSM9393A
                         }
                         else if (index == linStopIndex) //Partial Edge
                         {
-                            double weight = linStopIndex + 1 - ((linStartFreq - fStart + linPA2MemBw) / fDelta);
+                            double weight = linStopIndex + 1 - ((linStartFreq - fStart + filterBw) / fDelta);
                             acprChanPower[i] += fftData[index] * weight;
                         }
                         else
@@ -3711,7 +3704,7 @@ namespace NSM9393A
         {
             sw1.Reset();
             sw1.Start();
-            double microwattPower = -200;
+            double pwr = -200;
             bool overloadOccurred = false;
 
             Vsa.PowerAcquisition.ChannelFilter.Configure(acprFilterType, FilterAlpha, acprFilterBw);
@@ -3723,14 +3716,14 @@ namespace NSM9393A
                 Vsa.PowerAcquisition.OffsetFrequency = acprOffsetFreq[i];
                 Vsa.Apply();
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref microwattPower, ref overloadOccurred);
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref pwr, ref overloadOccurred);
 
                 if (overloadOccurred)
                 {
                     throw new Exception("Overload at measLteAcpr");
                 }
-                microwattPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
-                dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - dataLog.chanPower[dataLog.testIndex];
+                pwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
+                dataLog.measAcpr[dataLog.testIndex, i] = pwr - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
             //measure 20 MHz ACPRs with 18 noiseless
@@ -3741,14 +3734,14 @@ namespace NSM9393A
                 Vsa.PowerAcquisition.OffsetFrequency = acprOffsetFreq[i];
                 Vsa.Apply();
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref microwattPower, ref overloadOccurred);
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref pwr, ref overloadOccurred);
 
                 if (overloadOccurred)
                 {
                     throw new Exception("Overload at measLteAcpr");
                 }
-                microwattPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
-                dataLog.measAcpr[dataLog.testIndex, i] = microwattPower - dataLog.chanPower[dataLog.testIndex];
+                pwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);
+                dataLog.measAcpr[dataLog.testIndex, i] = pwr - dataLog.chanPower[dataLog.testIndex];
                 dataLog.measAcprOverload[dataLog.testIndex, i] = overloadOccurred;
             }
             // The offset is cleared so later power readings are at the carrier.
@@ -3774,7 +3767,7 @@ namespace NSM9393A
             double[] acprChanPower = new double[numAcprMeas];
             double[] acpr = new double[numAcprMeas];
             bool rrcFilter = false;
-            double linPA2MemBw = FilterBw;
+            double filterBw = FilterBw;
             double linStartFreq, linChanPower = 0, rmsChanPower;
             int linStartIndex, linStopIndex;
             double linChanPowerLog = 0.0;
@@ -3783,8 +3776,8 @@ namespace NSM9393A
             if (!fftServo)
             {
                 Vsa.AcquisitionMode = AgM9393AcquisitionModeEnum.AgM9393AcquisitionModeFFT;
-                int fftTime = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
-                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, fftTime, fftWindow, 0);
+                int averagingCount = (int)(acprDuration * acprSpan * 1.25 / (int)fftSize);
+                Vsa.FFTAcquisition.Configure(fftSize, acprSpan * 1.25, averagingCount, fftWindow, 0);
                 switch (fftWindow)
                 {
                     case AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeUniform:
@@ -3819,19 +3812,19 @@ namespace NSM9393A
                 fStart = centerFreq - (int)fftSize / 2 * fDelta - fDelta / 2.0;
                 // The main channel band is FilterBw with no widening and no RRC weights.
                 double startFreq = centerFreq - FilterBw / 2;
-                int index1 = (int)(Math.Floor((startFreq - fStart) / fDelta));
-                int index2 = (int)(Math.Floor((startFreq - fStart + linPA2MemBw) / fDelta));
+                int kSignalStart = (int)(Math.Floor((startFreq - fStart) / fDelta));
+                int kSignalStop = (int)(Math.Floor((startFreq - fStart + filterBw) / fDelta));
 
-                for(int i = index1; i<= index2; i++)
+                for(int i = kSignalStart; i<= kSignalStop; i++)
                 {
-                    if (i == index1) //Partial Edge
+                    if (i == kSignalStart) //Partial Edge
                     {
-                        double weight = (startFreq - fStart) / fDelta - index1;
+                        double weight = (startFreq - fStart) / fDelta - kSignalStart;
                         linChanPower += fftData[i] * weight;
                     }
-                    else if (i == index2) //Partial Edge
+                    else if (i == kSignalStop) //Partial Edge
                     {
-                        double weight = index2+1 - ((startFreq - fStart + linPA2MemBw) / fDelta);
+                        double weight = kSignalStop+1 - ((startFreq - fStart + filterBw) / fDelta);
                         linChanPower += fftData[i] * weight;
                     }
                     else
@@ -3850,25 +3843,25 @@ namespace NSM9393A
                     10 * Math.Log10(windowEnbw);
             }
             //measure ACPRs with 3.84 filter, compare noiseless to 13 dB db wire bandwidth
-            linPA2MemBw = acprFilterBw;
+            filterBw = acprFilterBw;
             // The widening for offsets 0 to 3 follows the ACPR filter type.
             if (acprFilterType == AgM9393ChannelFilterShapeEnum.AgM9393ChannelFilterShapeRootRaisedCosine)
             {
                 rrcFilter = true;
-                linPA2MemBw = acprFilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
+                filterBw = acprFilterBw * 1.3;//1.3x rms power so 6dB BW=1.3xNoiselessBandwidth   (13 dB is 5% of the power)
             }
             for (int i = 0; i < 4; i++)
             {
 
-                linStartFreq = centerFreq + acprOffsetFreq[i] - linPA2MemBw / 2;
+                linStartFreq = centerFreq + acprOffsetFreq[i] - filterBw / 2;
                 linStartIndex = (int)(Math.Floor((linStartFreq - fStart) / fDelta));
-                linStopIndex = (int)(Math.Floor((linStartFreq - fStart + linPA2MemBw) / fDelta));
+                linStopIndex = (int)(Math.Floor((linStartFreq - fStart + filterBw) / fDelta));
                 for(int index = linStartIndex; index<= linStopIndex; index++)
                 {
                     if (rrcFilter == true)
                     {
-                        double tempFreq = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
-                        double weight = getRrcFilterWeightSquared(tempFreq, acprFilterBw, acprFilterAlpha);
+                        double offset = fStart + index * fDelta - centerFreq - acprOffsetFreq[i];
+                        double weight = getRrcFilterWeightSquared(offset, acprFilterBw, acprFilterAlpha);
                         acprChanPower[i] += fftData[index] * weight;
                     }
                     else if (index == linStartIndex) //Partial Edge
@@ -3878,7 +3871,7 @@ namespace NSM9393A
                     }
                     else if (index == linStopIndex) //Partial Edge
                     {
-                        double weight = linStopIndex+1 - ((linStartFreq - fStart + linPA2MemBw)/ fDelta);
+                        double weight = linStopIndex+1 - ((linStartFreq - fStart + filterBw)/ fDelta);
                         acprChanPower[i] += fftData[index] * weight;
                     }
                     else
@@ -4083,13 +4076,13 @@ namespace NSM9393A
             AgVisa32.viPrintf(xApp, "SWE:EGAT:DEL 610us\n");
             AgVisa32.viPrintf(xApp, "SWE:EGAT:LENG 75us\n");
             // The trigger input follows the analyzer's trigger source: PXI trigger 2 maps to EXT2,
-            // the enum default to EXT1, anything else to RF burst.
+            // front-panel trigger 1 to EXT1, anything else to RF burst.
             if (vsaTriggerSource == AgM9393TriggerEnum.AgM9393TriggerPXITrigger2)
             {
                 AgVisa32.viPrintf(xApp, ":TRIG:EVM:SOUR EXT2\n");
                 AgVisa32.viPrintf(xApp, ":TRIG:SEM:SOUR EXT2\n");
             }
-            else if (vsaTriggerSource == default(AgM9393TriggerEnum))
+            else if (vsaTriggerSource == AgM9393TriggerEnum.AgM9393TriggerFrontPanelTrigger1)
             {
                 AgVisa32.viPrintf(xApp, ":TRIG:EVM:SOUR EXT1\n");
                 AgVisa32.viPrintf(xApp, ":TRIG:SEM:SOUR EXT1\n");
@@ -4515,10 +4508,10 @@ namespace NSM9393A
         private void useCalExample()
         {
             //These values will require adjustment based on the specific DUT, test conditions and test setup.
-            double microwattPower = -200;
+            double pwr = -200;
             double targetPower = 0.0;
             double waveformPapr = 0.0;
-            microwattPower += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);//get path information from IVT file.
+            pwr += getOutputAtten(Vsa.RF.Frequency + Vsa.PowerAcquisition.OffsetFrequency, 0);//get path information from IVT file.
             Vsg.Modulation.BasebandPower = targetPower - waveformPapr - Vsg.RF.Level + getInputAtten(Vsg.RF.Frequency, 0);
         }
 
@@ -4534,9 +4527,9 @@ namespace NSM9393A
             int path = 0;
             for (int i = 0; i < 30; i++)
             {
-                tempMeas[i,0] = (freqStart+(double)i*freqStep)/1e9;
-                tempMeas[i,1] = getInputAtten(freqStart+(double)i*freqStep, path);
-                tempMeas[i, 2] = getOutputAtten(freqStart + (double)i * freqStep, path);
+                tempMeas[i,0] = (freqStart+i*freqStep)/1e9;
+                tempMeas[i,1] = getInputAtten(freqStart+i*freqStep, path);
+                tempMeas[i, 2] = getOutputAtten(freqStart + i * freqStep, path);
             }
         }
 
@@ -4553,11 +4546,11 @@ namespace NSM9393A
         {
             string tempInstrumentResponse;
             string tempSensorCmd;
-            double[] freqPowers = new double[freqs.Length];
-            double[] freqGains = new double[freqs.Length];
-            double[] inputData = new double[freqs.Length];
-            double[] outputData = new double[freqs.Length];
-            double microwattPower = -200;
+            double[] measInPower = new double[freqs.Length];
+            double[] inputLoss = new double[freqs.Length];
+            double[] measOutPower = new double[freqs.Length];
+            double[] outputLoss = new double[freqs.Length];
+            double pwr = -200;
             bool overloadOccurred = false;
 
             //Reset Alignments
@@ -4653,10 +4646,10 @@ namespace NSM9393A
                 pm.WriteString("INIT\n", true);
                 pm.WriteString("FETC?\n", true);
                 tempInstrumentResponse = pm.ReadString();
-                freqPowers[index] = Convert.ToDouble(tempInstrumentResponse);
+                measInPower[index] = Convert.ToDouble(tempInstrumentResponse);
                 // Input loss at this frequency, for example 0 dBm set and -1.5 dBm on the meter
                 // gives 1.5 dB.
-                freqGains[index] = calPowerLevel - freqPowers[index];
+                inputLoss[index] = calPowerLevel - measInPower[index];
             }
             //Restore Cable on output of DUT
             DialogResult result = MessageBox.Show("Connect DUT input cable to DUT output cable.", "Calibration");
@@ -4681,7 +4674,7 @@ namespace NSM9393A
             Vsa.PowerAcquisition.Duration = 0.01;
             Vsa.PowerAcquisition.ChannelFilter.Configure(FilterType, FilterAlpha, FilterBw);//This is a OK setting
             Vsa.PowerAcquisition.OffsetFrequency = 0;
-            microwattPower = -200;
+            pwr = -200;
             overloadOccurred = false;
 
             for (int index = 0; index < freqs.Length; index++)
@@ -4702,7 +4695,7 @@ namespace NSM9393A
                     Vsa.Calibration.Amplitude.Align(AgM9393AmplitudeAlignmentTypeEnum.AgM9393AmplitudeAlignmentTypeCurrentState);
                 }
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref microwattPower, ref overloadOccurred);
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref pwr, ref overloadOccurred);
 
                 if (overloadOccurred)
                 {
@@ -4711,7 +4704,7 @@ namespace NSM9393A
                 // Output loss is the meter's power at the input cable end minus the analyzer
                 // reading through the output cable. For example, -1.5 dBm and -31.5 dBm give 30
                 // dB.
-                outputData[index] = freqPowers[index] - microwattPower;//remove this because RF > DUT > Output cable uses a attenuator not CPL cable
+                outputLoss[index] = measInPower[index] - pwr;//remove this because RF > DUT > Output cable uses a attenuator not CPL cable
             }
             // Restarts playback before step 3.
             Vsg.Modulation.Stop();
@@ -4724,7 +4717,7 @@ namespace NSM9393A
             {
                 Vsg.RF.Frequency = freqs[index];
                 // Raising the level by the input loss places calPowerLevel at the joined cables.
-                Vsg.RF.Level = calPowerLevel + freqGains[index];//this is a correction factor that will create calPowerLevel after input losses
+                Vsg.RF.Level = calPowerLevel + inputLoss[index];//this is a correction factor that will create calPowerLevel after input losses
                 if (align)
                 {
                     Vsg.Calibration.PowerSearch.DoPowerSearch(ref rfOffset[index], ref scaleOffset[index]);
@@ -4736,14 +4729,14 @@ namespace NSM9393A
                 Vsa.Apply();
                 Vsa.WaitUntilSettled(100);
                 Vsa.Arm();
-                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref microwattPower, ref overloadOccurred);//this is a power level
+                Vsa.PowerAcquisition.ReadPower(0, AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref pwr, ref overloadOccurred);//this is a power level
                 if (overloadOccurred)
                 {
                     throw new Exception("Overload at runPowerCal");
                 }
                 // Check value: analyzer reading plus output loss. It comes back near calPowerLevel
                 // when both losses are right, for example -30 plus 30 is 0 dBm.
-                inputData[index] = microwattPower + outputData[index];
+                measOutPower[index] = pwr + outputLoss[index];
                 //this is the equation and correction factor which is measured via calibration, once the power level is normalized (chopping off the -60's and -20's)
                 //Freq = actual in hz, InputVal = input corrections to insure that all values after attenuators equal the established reference power of calPower,
                 //OutputVal = attenuation after the VSA, so that we know the output power from the reference power 
@@ -4760,21 +4753,21 @@ namespace NSM9393A
             fileHandle.WriteLine("Frequency, Path 1");
             for (int i = 0; i < freqs.Length; i++)
             {
-                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], freqGains[i]));
+                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], inputLoss[i]));
             }
             fileHandle.WriteLine("");
             fileHandle.WriteLine("Output Data");
             fileHandle.WriteLine("Frequency, Path 1");
             for (int i = 0; i < freqs.Length; i++)
             {
-                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], outputData[i]));
+                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], outputLoss[i]));
             }
             fileHandle.WriteLine("");
             fileHandle.WriteLine("Error Data");
             fileHandle.WriteLine("Frequency, Path 1");
             for (int i = 0; i < freqs.Length; i++)
             {
-                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], inputData[i]));
+                fileHandle.WriteLine(string.Format("{0},{1}", freqs[i], measOutPower[i]));
             }
             fileHandle.Close();
         }
@@ -4806,23 +4799,22 @@ namespace NSM9393A
         /// </summary>
         public double getRrcFilterWeightSquared(double freq, double symbolRate, double alpha)
         {
-            double BW1, BW2;
-            BW1 = (1.0 - alpha) * symbolRate / 2.0;
-            BW2 = (1.0 + alpha) * symbolRate / 2.0;
+            double f1, f2;
+            f1 = (1.0 - alpha) * symbolRate / 2.0;
+            f2 = (1.0 + alpha) * symbolRate / 2.0;
             double weight;
             double freqMag = System.Math.Abs(freq);//makes positive and negative offsets equvalent
 
-            if (freqMag <= BW1)
+            if (freqMag <= f1)
             {
                 weight = 1.0;
             }
-            else if (freqMag <= BW2)
+            else if (freqMag <= f2)
             {
                 double phase = Math.PI / (2 * symbolRate * alpha);
-                double weightFine = symbolRate * (1 - alpha) / 2.0;
                 // For Rs 3.84 MHz and alpha 0.22, the response is flat to 1.4976 MHz and zero past
                 // 2.3424 MHz. At 1.92 MHz the cosine is 0.7071, a squared weight of 0.5 (-3 dB).
-                weight = Math.Cos(phase * (freqMag - weightFine));
+                weight = Math.Cos(phase * (freqMag - f1));
             }
 
             else

@@ -93,9 +93,9 @@ namespace VSG_SFP
             updating = true;
 
             // Set the current values
-            this.FreqMHzControl.Value = Convert.ToDecimal((double)Vsa.RF.Frequency / 1e6);
-            this.RefLevel_dBmControl.Value = Convert.ToDecimal((double)Vsa.RF.Power);
-            this.ifBwMhzControl.Value = Convert.ToDecimal((double)Vsa.RF.IFBandwidth / 1e6);
+            this.FreqMHzControl.Value = Convert.ToDecimal(Vsa.RF.Frequency / 1e6);
+            this.RefLevel_dBmControl.Value = Convert.ToDecimal(Vsa.RF.Power);
+            this.ifBwMhzControl.Value = Convert.ToDecimal(Vsa.RF.IFBandwidth / 1e6);
 
             switch (Vsa.RF.Conversion)
             {
@@ -160,17 +160,17 @@ namespace VSG_SFP
             }
             // The delay is stored in seconds and shown in microseconds. The control allows
             // -10000..2000000 µs, which is -10 ms..2 s.
-            triggerDelay_us.Value = Convert.ToDecimal((double)(Vsa.Triggers.AcquisitionTrigger.Delay * 1e6));
+            triggerDelay_us.Value = Convert.ToDecimal(Vsa.Triggers.AcquisitionTrigger.Delay * 1e6);
 
             // PowerMeasure Settings
-            bwControl.Value = Convert.ToDecimal((double)Vsa.PowerAcquisition.Bandwidth / 1e6);
+            bwControl.Value = Convert.ToDecimal(Vsa.PowerAcquisition.Bandwidth / 1e6);
             // The instrument stores the duration in seconds and the control in microseconds. For
             // example, 5e-4 s shows as 500. NumericUpDown.Value throws ArgumentOutOfRangeException
             // outside Minimum..Maximum (10..100000 µs here), and this method has no catch.
-            durationControl.Value = Convert.ToDecimal((double)Vsa.PowerAcquisition.Duration * 1e6);
-            pwrOffsetFreqControl.Value = Convert.ToDecimal((double)Vsa.PowerAcquisition.OffsetFrequency / 1e6);
-            filterAlphaControl.Value = Convert.ToDecimal((double)Vsa.PowerAcquisition.ChannelFilter.Alpha);
-            filterBwControl.Value = Convert.ToDecimal((double)Vsa.PowerAcquisition.ChannelFilter.Bandwidth / 1e6);
+            durationControl.Value = Convert.ToDecimal(Vsa.PowerAcquisition.Duration * 1e6);
+            pwrOffsetFreqControl.Value = Convert.ToDecimal(Vsa.PowerAcquisition.OffsetFrequency / 1e6);
+            filterAlphaControl.Value = Convert.ToDecimal(Vsa.PowerAcquisition.ChannelFilter.Alpha);
+            filterBwControl.Value = Convert.ToDecimal(Vsa.PowerAcquisition.ChannelFilter.Bandwidth / 1e6);
 
             switch (Vsa.PowerAcquisition.ChannelFilter.Shape)
             {
@@ -202,9 +202,9 @@ namespace VSG_SFP
             }
 
             // Spectrum Settings
-            spanMhzControl.Value = Convert.ToDecimal((double)Vsa.SpectrumAcquisition.Span / 1e6);
+            spanMhzControl.Value = Convert.ToDecimal(Vsa.SpectrumAcquisition.Span / 1e6);
             // RBW is shown in kHz; the control allows 0.1 to 3000 kHz.
-            rbwkHzControl.Value = Convert.ToDecimal((double)Vsa.SpectrumAcquisition.ResolutionBandwidth / 1e3);
+            rbwkHzControl.Value = Convert.ToDecimal(Vsa.SpectrumAcquisition.ResolutionBandwidth / 1e3);
             switch (Vsa.SpectrumAcquisition.FFTWindowShape)
             {
                 case Agilent.AgM9391.Interop.AgM9391FFTWindowShapeEnum.AgM9391FFTWindowShapeUniform:
@@ -265,14 +265,14 @@ namespace VSG_SFP
             // Averaging duration is stored in seconds and shown in milliseconds. Overlap is a
             // fraction, limited to 0..0.99 by the control.
             avgCountControl.Value = Convert.ToDecimal(Vsa.SpectrumAcquisition.Averaging.Count);
-            avgTimemsControl.Value = Convert.ToDecimal((double)Vsa.SpectrumAcquisition.Averaging.Duration * 1000);
-            overlapControl.Value = Convert.ToDecimal((double)Vsa.SpectrumAcquisition.Averaging.Overlap);
+            avgTimemsControl.Value = Convert.ToDecimal(Vsa.SpectrumAcquisition.Averaging.Duration * 1000);
+            overlapControl.Value = Convert.ToDecimal(Vsa.SpectrumAcquisition.Averaging.Overlap);
 
             // IQMeasure Settings
-            srControl.Value = Convert.ToDecimal((double)Vsa.IQAcquisition.SampleRate / 1e6);
+            srControl.Value = Convert.ToDecimal(Vsa.IQAcquisition.SampleRate / 1e6);
             pointsControl.Value = Convert.ToDecimal(Vsa.IQAcquisition.Samples);
-            iqFilterAlphaControl.Value = Convert.ToDecimal((double)Vsa.IQAcquisition.ChannelFilter.Alpha);
-            iqFilterBwControl.Value = Convert.ToDecimal((double)Vsa.IQAcquisition.ChannelFilter.Bandwidth / 1e6);
+            iqFilterAlphaControl.Value = Convert.ToDecimal(Vsa.IQAcquisition.ChannelFilter.Alpha);
+            iqFilterBwControl.Value = Convert.ToDecimal(Vsa.IQAcquisition.ChannelFilter.Bandwidth / 1e6);
 
             switch (Vsa.IQAcquisition.ChannelFilter.Shape)
             {
@@ -304,7 +304,7 @@ namespace VSG_SFP
             }
 
             // FFT
-            fftSampleRateMHz.Value = Convert.ToDecimal((double)Vsa.FFTAcquisition.SampleRate / 1e6);
+            fftSampleRateMHz.Value = Convert.ToDecimal(Vsa.FFTAcquisition.SampleRate / 1e6);
             fftAverages.Value = Convert.ToDecimal(Vsa.FFTAcquisition.AveragingCount);
             switch (Vsa.FFTAcquisition.WindowShape)
             {
@@ -604,12 +604,12 @@ namespace VSG_SFP
                 sw1.Reset();
                 sw1.Start();
 
-                int y = Vsa.IQAcquisition.Samples;
+                int numSamples = Vsa.IQAcquisition.Samples;
                 double deltaT = (1.0 / Vsa.IQAcquisition.SampleRate);
 
                 // The read returns interleaved I,Q pairs, two doubles per sample.
-                double[] iData = new double[y*2];
-                double[] IqMag = new double[y];
+                double[] iqData = new double[numSamples*2];
+                double[] IqMag = new double[numSamples];
                 bool overload = false;
 
                 // Acquire Data
@@ -618,19 +618,19 @@ namespace VSG_SFP
                         0,
                         Agilent.AgM9391.Interop.AgM9391IQUnitsEnum.AgM9391IQUnitsSquareRootMilliWatts,
                         0,
-                        y,
-                        ref iData,
+                        numSamples,
+                        ref iqData,
                         ref overload
                         );
 
                 // Display
                 iqMeasTimeBox.Text = sw1.ElapsedMilliseconds.ToString();
                 iqChart.Series["Spectrum"].Points.Clear();
-                for (int i = 0; i < y; ++i)
+                for (int i = 0; i < numSamples; ++i)
                 {
                     // With units in square-root milliwatts, I² + Q² is milliwatts, so 10·log10
                     // gives dBm.
-                    IqMag[i] = 10d * Math.Log10(iData[2 * i] * iData[2 * i] + iData[2 * i + 1] * iData[2 * i + 1]);
+                    IqMag[i] = 10d * Math.Log10(iqData[2 * i] * iqData[2 * i] + iqData[2 * i + 1] * iqData[2 * i + 1]);
                     // X is time in microseconds. At 160 MHz, deltaT is 6.25 ns, so sample 160
                     // falls at 1 µs.
                     iqChart.Series["Spectrum"].Points.AddXY(i*deltaT*1e6, IqMag[i]);
@@ -684,12 +684,11 @@ namespace VSG_SFP
                 // these numbers fStart = fc - 80 MHz.
                 double fftRes = Vsa.FFTAcquisition.SampleRate / N;
                 double fStart = Vsa.RF.Frequency - (N / 2) * fftRes;
-                // fMax holds the RF center frequency; the channel power integration is centered on
-                // it.
-                double fMax = Vsa.RF.Frequency;
+                // The channel power integration is centered on the RF center frequency.
+                double fCenter = Vsa.RF.Frequency;
                 // This starts as a linear value, so any bin magnitude replaces it. It becomes dB
                 // only after the loop.
-                double fMax2 = -200.0;
+                double peakPower = -200.0;
 
                 // Only bins from 10% to 90% of the FFT are plotted and searched for the peak. For
                 // N = 256 that is i = 26..228.
@@ -698,9 +697,9 @@ namespace VSG_SFP
                     // Magnitudes are linear. The 5e-14 floor keeps Log10 finite at about -133 dB
                     // for zero bins.
                     fftChart.Series["Spectrum"].Points.AddXY((fStart + i * fftRes) / 1e6, 10d * Math.Log10(Math.Max(fftMag[i],5e-14)));
-                    if (fftMag[i] > fMax2)
+                    if (fftMag[i] > peakPower)
                     {
-                        fMax2=fftMag[i] ;
+                        peakPower=fftMag[i] ;
                     }
                 }
                 fftOverload.Visible = overload;
@@ -737,7 +736,7 @@ namespace VSG_SFP
                 try
                 {
 
-                    double cpStart = fMax - chanBwEq / 2;
+                    double cpStart = fCenter - chanBwEq / 2;
                     // Floor and ceiling widen the range to whole bins. With 625 kHz bins and a 1.3
                     // MHz span centered on fc, start = floor(126.96) = 126 and stop = ceil(129.04)
                     // = 130. A channel wider than the FFT indexes past fftMag, and the inner catch
@@ -749,13 +748,13 @@ namespace VSG_SFP
                     {
                         if (isRrc)
                         {
-                            double freq = (fStart + i * fftRes) - fMax;
+                            double freq = (fStart + i * fftRes) - fCenter;
                             double wgt = getRrcFilterWeightSquared(freq, chanBw, Vsa.PowerAcquisition.ChannelFilter.Alpha);
                             chanPower += fftMag[i] * wgt;
                         }
                         else if (isGaus)
                         {
-                            double freq = (fStart + i * fftRes) - fMax;
+                            double freq = (fStart + i * fftRes) - fCenter;
                             double wgt = getGausFilterWeight(freq, chanBw);
                             chanPower += fftMag[i] * wgt;
                         }
@@ -766,7 +765,7 @@ namespace VSG_SFP
                             // holding the edges in part and the bins beyond them not at all. For the
                             // 1.3 MHz span above, bins 127 and 129 take 0.54 each and bin 128 counts
                             // in full, 2.08 bins in all.
-                            double freq = (fStart + i * fftRes) - fMax;
+                            double freq = (fStart + i * fftRes) - fCenter;
                             double wgt = Math.Max(0, Math.Min(freq + fftRes / 2, chanBwEq / 2) - Math.Max(freq - fftRes / 2, -chanBwEq / 2)) / fftRes;
                             chanPower += fftMag[i] * wgt;
                         }
@@ -809,10 +808,10 @@ namespace VSG_SFP
                     chanPower -= 10d * Math.Log10(winGain);
                     fftPowerBox.Text = chanPower.ToString("F3");
 
-                    fMax2 = 10d * Math.Log10(fMax2);
+                    peakPower = 10d * Math.Log10(peakPower);
                     // The peak gets the same window correction as the channel power.
-                    fMax2 -= 10d * Math.Log10(winGain);
-                    fftPeak.Text = fMax2.ToString("0.00");
+                    peakPower -= 10d * Math.Log10(winGain);
+                    fftPeak.Text = peakPower.ToString("0.00");
 
                 }
                 catch
@@ -864,11 +863,11 @@ namespace VSG_SFP
         public double getGausFilterWeight(double freq, double bandwidth)
         {
             // Weight = exp(-pi*(f/a)^2) where a = 0.5*BW/sqrt(ln(2)/(2*pi))
-            double ajf = 0.5 * bandwidth / Math.Sqrt(Math.Log(2) / (2d * Math.PI));
+            double a = 0.5 * bandwidth / Math.Sqrt(Math.Log(2) / (2d * Math.PI));
             double absFreq = Math.Abs(freq);
             // At |f| = BW/2 the exponent is -ln2/2, so the weight is about 0.707. It is applied to
             // power without squaring.
-            double weight = Math.Exp(-Math.PI * (absFreq / ajf) * (absFreq / ajf));
+            double weight = Math.Exp(-Math.PI * (absFreq / a) * (absFreq / a));
             return weight;
         }
     }

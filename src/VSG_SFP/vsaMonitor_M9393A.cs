@@ -186,11 +186,11 @@ namespace VSG_SFP
 					avgTypeBox.SelectedIndex = 4;
 					break;
 			}
-			avgCountControl.Value = (decimal)Vsa.SpectrumAcquisition.Averaging.Count;
+			avgCountControl.Value = Vsa.SpectrumAcquisition.Averaging.Count;
 			avgTimemsControl.Value = (decimal)(Vsa.SpectrumAcquisition.Averaging.Duration*1000);
 			overlapControl.Value = (decimal)(Vsa.SpectrumAcquisition.Averaging.Overlap);
 			srControl.Value = (decimal)(Vsa.IQAcquisition.SampleRate/1e6);
-			pointsControl.Value = (decimal)Vsa.IQAcquisition.Samples;
+			pointsControl.Value = Vsa.IQAcquisition.Samples;
 			iqFilterAlphaControl.Value = (decimal)(Vsa.IQAcquisition.ChannelFilter.Alpha);
 			iqFilterBwControl.Value = (decimal)(Vsa.IQAcquisition.ChannelFilter.Bandwidth/1e6);
 			switch (Vsa.IQAcquisition.ChannelFilter.Shape)
@@ -213,7 +213,7 @@ namespace VSG_SFP
 			}
 
 			fftSampleRateMHz.Value = (decimal)(Vsa.FFTAcquisition.SampleRate / 1e6);
-			fftAverages.Value = (decimal)(Vsa.FFTAcquisition.AveragingCount);
+			fftAverages.Value = Vsa.FFTAcquisition.AveragingCount;
 			switch (Vsa.FFTAcquisition.WindowShape)
 			{
 				case Agilent.AgM9393.Interop.AgM9393FFTWindowShapeEnum.AgM9393FFTWindowShapeUniform:
@@ -417,11 +417,11 @@ namespace VSG_SFP
 			try
 			{
 				sw1.Reset(); sw1.Start();
-				double fCenter = 0; double fDelta = 0;
+				double fStart = 0; double fDelta = 0;
 				double[] power = new Double[Vsa.SpectrumAcquisition.Bins];
 				bool ovld = false;
 				Vsa.Arm();
-				Vsa.SpectrumAcquisition.ReadPowerSpectrum(0, Agilent.AgM9393.Interop.AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref power, ref ovld, ref fCenter, ref fDelta);
+				Vsa.SpectrumAcquisition.ReadPowerSpectrum(0, Agilent.AgM9393.Interop.AgM9393PowerUnitsEnum.AgM9393PowerUnitsdBm, ref power, ref ovld, ref fStart, ref fDelta);
 				specMeasTimeBox.Text = (sw1.ElapsedMilliseconds).ToString();
 				specPeak.Text = power.Max().ToString("0.00");
 				pointsBox.Text = power.Length.ToString();
@@ -430,7 +430,7 @@ namespace VSG_SFP
 				specOverloadButton.Visible = ovld;
 				for (int i = 0; i < power.Length; i++)
 				{
-					spectrumChart.Series["Spectrum"].Points.AddXY((i * fDelta + fCenter) / 1e6, power[i]);
+					spectrumChart.Series["Spectrum"].Points.AddXY((i * fDelta + fStart) / 1e6, power[i]);
 				}
 				// Grid spacing is a tenth of the span in MHz. Example: 1000 bins × 160 kHz = 160
 				// MHz, so 16 MHz.
@@ -452,7 +452,7 @@ namespace VSG_SFP
 			{
 				sw1.Reset(); sw1.Start();
 				int size = Vsa.IQAcquisition.Samples;
-				double Ts = (double)1 / Vsa.IQAcquisition.SampleRate;
+				double Ts = 1.0 / Vsa.IQAcquisition.SampleRate;
 
 				double[] iq = new double[size*2];
 				double[] power = new double[size];
@@ -486,7 +486,7 @@ namespace VSG_SFP
 			{
 				sw1.Reset(); sw1.Start();
 				int size = Vsa.FFTAcquisition.Samples;
-				double Ts = (double)1 / Vsa.FFTAcquisition.SampleRate;
+				double Ts = 1.0 / Vsa.FFTAcquisition.SampleRate;
 				double[] power = new double[size];
 				bool ovld = false;
 				// When checked, settings are re-applied before every FFT arm.

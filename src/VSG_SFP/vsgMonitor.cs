@@ -25,10 +25,10 @@ namespace VSG_SFP
         {
             get
             {
-                CreateParams mp_Params = base.CreateParams;
+                CreateParams cp = base.CreateParams;
                 // The CS_NOCLOSE class style disables the close button.
-                mp_Params.ClassStyle = mp_Params.ClassStyle | CP_NOCLOSE_BUTTON;
-                return mp_Params;
+                cp.ClassStyle = cp.ClassStyle | CP_NOCLOSE_BUTTON;
+                return cp;
             }
         }
         private void updateGuiControls()

@@ -39,17 +39,13 @@ namespace Agilent.AgM9393.Interop
         IAgM9393FFTAcquisition FFTAcquisition { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    /// <summary>
-    /// A short 1 is ComInterfaceType.InterfaceIsIUnknown, the same as the named form used
-    /// elsewhere.
-    /// </summary>
-    [ComImport, Guid("3254BB27-EE27-400A-A58F-A776B9CC0CBA"), InterfaceType((short)1)]
+    [ComImport, Guid("3254BB27-EE27-400A-A58F-A776B9CC0CBA"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IAgM9393Calibration
     {
         IAgM9393CalibrationAmplitude Amplitude { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [ComImport, InterfaceType((short)1), Guid("B70926D8-561E-4F26-9610-848D9742136F")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("B70926D8-561E-4F26-9610-848D9742136F")]
     public interface IAgM9393CalibrationAmplitude
     {
         void Align([In] AgM9393AmplitudeAlignmentTypeEnum Type);
@@ -103,7 +99,7 @@ namespace Agilent.AgM9393.Interop
         AgM9393TriggerTimeoutModeEnum TimeoutMode { get; [param: In] set; }
     }
 
-    [ComImport, Guid("5DC92B74-CCA7-4341-837A-79747B5D2731"), InterfaceType((short) 1)]
+    [ComImport, Guid("5DC92B74-CCA7-4341-837A-79747B5D2731"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IAgM9393TriggersExternalTrigger
     {
         double Holdoff { get; [param: In] set; }
